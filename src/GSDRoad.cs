@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class GSDRoad : MonoBehaviour
+{
+	
+	void Start()
+	{
+		this.enabled = false;
+	}
+}

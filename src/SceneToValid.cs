@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SceneToValid : MonoBehaviour {
+	public _eScenes _sceneToValid;
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class VehicleTextureCustom : MonoBehaviour
+{
+	
+	void Start()
+	{
+		
+	}
+	
+	void Update()
+	{
+	
+	}
+}

@@ -127,7 +127,7 @@ public class CityEventsManager : MonoBehaviour
                     {
                         if (_eventHappenning._itStarted == false)
                         {
-                            if (_eventHappenning._eventType == _cityEventsList[i]._eventType)
+                            if (_eventHappenning._eventType != _cityEventsList[i]._eventType)
                             {
                                 _eventHappenning = _cityEventsList[i];
                                 _eventHappenning._itStarted = true;

@@ -126,7 +126,7 @@ public class CityManager : MonoBehaviour {
 					return false;
 				}
 				int _temp_maxAllowed = _npcsMaxPermittedOnScene;
-				if(GameManager.Instance._gameDayTime == _eDayTime.lateNight || GameManager.Instance._gameDayTime == _eDayTime.midnight || GameManager.Instance._gameDayTime == _eDayTime.dawn){
+				if(GameManager.Instance._gameDayTime == _eDayTime.lateNight || GameManager.Instance._gameDayTime == _eDayTime.midNight || GameManager.Instance._gameDayTime == _eDayTime.dawn){
 					_temp_maxAllowed = _temp_maxAllowed/2;
 				}
 				if(_npcsOnScene.Count >= _temp_maxAllowed){
@@ -337,7 +337,7 @@ public class CityManager : MonoBehaviour {
 					return false;
 				}
 				int _temp_maxAllowed = _vehiclesMaxPermittedOnScene;
-				if(GameManager.Instance._gameDayTime == _eDayTime.lateNight || GameManager.Instance._gameDayTime == _eDayTime.midnight){
+				if(GameManager.Instance._gameDayTime == _eDayTime.lateNight || GameManager.Instance._gameDayTime == _eDayTime.midNight){
 					_temp_maxAllowed = _temp_maxAllowed/2;
 				}
 				if(_vehiclesOnScene.Count >= _temp_maxAllowed){

@@ -1549,15 +1549,15 @@ public partial class GameManager : MonoBehaviour
 			_vehicleToBuyInteraction = null;
 			_Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.youBoughtNewVehicle);
 			
+			_userData._vehicleCivilianFuel = 100f;
+			_userData._vehicleCivilianDamage = 100f;
+			
 			//carry newly bought car
 			_Game_CreateCivilianVehicleInstance(civType, colorType, true);
 			
 			//player's new car desc
 			_userData._vehicleCivilianSelected = civType;
 			_userData._vehicleCivilianColor = colorType;
-			
-			_userData._vehicleCivilianFuel = 100f;
-			_userData._vehicleCivilianDamage = 100f;
 			
 			//ding sound
 			AudioManager.Instance._PlayGeneric(13);

@@ -34,6 +34,9 @@ public partial class GameManager : MonoBehaviour
 		_OnDayStateChanged += _CallbackDay;
 		_OnDayNightChanged += _CallbackEmpty;
 		_OnWeatherChange += _CallbackEmpty;
+		_OnPlayerDied += _CallbackEmpty;
+		_OnSceneWillChange += _CallbackEmpty;
+		_OnSceneChanged += _CallbackEmpty;
 	}
 	
 	private void OnDisable()
@@ -41,6 +44,9 @@ public partial class GameManager : MonoBehaviour
 		_OnDayStateChanged -= _CallbackDay;
 		_OnDayNightChanged -= _CallbackEmpty;
 		_OnWeatherChange -= _CallbackEmpty;
+		_OnPlayerDied -= _CallbackEmpty;
+		_OnSceneWillChange -= _CallbackEmpty;
+		_OnSceneChanged -= _CallbackEmpty;
 	}
 	
 	

@@ -786,6 +786,7 @@ public partial class GameManager : MonoBehaviour
 	private void _Game_CityEventStopPresenting()
 	{
 		_cityEventPresenting = false;
+		_cityEventInProgress = false;
 		
 		CityEventsManager.Instance._CancelAllEvents();
 	}

@@ -868,7 +868,7 @@ public class MainMenu : MonoBehaviour {
 			
 			// level
 			string mode = string.Empty;
-			if (_hallFame_user._gameMode == _eGameModes.bikerMode)
+			if (_hallFame_user._gameMode == _eGameMode.realistic)
 			{
 				mode = TextsManager._textsList[2];
 			}
@@ -937,7 +937,7 @@ public class MainMenu : MonoBehaviour {
 			i++;
 			
 			// police cars destroyed
-			GUI.Label(new Rect(10, _hof_pictureStartY + 10 + (i*_hof_difY), 500, 30), TextsManager._textsList[97] +": "+ _hallFame_user._statistics[10].ToString());
+			GUI.Label(new Rect(10, _hof_pictureStartY + 10 + (i*_hof_difY), 500, 30), TextsManager._textsList[97] +": "+ _hallFame_user._statistics[11].ToString());
 			i++;
 			//////////////////////////////////////
 		}

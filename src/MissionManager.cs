@@ -378,7 +378,7 @@ public class MissionManager : MonoBehaviour {
 		for (int i=0; i < _vehiclesTicketsRandomPositions.Length; ++i){
 			SceneToValid position = _vehiclesTicketsRandomPositions[i].GetComponent<SceneToValid>();
 			
-			if (Application.loadedLevel == position._sceneToValid){
+			if (Application.loadedLevel == (int)position._sceneToValid){
 			
 				float rand = UnityEngine.Random.Range(1, 10);
 				if (rand >= 5){ //50% de chance de criar um carro para ser ticketado...
@@ -742,7 +742,7 @@ public class MissionManager : MonoBehaviour {
 				
 				bool isComplete = false;
 				
-				if (missionData._missionId == _eMissionID.passiveRoadBlock){
+				if (missionData._missionId == _eMissionID.passiveTickets){
 					
 					if (missionData._ticketsAppliedValid >= missionData._ticketsToApply){
 						isComplete = true;
@@ -1075,7 +1075,7 @@ public class MissionManager : MonoBehaviour {
 					} //END FOR
 					
 					if (missionData._criminalsNpcsFinalized >= missionData._criminalsNpcsCreatedInScene){
-						_Mission_FinishDirect(true, missionToCheck);
+						_Mission_FinishDirect(true, currentMissionsRunning[i]);
 					} //END IF
 					
 					
@@ -1093,7 +1093,7 @@ public class MissionManager : MonoBehaviour {
 					} //END FOR
 					
 					if (qtyFinished >= missionData._npcsCreated.Count){
-						_Mission_FinishDirect(true, missionToCheck);
+						_Mission_FinishDirect(true, currentMissionsRunning[i]);
 					} //END IF
 					
 					
@@ -1102,7 +1102,7 @@ public class MissionManager : MonoBehaviour {
 					if (missionData._falseAlarm){
 						
 						if (missionData._falseAlarm_checked){
-							_Mission_FinishDirect(true, missionToCheck);
+							_Mission_FinishDirect(true, currentMissionsRunning[i]);
 						} //END IF
 						
 					} else {
@@ -1120,7 +1120,7 @@ public class MissionManager : MonoBehaviour {
 						} //END FOR
 						
 						if (missionData._criminalsNpcsFinalized >= missionData._criminalsNpcsCreatedInScene){
-							_Mission_FinishDirect(true, missionToCheck);
+							_Mission_FinishDirect(true, currentMissionsRunning[i]);
 						} //END IF
 						
 					}
@@ -1153,7 +1153,7 @@ public class MissionManager : MonoBehaviour {
 					} //END FOR
 					
 					if ((qtyFinished >= missionData._npcsCreated.Count) && (missionData._criminalsNpcsFinalized >= missionData._criminalsNpcsCreatedInScene)){
-						_Mission_FinishDirect(true, missionToCheck);
+						_Mission_FinishDirect(true, currentMissionsRunning[i]);
 					} //END IF
 					
 					

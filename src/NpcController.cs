@@ -1132,7 +1132,7 @@ public class NpcController : MonoBehaviour
 			SpawnSystem _spawnLook = _arraySpawnZone[i].GetComponent<SpawnSystem>();
 
 			//Npc zone only, not idle npc
-			if(_spawnLook._spawnType == _eSpawnType.npcs && !_spawnLook._npcBeginsIdle)
+			if(_spawnLook._spawnType == _eNpcType.pedestrian && !_spawnLook._npcBeginsIdle)
 			{
 				float _wpClose = Vector3.Distance(transform.position, _arraySpawnZone[i].transform.position);
 				if(_wpClose < _distanceObj)
@@ -1894,7 +1894,7 @@ public class NpcController : MonoBehaviour
 		}
 
 		//Check it
-		if(GameManager.Instance._weatherCurrent != GameManager._eWeatherType.sun)
+		if(GameManager.Instance._weatherCurrent != _eDayWeather.clear)
 		{
 			_RandomAction_UseUmbrella(true);
 		}

@@ -2536,7 +2536,7 @@ public class PlayerHUD : MonoBehaviour {
 			
 			int nrOfColors = 5;
 			for (int i = 0; i < nrOfColors; i++) {
-				if(GUI.Button(new Rect(_vehicleSell_startX + (i * _vehicleSell_size * _vehicleSell_space), y + (nrOfLoops * buttonHeight), _vehicleSell_size, _vehicleSell_size), (i+1).ToString())){
+				if(GUI.Button(new Rect(_vehicleSell_startX + (i * (_vehicleSell_size + _vehicleSell_space)), y + (nrOfLoops * buttonHeight), _vehicleSell_size, _vehicleSell_size), (i+1).ToString())){
 					_vehicleColorSelected = (_eColors)i+1;
 					GameManager.Instance._vehicleToBuyInteraction._ChangeColor((_eColors)i+1);
 				}

@@ -161,7 +161,7 @@ public class PlayerWardrobe : MonoBehaviour {
 			GUI.Box (new Rect (0, 0, _clothes_width, _clothes_height), TextsManager._textsList[257]);
 
 			// offDuty????
-			if (GameManager.Instance._dutyMode == _eDutyModes.off) {
+			if (GameManager.Instance._dutyMode == _eDutyMode.offDuty) {
 				
 				for (int i=0; i < GameManager.Instance._getUserData_clothesOffDutyLocked.Length; i++) {
 					if (_x >= _clothes_itemsPerLine) {

@@ -161,7 +161,7 @@ public class SpawnSystem : MonoBehaviour {
 		_creatingPoolObj = false;
 		_npcNextWaypointPath = 0;
 		int nextObj = 0;
-		for(int x=0;x<_objsPrefabs.Length;x++){
+		for(int x=0;x<_maxObjsAtThisSpawn;x++){
 			GameObject temp = (GameObject)Instantiate(_objsPrefabs[nextObj], Vector3.zero, Quaternion.identity);
 			temp.SetActive(false);
 			temp.transform.parent = CityManager.Instance._parentForCreatedNpcs;
@@ -330,10 +330,10 @@ public class SpawnSystem : MonoBehaviour {
 		if(_spawnType!=_eNpcType.vehicle){
 			return;
 		}
-		for(int x=0;x<_npcPoolList.Count;x++){
-			Destroy(_npcPoolList[x]);
+		for(int x=0;x<CityManager.Instance._vehiclesPoolList.Count;x++){
+			Destroy(CityManager.Instance._vehiclesPoolList[x]);
 		}
-		_npcPoolList = new List<GameObject>();
+		CityManager.Instance._vehiclesPoolList = new List<GameObject>();
 	}
 	
 	public void _EnableSpawn_VEHICLE(){

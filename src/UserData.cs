@@ -416,8 +416,8 @@ public class UserData
         for (int i = 0; i < _missionsList.Count; i++)
         {
             MissionData tempData = _missionsList[i]._missionData;
-            if ((tempData._missionType == _eMissionType.direct) && 
-                (tempData._missionId == _eMissionID.directTicketVehicles))
+            if ((tempData._missionType == _eMissionType.passive) && 
+                (tempData._missionId == _eMissionID.passiveTickets))
             {
                 if (correctlyApplied) { tempData._ticketsAppliedValid++; }
                 else { tempData._ticketsAppliedInvalid++; }
@@ -431,7 +431,7 @@ public class UserData
         for (int i = 0; i < _missionsList.Count; i++)
         {
             MissionData tempData = _missionsList[i]._missionData;
-            if ((tempData._missionType == _eMissionType.direct) &&
+            if ((tempData._missionType == _eMissionType.passive) &&
                 (tempData._missionId == _eMissionID.passiveBreathalyzers))
             {
                 tempData._breathalyzersApplied++;
@@ -445,7 +445,7 @@ public class UserData
         for (int i = 0; i < _missionsList.Count; i++)
         {
             MissionData tempData = _missionsList[i]._missionData;
-            if ((tempData._missionType == _eMissionType.direct) &&
+            if ((tempData._missionType == _eMissionType.passive) &&
                 (tempData._missionId == _eMissionID.passiveSpeedCheck))
             {
                 tempData._speedCheckApplied++;
@@ -459,7 +459,7 @@ public class UserData
         for (int i = 0; i < _missionsList.Count; i++)
         {
             MissionData tempData = _missionsList[i]._missionData;
-            if ((tempData._missionType == _eMissionType.direct) &&
+            if ((tempData._missionType == _eMissionType.passive) &&
                 (tempData._missionId == _eMissionID.passiveRoadCheck))
             {
                 tempData._roadChecksApplied++;

@@ -29,9 +29,9 @@ public class VehicleSellInteraction : MonoBehaviour
 		{
 			_colorChoosen = Color.white;
 		}
-		else if(colorToPick == _eColors.black)
+		else if(colorToPick == _eColors.silver)
 		{
-			_colorChoosen = Color.black;
+			_colorChoosen = new Color(0.75f, 0.75f, 0.75f, 1.0f);
 		}
 		else if(colorToPick == _eColors.yellow)
 		{
@@ -39,11 +39,11 @@ public class VehicleSellInteraction : MonoBehaviour
 		}
 		else if(colorToPick == _eColors.green)
 		{
-			_colorChoosen = new Color(0.0277f, 0.01f, 0.166f, 1.0f);
+			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
 		}
 		else if(colorToPick == _eColors.blue)
 		{
-			_colorChoosen = new Color(0.018f, 0.0098f, 0.0056f, 1.0f);
+			_colorChoosen = Color.blue;
 		}
 		else if(colorToPick == _eColors.gray)
 		{
@@ -51,23 +51,23 @@ public class VehicleSellInteraction : MonoBehaviour
 		}
 		else if(colorToPick == _eColors.purple)
 		{
-			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
+			_colorChoosen = new Color(0.0277f, 0.01f, 0.166f, 1.0f);
 		}
 		else if(colorToPick == _eColors.pink)
 		{
-			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
+			_colorChoosen = new Color(0.166f, 0.02f, 0.08f, 1.0f);
 		}
 		else if(colorToPick == _eColors.orange)
 		{
-			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
+			_colorChoosen = new Color(0.166f, 0.05f, 0.0056f, 1.0f);
 		}
 		else if(colorToPick == _eColors.brown)
 		{
-			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
+			_colorChoosen = new Color(0.018f, 0.0098f, 0.0056f, 1.0f);
 		}
 		else if(colorToPick == _eColors.beige)
 		{
-			_colorChoosen = new Color(0.01f, 0.166f, 0.011f, 1.0f);
+			_colorChoosen = new Color(0.166f, 0.13f, 0.08f, 1.0f);
 		}
 		else
 		{

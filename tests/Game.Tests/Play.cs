@@ -1,0 +1,32 @@
+// Shared helpers: each test plays from the start command's first scene with its own save folder.
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	// a fresh save folder and a started game
+	public static string NewGame(string dataDir = null)
+	{
+		dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataDir);
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		return Game.Start();
+	}
+
+	// runs command lines; returns everything printed
+	public static string Run(params string[] lines)
+	{
+		string all = "";
+		foreach (string l in lines) { all += Game.Run(l); }
+		return all;
+	}
+
+	// boots to the main menu with its buttons shown
+	public static string ToMainMenu()
+	{
+		return Run("wait 4", "key Escape", "wait 25");
+	}
+}

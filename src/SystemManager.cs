@@ -1372,10 +1372,9 @@ public class SystemManager : MonoBehaviour
 	public void _SetCamFX(int nrFx, int on)
 	{
 		_optCameraFXs[nrFx] = on;
-		if (CameraFx.Instance == null) {
-			return;
+		if (CameraFx.Instance != null) {
+			CameraFx.Instance._CheckFX();
 		}
-		CameraFx.Instance._CheckFX();
 		_SaveGameOptions();
 	}
 

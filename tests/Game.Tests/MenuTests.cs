@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class MenuTests
@@ -14,5 +19,181 @@ public class MenuTests
 		foreach (string b in new[] { "[Career]", "[Hall of fame]", "[Options]", "[Credits]", "[Exit]" }) {
 			Assert.Contains(b, Game.Screen());
 		}
+	}
+
+	[Fact]
+	public void M2_CareerSlots_NewSavedContinuedAndDeletedOnlyAfterConfirmation()
+	{
+		Play.NewGame();
+		Play.ToMainMenu();
+		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
+		Assert.Contains("--- MapCenter ---", Play.Run("click New #2", "wait 5"));
+		Assert.True(DBManager.Instance._isStartingNewGame);
+		UserData user = DBManager.Instance._profileActive;
+		DBManager.Instance._SaveProfile(user, null);//as GameManager._Game_SAVE
+		string name = user._name, file = Path.Combine(Play.DataDir, "profile1.json");
+		Assert.NotEqual("PROFILE", name);
+		Assert.True(File.Exists(file));
+
+		Play.Restart();
+		Play.Run("click Career");
+		Assert.Contains("[" + name + "]", Game.Screen());
+		Assert.Equal(2, _Count(Game.Screen(), "[New]"));
+		Assert.Contains("--- PlayerHouse ---", Play.Run("click " + name, "wait 5"));
+		Assert.False(DBManager.Instance._isStartingNewGame);
+		Assert.Equal(name, DBManager.Instance._profileActive._name);
+
+		Play.Restart();
+		Play.Run("click Career");
+		Assert.Contains("Are you sure?", Play.Run("click X"));
+		Play.Run("click Back");
+		Assert.Contains("[" + name + "]", Game.Screen());
+		Assert.True(File.Exists(file));
+		Play.Run("click X", "click OK");
+		Assert.Equal(3, _Count(Game.Screen(), "[New]"));
+		Assert.False(File.Exists(file));
+		Play.Restart();
+		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
+	}
+
+	[Fact]
+	public void M2_ChangedCareerComesBackEqualAfterSaveAndLoad()
+	{
+		Play.NewGame();
+		UserData u = new UserData();
+		u._name = "Ann Lee";
+		u._gender = _eGender.female;
+		u._money = 1234.5f;
+		u._calendar._currentDay = 17; u._calendar._currentMonth = 11; u._calendar._currentYear = 2006; u._calendar._currentHour = 21.5f;
+		EmailData mail = new EmailData { _emailID = _eEmailRegistry.mother, _from = "Mom", _readed = true, _calendar = new _CalendarInGame { _currentDay = 3, _currentMonth = 4, _currentYear = 2005 } };
+		u._emailsList.Add(mail);
+		u._houseObjsSaved[7] = 2;
+		u._statistics[4] = 3600; u._statistics[11] = 3;
+		DBManager.Instance._profileIdPosition = 2;
+		DBManager.Instance._SaveProfile(u, null);
+		u._money = 0;//the loaded copy is not the live one
+		DBManager.Instance._LoadProfiles();
+		UserData l = DBManager.Instance._profilesLoaded[2];
+		Assert.Equal(1234.5f, l._money);
+		Play.NewGame(Play.DataDir);//a restart loads it from disk
+		l = DBManager.Instance._profilesLoaded[2];
+		Assert.Equal(("Ann Lee", _eGender.female, 1234.5f), (l._name, l._gender, l._money));
+		Assert.Equal((17, 11, 2006, 21.5f), (l._calendar._currentDay, l._calendar._currentMonth, l._calendar._currentYear, l._calendar._currentHour));
+		EmailData m = Assert.Single(l._emailsList);
+		Assert.Equal((_eEmailRegistry.mother, "Mom", true, 3, 4, 2005), (m._emailID, m._from, m._readed, m._calendar._currentDay, m._calendar._currentMonth, m._calendar._currentYear));
+		Assert.Equal(u._houseObjsSaved, l._houseObjsSaved);
+		Assert.Equal(u._statistics, l._statistics);
+		Assert.Equal("PROFILE", DBManager.Instance._profilesLoaded[0]._name);
+	}
+
+	[Fact]
+	public void M3_EveryOptionChangesAndIsKeptAfterRestart()
+	{
+		Play.NewGame();
+		Play.ToMainMenu();
+		Play.Run("click Options", "click Options");
+		Play.Run("click <", "click OK", "wait 3.5");
+		Assert.Contains("Keep this resolution?", Game.Screen());
+		Play.Run("click OK");
+		foreach (string label in new[] { "Nature distance", "Quality", "Full screen", "Music", "Sound", "Speed", "Blood", "Bloom", "Motion blur" }) {//camera effects last: each change saves itself
+			_Toggle(label);
+		}
+		var expected = new Dictionary<string, string> { { "Bloom", "ON" }, { "Ambient occlusion", "OFF" }, { "Motion blur", "ON" }, { "Nature distance", "Low" },
+			{ "Quality", "Very high" }, { "Full screen", "OFF" }, { "Music", "OFF" }, { "Sound", "OFF" }, { "Speed", "KM" }, { "Blood", "OFF" } };
+		for (int pass = 0; pass < 2; pass++) {
+			foreach (var kv in expected) {
+				Assert.Equal(kv.Value, _ValueOf(kv.Key));
+			}
+			Assert.Contains("[1600x900]", Game.Screen());
+			Play.Run("click OK");
+			if (pass == 0) {
+				Play.Restart();
+				Play.Run("click Options", "click Options");
+			}
+		}
+
+		//each language: the main menu's captions change, and the last one chosen is kept
+		List<string> menus = new List<string>();
+		foreach (string lang in new[] { "English", "Português", "Deutsch", "Español", "Français", "Italiano" }) {
+			Play.Run("click " + TextsManager._textsList[46], "click " + lang);
+			Play.Run("click " + TextsManager._textsList[12], "click " + TextsManager._textsList[12]);//the captions of the new language
+			string menu = string.Join("|", Game.Screen().Split('\n').Where(s => s.StartsWith("[") && !s.Contains("http")));
+			Assert.Equal(5, menu.Split('|').Length);
+			menus.Add(menu);
+			Play.Run("click " + TextsManager._textsList[41]);
+		}
+		Assert.Equal(6, menus.Distinct().Count());
+		Play.Restart();
+		Assert.Contains(menus[5].Split('|')[0], Game.Screen());
+	}
+
+	[Fact]
+	public void M4_HallOfFameShowsTheRetiredCareer_CreditsAndControlsHelp()
+	{
+		Play.NewGame();
+		Play.ToMainMenu();
+		string hof = Play.Run("click Hall of fame");
+		Assert.Contains("Hall of fame", hof);
+		Assert.DoesNotContain("SCORE", hof);
+		Assert.Contains("Thanks for playing!", Play.Run("click Return", "click Credits"));
+		Assert.Contains("F1 statistics", Play.Run("click Return", "click Options", "click Controls"));
+		Play.Run("click Return", "click Return", "click Career", "click New #1", "wait 5");
+
+		//retiring, as GameManager._Player_RETIRE does, then back to the menu
+		UserData u = DBManager.Instance._profileActive;
+		u._score = 1234; u._level = _ePlayerRanks.SeniorTrooper; u._statistics[0] = 7; u._statistics[11] = 3;
+		DBManager.Instance._SaveProfile(u, null);//saved (and named) once playable
+		DBManager.Instance._HallOfFame_SaveUser(u);
+		DBManager.Instance._DeleteProfile(DBManager.Instance._profileIdPosition);
+		DBManager.Instance._playerRetired = true;
+		SystemManager.Instance._ChangeSceneWithFade("MainMenu");
+		Play.Run("wait 8");
+		for (int pass = 0; pass < 2; pass++) {
+			hof = Play.Run("click Hall of fame");
+			foreach (string s in new[] { u._name, "Officer First Class (Normal)", "SCORE: 1234", "Arrests: 7", "Radio calls: 3" }) {
+				Assert.Contains(s, hof);
+			}
+			Assert.Equal(3, _Count(Play.Run("click Return", "click Career"), "[New]"));
+			Play.Restart();
+		}
+	}
+
+	[Fact]
+	public void M5_SecretCodesUnlockPoliceCarsKeptAfterRestart_WrongCodeRefused()
+	{
+		Play.NewGame();
+		Play.ToMainMenu();
+		Assert.Contains("Invalid code", Play.Run("click Options", "click Secret codes", "type WRONG", "click OK"));
+		Assert.Equal((0, 0), (SystemManager.Instance._optSecretItem1, SystemManager.Instance._optSecretItem2));
+		Assert.Contains("Code accepted!", Play.Run("wait 5", "type " + SystemManager.Instance._publisherSecretCode1, "click OK"));
+		Play.Restart();
+		Assert.Equal((1, 0), (SystemManager.Instance._optSecretItem1, SystemManager.Instance._optSecretItem2));
+		Assert.True(MainMenu.Instance._secretCode1Obj.activeSelf);
+		Assert.False(MainMenu.Instance._secretCode2Obj.activeSelf);
+		Assert.Contains("Code accepted!", Play.Run("click Options", "click Secret codes", "type " + SystemManager.Instance._publisherSecretCode2, "click OK"));
+		Play.Restart();
+		Assert.Equal((1, 1), (SystemManager.Instance._optSecretItem1, SystemManager.Instance._optSecretItem2));
+	}
+
+	//####################################
+	static int _Count(string s, string part)
+	{
+		return (s.Length - s.Replace(part, "").Length) / part.Length;
+	}
+
+	//the caption of the button under a label on the screen
+	static string _ValueOf(string label)
+	{
+		List<string> lines = Game.Screen().Split('\n').ToList();
+		string b = lines[lines.IndexOf(label) + 1];
+		return b.Substring(1, b.Length - 2);
+	}
+
+	static void _Toggle(string label)
+	{
+		List<string> lines = Game.Screen().Split('\n').ToList();
+		int at = lines.IndexOf(label) + 1;
+		int nth = lines.Take(at + 1).Count(l => l == lines[at]);
+		Play.Run("click " + _ValueOf(label) + " #" + nth);
 	}
 }

@@ -29,4 +29,13 @@ public static class Play
 	{
 		return Run("wait 4", "key Escape", "wait 25");
 	}
+
+	// the save folder of the running game
+	public static string DataDir { get { return Environment.GetEnvironmentVariable("GAME_DATA_DIR"); } }
+
+	// quits and starts again with the same save folder, up to the main menu
+	public static string Restart()
+	{
+		return NewGame(DataDir) + ToMainMenu();
+	}
 }

@@ -25,11 +25,11 @@ public static partial class Scenes
 			case _eScenes.FirstLoads: FirstLoads(); break;
 			case _eScenes.Intro: Intro(); break;
 			case _eScenes.MainMenu: MainMenuScene(); break;
-			case _eScenes.MapCenter:
+			case _eScenes.MapCenter: MapCenter(); break;
+			case _eScenes.PlayerHouse: PlayerHouse(); break;
 			case _eScenes.MapNorthwest:
 			case _eScenes.PoliceStation:
 			case _eScenes.MiniMarket:
-			case _eScenes.PlayerHouse:
 			case _eScenes.Factory:
 			case _eScenes.MapEast:
 			case _eScenes.MapCenter_PubInside:

@@ -97,8 +97,8 @@ public class DBManager : MonoBehaviour
 
 	public void _SaveProfile(UserData user, Action onSaved)
 	{
-		//a new career takes its player's name when first saved
-		if (user._name == _profileDefaultName) { user._name = user._gender == _eGender.female ? TextsManager.Instance._getRandomFullName_female : TextsManager.Instance._getRandomFullName_male; }
+		if (_playerRetired) { return; }//its slot was emptied
+		_NameNewCareer(user);
 		_WriteUser(_ProfilePath(_profileIdPosition), user);
 		_profilesLoaded[_profileIdPosition] = user;
 		if (onSaved != null) { onSaved(); }
@@ -114,6 +114,7 @@ public class DBManager : MonoBehaviour
 	//####### HALL OF FAME #############
 	public void _HallOfFame_SaveUser(UserData user)
 	{
+		_NameNewCareer(user);
 		_WriteUser(_HallOfFamePath(), user);
 		_hallOfFameUser = _ReadUser(_HallOfFamePath());//a copy, the career goes on changing
 	}
@@ -132,6 +133,12 @@ public class DBManager : MonoBehaviour
 	//##################################
 	private string _ProfilePath(int i) { return Path.Combine(Application.persistentDataPath, "profile" + i + ".json"); }
 	private string _HallOfFamePath() { return Path.Combine(Application.persistentDataPath, "halloffame.json"); }
+
+	//a new career takes its player's name when first saved
+	private void _NameNewCareer(UserData user)
+	{
+		if (user._name == _profileDefaultName) { user._name = user._gender == _eGender.female ? TextsManager.Instance._getRandomFullName_female : TextsManager.Instance._getRandomFullName_male; }
+	}
 
 	private UserData _NewUser()
 	{

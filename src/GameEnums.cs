@@ -39,7 +39,7 @@ public enum _eEmailRegistry { none, welcome, mother, grandparents, friends }
 //##################################
 // Player
 // _textsList[109 + rank]
-public enum _ePlayerRanks { PoliceOfficer = 1, SeniorTrooper = 2 }
+public enum _ePlayerRanks { PoliceOfficer = 1, SeniorTrooper = 5 }
 // index of UserData._statistics (12)
 public enum _ePlayerStats { shotsFired, drugDealersArrested, missionsCompleted, missionsFailed, hoursPlayed, vehiclesStoped, breathalyzesUsed, ticketsApplied, criminalsKilled, criminalsArrested, innocentKilled, innocentArrested }
 // index of _prefabsPlayerController; _npcDetails[50 + gender]
@@ -113,7 +113,7 @@ public enum _eSounds { sfx_missionMusic1 = 14 }
 // index of AudioManager._attackSounds
 public enum _eAttackSounds { meleeAttack, shootGun }
 // index of AudioManager._ambienceSounds_DAY/_NIGHT, set in the inspector
-public enum _eSoundAmbience { }
+public enum _eSoundAmbience { city }
 public enum _eVoiceType { policeToRadio_central, policeToRadio_centralCopyThatEtaDrivingTime, centralWeNeedAnAmbulance, easy_comeOutOfTheCar }
 
 //##################################

@@ -406,7 +406,7 @@ public partial class PlayerController : MonoBehaviour
 		
 		//back to the player after sleeping, changing duty, a new scene...
 		if(resetCamToFps){
-			_isUsingBed = false;
+			if(_isUsingBed){ _Interact_StopUsingBed(); }
 			_isUsingWardrobe = false;
 			_isUsingComputer = false;
 		}

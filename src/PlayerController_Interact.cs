@@ -206,10 +206,12 @@ public partial class PlayerController : MonoBehaviour
 		_isUsingComputer = false;
 		InputsManager.Instance._LockMouse();
 	}
+	//woke up or got up: saved
 	public void _Interact_StopUsingBed()
 	{
 		_isUsingBed = false;
 		InputsManager.Instance._LockMouse();
+		GameManager.Instance._Game_SAVE();
 	}
 	public void _Interact_StopUsingWardrobe()
 	{

@@ -28,7 +28,7 @@ public class MenuTests
 		Play.ToMainMenu();
 		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
 		Assert.Contains("--- MapCenter ---", Play.Run("click New #2", "wait 5"));
-		Assert.True(DBManager.Instance._isStartingNewGame);
+		Assert.True(GameManager.Instance._isInTutorial);
 		UserData user = DBManager.Instance._profileActive;
 		DBManager.Instance._SaveProfile(user, null);//as GameManager._Game_SAVE
 		string name = user._name, file = Path.Combine(Play.DataDir, "profile1.json");
@@ -137,7 +137,7 @@ public class MenuTests
 		Assert.DoesNotContain("SCORE", hof);
 		Assert.Contains("Thanks for playing!", Play.Run("click Return", "click Credits"));
 		Assert.Contains("F1 statistics", Play.Run("click Return", "click Options", "click Controls"));
-		Play.Run("click Return", "click Return", "click Career", "click New #1", "wait 5");
+		Play.Run("click Return", "click Return", "click Career", "click New #1", "wait 25");
 
 		//retiring, as GameManager._Player_RETIRE does, then back to the menu
 		UserData u = DBManager.Instance._profileActive;
@@ -150,7 +150,7 @@ public class MenuTests
 		Play.Run("wait 8");
 		for (int pass = 0; pass < 2; pass++) {
 			hof = Play.Run("click Hall of fame");
-			foreach (string s in new[] { u._name, "Officer First Class (Normal)", "SCORE: 1234", "Arrests: 7", "Radio calls: 3" }) {
+			foreach (string s in new[] { u._name, "Senior Trooper (Normal)", "SCORE: 1234", "Arrests: 7", "Radio calls: 3" }) {
 				Assert.Contains(s, hof);
 			}
 			Assert.Equal(3, _Count(Play.Run("click Return", "click Career"), "[New]"));

@@ -1,0 +1,606 @@
+// Game scenes' shared part (GameManager and the persistent managers, player and vehicle prefabs, camera, spawn points) and PlayerHouse (7), MapCenter (3) minimal.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static GameManager _gm;//the GameManager built in this scene load (inactive until the roots wake)
+
+	// scene of each _eSpawnPlayerPlace (its MapControlData._sceneToLoad)
+	static readonly _eScenes[] _placeScene = {
+		_eScenes.MapCenter, _eScenes.MapCenter, _eScenes.PoliceStation, _eScenes.MapCenter, _eScenes.MapCenter,
+		_eScenes.MapCenter, _eScenes.MapEast, _eScenes.MapEast, _eScenes.MapCenter, _eScenes.Factory,
+		_eScenes.PlayerHouse, _eScenes.MapNorth, _eScenes.MapNorth, _eScenes.MapCenter_GasPubInside, _eScenes.MapNorth,
+		_eScenes.MapNortheast, _eScenes.MapCenter_PubInside, _eScenes.MiniMarket, _eScenes.MapNortheast, _eScenes.MapCenter,
+		_eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapCenter,
+		_eScenes.MapSouth, _eScenes.MapWest, _eScenes.MapWest, _eScenes.MapNorthwest, _eScenes.MapEast,
+		_eScenes.MapCenter
+	};
+	// taxi destination -> spawn place (as GameManager._Player_GetSpawnPlace)
+	static readonly _eSpawnPlayerPlace[] _taxiPlace = {
+		_eSpawnPlayerPlace.playersHouseOutside, _eSpawnPlayerPlace.policeStationOutside, _eSpawnPlayerPlace.mapCenter_hospitalOutside,
+		_eSpawnPlayerPlace.mapCenter_miniMarket, _eSpawnPlayerPlace.mapNorth_factoryIndustry, _eSpawnPlayerPlace.playersMotherHouse,
+		_eSpawnPlayerPlace.mapNorthwest_suburbanCenter, _eSpawnPlayerPlace.mapNorthwest_gasStation, _eSpawnPlayerPlace.mapCenter_gasStation,
+		_eSpawnPlayerPlace.playersGrandparentsHouse, _eSpawnPlayerPlace.mapCenter_pub
+	};
+
+	//####################################
+	// API for the scene builders
+	// SpawnName(place): the name of a place's spawn point object, "Spawn_" + place (its car spawns at SpawnName + "_vehicle")
+	public static string SpawnName(_eSpawnPlayerPlace place) { return "Spawn_" + place; }
+
+	// SpawnPoint(name, pos[, yaw, carPos]): the player's spawn point of this scene (car 4 m to its right unless carPos); binds the GameManager's MapControlData and taxi spawns named so
+	public static Transform SpawnPoint(string name, Vector3 pos, float yaw = 0, Vector3? carPos = null)
+	{
+		Quaternion rot = Quaternion.Euler(0, yaw, 0);
+		Transform p = Root(name).transform;
+		p.position = pos;
+		p.rotation = rot;
+		Transform v = Root(name + "_vehicle").transform;
+		v.position = carPos ?? pos + rot * new Vector3(4, 0, 0);
+		v.rotation = rot;
+		GameManager gm = GameManager.Instance != null ? GameManager.Instance : _gm;
+		for (int i = 0; gm != null && i < gm._mapControlDatas.Length; i++) {
+			if (gm._mapControlDatas[i]._labelName == name) {
+				gm._mapControlDatas[i]._playerSpawnPlace = p;
+				gm._mapControlDatas[i]._vehicleSpawnPlace = v;
+				for (int d = 0; d < _taxiPlace.Length; d++) {
+					if ((int)_taxiPlace[d] == i) {
+						gm._taxiDestinySpawns[d] = p;
+						gm._taxiDestinySpawns_vehicles[d] = v;
+					}
+				}
+			}
+		}
+		return p;
+	}
+	// SpawnPoint(place, pos[, yaw, carPos]): the same, named SpawnName(place)
+	public static Transform SpawnPoint(_eSpawnPlayerPlace place, Vector3 pos, float yaw = 0, Vector3? carPos = null) { return SpawnPoint(SpawnName(place), pos, yaw, carPos); }
+
+	// Interact(name, type, pos[, size]): a root "interact"-tagged trigger box with InteractionType (door, service spot, map change...)
+	public static InteractionType Interact(string name, _eInteractionType type, Vector3 pos, float size = 1.5f)
+	{
+		GameObject g = Root(name, "interact");
+		g.transform.position = pos;
+		Trigger(g, size);
+		InteractionType it = g.AddComponent<InteractionType>();
+		it._interactionType = type;
+		return it;
+	}
+
+	// MapChange(name, dest, pos): a map-change trigger leading to the spawn place dest (walk into it, or E)
+	public static InteractionType MapChange(string name, _eSpawnPlayerPlace dest, Vector3 pos, float size = 2f)
+	{
+		InteractionType it = Interact(name, _eInteractionType.mapChange, pos, size);
+		it._destinyPlaceForDoor = dest;
+		return it;
+	}
+
+	// Door(name, pos, dest): a door (knock/kick/warrant) with its leaf as _doorObj; dest is where it leads (none: stays)
+	public static InteractionType Door(string name, Vector3 pos, _eSpawnPlayerPlace dest = _eSpawnPlayerPlace.none)
+	{
+		InteractionType it = Interact(name, _eInteractionType.door, pos);
+		it._doorObj = Child(it.gameObject, name + "Leaf");
+		it._destinyPlaceForDoor = dest;
+		return it;
+	}
+
+	// Trigger(g, size): a trigger box collider on g
+	public static BoxCollider Trigger(GameObject g, float size)
+	{
+		BoxCollider c = g.AddComponent<BoxCollider>();
+		c.size = new Vector3(size, size, size);
+		c.isTrigger = true;
+		return c;
+	}
+
+	// Audio(parent, name[, clip]): a child with AudioSource and AudioObjConfig
+	public static AudioObjConfig Audio(GameObject parent, string name, AudioClip clip = null)
+	{
+		GameObject g = Child(parent, name);
+		g.AddComponent<AudioSource>().playOnAwake = false;
+		AudioObjConfig a = g.AddComponent<AudioObjConfig>();
+		a._audioClip = clip ?? Clip(name);
+		return a;
+	}
+
+	// Textures(component): every null Texture2D field gets a blank texture named after the field
+	public static void Textures(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
+			if (f.FieldType == typeof(Texture2D) && f.GetValue(c) == null) {
+				f.SetValue(c, Tex(f.Name.TrimStart('_')));
+			}
+		}
+	}
+
+	public static Texture2D[] Texs(string name, int n)
+	{
+		Texture2D[] a = new Texture2D[n];
+		for (int i = 0; i < n; i++) { a[i] = Tex(name + i); }
+		return a;
+	}
+
+	// Lights(parent, name, n): n child objects with a Light
+	public static Light[] Lights(GameObject parent, string name, int n)
+	{
+		Light[] a = new Light[n];
+		for (int i = 0; i < n; i++) { a[i] = Child(parent, name + i).AddComponent<Light>(); }
+		return a;
+	}
+
+	static GameObject[] Objs(Light[] l)
+	{
+		return Array.ConvertAll(l, x => x.gameObject);
+	}
+
+	static GameObjectTypes Group(GameObject parent, string name, int n)
+	{
+		GameObjectTypes t = new GameObjectTypes();
+		t._objectTypes = new GameObject[n];
+		for (int i = 0; i < n; i++) { t._objectTypes[i] = Child(parent, name + i); }
+		return t;
+	}
+
+	// SellManager: this scene's VehicleSellManager (GameCommon makes one per scene; the dealership's builder fills its lists and moves its spawn/camera children)
+	public static VehicleSellManager SellManager;
+
+	//####################################
+	// GameCommon(): first call of every game scene's builder: camera, PlayerSpawnOnMap, and once the GameManager with the persistent managers
+	public static void GameCommon()
+	{
+		GameCamera();
+		Root("_PlayerSpawnOnMap").AddComponent<PlayerSpawnOnMap>();
+		GameObject sell = Root("_VehicleSellManager");
+		SellManager = sell.AddComponent<VehicleSellManager>();
+		SellManager._vehiclePoliceStoreSpawn = Child(sell, "PoliceStoreSpawn").transform;
+		SellManager._vehicleCivilianStoreSpawn = Child(sell, "CivilianStoreSpawn").transform;
+		SellManager._cameraBuyTarget = Child(sell, "CameraBuyTarget").transform;
+		SellManager._cameraBuyPosition = Child(sell, "CameraBuyPosition").transform;
+		_gm = null;
+		if (GameManager.Instance != null) {
+			return;
+		}
+		GameObject root = Root("_GameManager");
+		GameManager gm = root.AddComponent<GameManager>();
+		_gm = gm;
+
+		int places = Enum.GetValues(typeof(_eSpawnPlayerPlace)).Length;
+		gm._mapControlDatas = new MapControlData[places];
+		for (int i = 0; i < places; i++) {
+			_eScenes s = _placeScene[i];
+			bool outside = s == _eScenes.MapCenter || s == _eScenes.MapEast || s == _eScenes.MapNorth || s == _eScenes.MapNortheast || s == _eScenes.MapNorthwest || s == _eScenes.MapSouth || s == _eScenes.MapWest;
+			MapControlData md = new MapControlData();
+			md._labelName = SpawnName((_eSpawnPlayerPlace)i);
+			md._sceneToLoad = s;
+			md._dayTimeWillRun = true;
+			md._canCreateMissions = outside;
+			gm._mapControlDatas[i] = md;
+		}
+		gm._taxiDestinySpawns = new Transform[_taxiPlace.Length];
+		gm._taxiDestinySpawns_vehicles = new Transform[_taxiPlace.Length];
+
+		Set(gm, "_prefabsPlayerController", new GameObject[] { PlayerPrefab("PlayerMale"), PlayerPrefab("PlayerFemale") });
+		int nPolice = (int)_eVehiclePoliceType.none, nCivil = (int)_eVehicleCivilianType.none;
+		GameObject[] police = new GameObject[nPolice];
+		gm._vehicleData_emergency = new VehicleData[nPolice];
+		string[] policeNames = { "Crow", "Charger", "SUV", "Unmarked", "Copa" };
+		for (int i = 0; i < nPolice; i++) {
+			police[i] = CarPrefab("Police_" + (_eVehiclePoliceType)i, "vehiclePolice", (_eVehiclePoliceType)i, _eVehicleCivilianType.none);
+			gm._vehicleData_emergency[i] = CarData(policeNames[i], (_eVehiclePoliceType)i, _eVehicleCivilianType.none, 20000 + 10000 * i);
+		}
+		GameObject[] civil = new GameObject[nCivil];
+		gm._vehicleData_civilian = new VehicleData[nCivil];
+		for (int i = 0; i < nCivil; i++) {
+			civil[i] = CarPrefab("Civilian_" + i, "vehicleDriveable", _eVehiclePoliceType.none, (_eVehicleCivilianType)i);
+			gm._vehicleData_civilian[i] = CarData("Sedan", _eVehiclePoliceType.none, (_eVehicleCivilianType)i, 8000);
+		}
+		Set(gm, "_prefabsPoliceVehicles", police);
+		Set(gm, "_prefabsCivilianVehicles", civil);
+
+		gm._vehicleMarker = Child(root, "VehicleMarker").AddComponent<KGFMapIcon>();
+		gm._fxGunShoot = Fx("FxGunShoot");
+		gm._fxGunBullet = Fx("FxGunBullet");
+		gm._fxVehicleHit = Fx("FxVehicleHit");
+		gm._fxHitTypes = Array.ConvertAll((_eHitType[])Enum.GetValues(typeof(_eHitType)), h => Fx("FxHit_" + h));
+		gm._evidenceGun = Fx("EvidenceGun", "evidence");
+		gm._evidenceDrugSack = Fx("EvidenceDrugSack", "evidence");
+		gm._evidenceCocaine = Fx("EvidenceCocaine", "evidence");
+		gm._evidenceWallet = Fx("EvidenceWallet", "evidence");
+		GameObject cut = Prefab("CutSceneIntro", "cutScene");
+		cut.AddComponent<CutScene>();
+		gm._cutScenes = new GameObject[] { cut };
+		gm._monthlyMaxDays = new int[] { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+		gm._ranksScoreRequirement = new int[gm._rankMax];
+		for (int i = 0; i < gm._ranksScoreRequirement.Length; i++) { gm._ranksScoreRequirement[i] = 500 * (i + 1) * (i + 2) / 2; }
+		gm._emailsToReceive = new List<EmailData> {
+			Email(_eEmailRegistry.welcome, "Police department", 2004, 3, 1, true),
+			Email(_eEmailRegistry.mother, "Mom", 2004, 3, 2, false),
+			Email(_eEmailRegistry.grandparents, "Grandma", 2004, 3, 5, false),
+			Email(_eEmailRegistry.friends, "Friends", 2004, 3, 9, false)
+		};
+		gm._loadPicturesToRandom = Texs("loading", 3);
+		GameObject cone = Prefab("TrafficCone", "prop");
+		cone.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.7f, 0.4f);
+		cone.AddComponent<InteractionItem>();
+		GameObject radar = Prefab("TrafficRadar", "prop");
+		radar.AddComponent<BoxCollider>().size = new Vector3(0.5f, 1.2f, 0.5f);
+		radar.AddComponent<InteractionItem>();
+		gm._trafficItemsPrefab = new GameObject[] { cone, radar };
+		gm._weaponDataMelee = Weapon(_eCharacterAction.melee, -10, 1.5f, 0, 0);
+		gm._weaponDataGun = Weapon(_eCharacterAction.gun, -35, 60, 12, 3);
+		gm._weaponDataSubmachine = Weapon(_eCharacterAction.subMachineGun, -25, 60, 30, 3);
+		gm._weaponDataShotgun = Weapon(_eCharacterAction.shotgun, -60, 20, 6, 3);
+		gm._weaponDataTaser = Weapon(_eCharacterAction.taser, -5, 8, 1, 5);
+
+		// HUD
+		PlayerHUD hud = Child(root, "_PlayerHUD").AddComponent<PlayerHUD>();
+		hud._gui1 = Skin("gui1");
+		hud._statusBars = Texs("statusBar", 3);
+		hud._ranksTextures = Texs("rank", gm._rankMax + 1);
+		hud._missionIcons = Texs("missionIcon", 3);
+		hud._weatherTypes = Texs("weather", Enum.GetValues(typeof(_eDayWeather)).Length);
+		hud._playerMenuIcons = Texs("menuIcon", Enum.GetValues(typeof(_eGameMenuIcon)).Length);
+		Textures(hud);
+
+		// missions (the lists are filled by the missions' builder)
+		MissionManager mm = Child(root, "_MissionManager").AddComponent<MissionManager>();
+		mm._audioRadioCentral = Audio(mm.gameObject, "RadioCentral");
+		mm._missionDirTarget = Child(mm.gameObject, "MissionDirTarget").transform;
+		mm._missionPoliceStationArrested = Child(mm.gameObject, "PoliceStationArrested").transform;
+		mm._missionMarkerIcon = Child(mm.gameObject, "MissionMarker", true, "marker").AddComponent<KGFMapIcon>();
+		foreach (_eMissionID id in new[] { _eMissionID.passiveTickets, _eMissionID.passiveBreathalyzers, _eMissionID.passiveSpeedCheck, _eMissionID.passiveRoadCheck, _eMissionID.passiveRoadBlock }) {
+			MissionSeparator s = new MissionSeparator();
+			s._missionType = id;
+			s._missionsVariationsPrefab = new GameObject[0];
+			mm._missionsPassives.Add(s);
+		}
+
+		// city events
+		CityEventsManager ce = Child(root, "_CityEventsManager").AddComponent<CityEventsManager>();
+		ce.gui1 = Skin("gui1");
+		ce._bgPicture = Tex("cityEventBackground");
+		ce._eventSoundSource = Audio(ce.gameObject, "CityEventSound");
+		ce._cityEventsList = new List<CityEventData> {
+			CityEvent(_eCityEvents.newYear, 1, 1, 296), CityEvent(_eCityEvents.cityBirthday, 4, 15, 291),
+			CityEvent(_eCityEvents.musicShow, 6, 20, 293), CityEvent(_eCityEvents.sportsEvent, 8, 10, 294),
+			CityEvent(_eCityEvents.religiousEvent, 10, 12, 295), CityEvent(_eCityEvents.christmas, 12, 25, 292)
+		};
+
+		// map, sky, minimap
+		MapSystem map = Child(root, "_MapSystem").AddComponent<MapSystem>();
+		GameObject mapCam = Child(map.gameObject, "MapBigCamera");
+		mapCam.transform.localPosition = new Vector3(0, 500, 0);
+		map._mapBig_camera = mapCam.AddComponent<Camera>();
+		map._mapZoomOutPos = Child(map.gameObject, "MapZoomOutPos").transform;
+		map._mapPlacesAvailable = Texs("mapPlace", 4);
+		map._mapIdForTexts = new int[] { 321, 322, 323, 324 };
+		map._mapRegionTextId = 314;
+		Child(root, "_TOD_Sky").AddComponent<TOD_Sky>();
+		Child(root, "_KGFMapSystem").AddComponent<KGFMapSystem>();
+	}
+
+	// the scene's camera: CameraManager, CameraFx and the aim IK follow targets
+	static void GameCamera()
+	{
+		GameObject cam = Camera();
+		CameraManager cm = cam.AddComponent<CameraManager>();
+		cm._aimIk_standNoAim = Child(cam, "AimStandNoAim").transform;
+		cm._aimIk_standAiming_gun = Child(cam, "AimStandGun").transform;
+		cm._aimIk_standAiming_submachine = Child(cam, "AimStandSubmachine").transform;
+		cm._aimIk_crouchNoAim = Child(cam, "AimCrouchNoAim").transform;
+		cm._aimIk_crouchAiming = Child(cam, "AimCrouchAiming").transform;
+		cam.AddComponent<CameraFx>();
+	}
+
+	static GameObject Fx(string name, string tag = null)
+	{
+		GameObject g = Prefab(name, tag);
+		g.AddComponent<ParticleSystem>();
+		return g;
+	}
+
+	static EmailData Email(_eEmailRegistry id, string from, int y, int m, int d, bool atStart)
+	{
+		EmailData e = new EmailData();
+		e._emailID = id;
+		e._from = from;
+		e._alias = id.ToString();
+		e._calendar = new _CalendarInGame { _currentYear = y, _currentMonth = m, _currentDay = d };
+		e._receiveWhenStartGame = atStart;
+		e._showNewMailMsg = true;
+		return e;
+	}
+
+	static CityEventData CityEvent(_eCityEvents type, int month, int day, int textId)
+	{
+		CityEventData e = new CityEventData();
+		e._alias = type.ToString();
+		e._eventType = type;
+		e._everyYear = true;
+		e._dateToStart = new _CalendarInGame { _currentMonth = month, _currentDay = day, _currentHour = 10 };
+		e._eventPicture = Tex("event_" + type, 256, 256);
+		e._eventSound = Clip("event_" + type);
+		e._eventTextId = textId;
+		return e;
+	}
+
+	static AttackData Weapon(_eCharacterAction type, float damage, float distance, int magazine, int magazines)
+	{
+		AttackData a = new AttackData();
+		a._actionType = type;
+		a._damage = damage;
+		a._hitDistance = distance;
+		a._timeToCheckHit = 0.2f;
+		a._timeToComplete = 0.5f;
+		a._taserShock = type == _eCharacterAction.taser;
+		a._gunBulletsInMagazine = a._gunMaxBulletsInMagazine = magazine;
+		a._gunMagazinesLeft = a._gunMaxMagazines = magazines;
+		a._gunTimeToReload = 1.5f;
+		return a;
+	}
+
+	static VehicleData CarData(string name, _eVehiclePoliceType p, _eVehicleCivilianType c, float cost)
+	{
+		VehicleData d = new VehicleData();
+		d._vehicleName = name;
+		d._vehiclePoliceType = p;
+		d._vehicleCivilianType = c;
+		d._costToBuy = cost;
+		return d;
+	}
+
+	//####################################
+	// PlayerPrefab(name): the player: PlayerController (tag Player, collider, kinematic body), CharacterAnimation, PlayerCharGraphics, PlayerPhysicsManager
+	public static GameObject PlayerPrefab(string name)
+	{
+		GameObject p = Prefab(name, "Player");
+		BoxCollider col = p.AddComponent<BoxCollider>();
+		col.size = new Vector3(0.6f, 1.8f, 0.6f);
+		col.center = new Vector3(0, 0.9f, 0);
+		p.AddComponent<Rigidbody>().isKinematic = true;
+
+		GameObject model = Child(p, "Model");
+		CharacterAnimation ca = model.AddComponent<CharacterAnimation>();
+		ca._anim = model.AddComponent<Animator>();
+		ca._gunHolsterPosition = Child(model, "GunHolster").transform;
+		ca._gunDrawPosition = Child(model, "GunDraw").transform;
+		ca._shotGunHolsterPosition = Child(model, "ShotgunHolster").transform;
+		ca._shotGunDrawPosition = Child(model, "ShotgunDraw").transform;
+		ca._submachineGunDrawPosition = Child(model, "SubmachineDraw").transform;
+		ca._taserHolsterPosition = Child(model, "TaserHolster").transform;
+		ca._taserDrawPosition = Child(model, "TaserDraw").transform;
+		ca._gunObj = Gun(ca._gunHolsterPosition.gameObject, "Gun");
+		ca._shotgunGun = Gun(ca._shotGunHolsterPosition.gameObject, "Shotgun");
+		ca._submachineGun = Gun(ca._shotGunHolsterPosition.gameObject, "SubmachineGun");
+		ca._taserGun = Gun(ca._taserHolsterPosition.gameObject, "Taser");
+		ca._audioFootSteps = Child(model, "FootSteps").AddComponent<AudioFootSteps>();
+		ca._audioFootSteps.gameObject.AddComponent<AudioSource>();
+
+		PlayerCharGraphics cg = model.AddComponent<PlayerCharGraphics>();
+		cg._animation = ca;
+		GameObject body = Child(model, "Body");
+		cg._bodyTexturePlace = body.AddComponent<Renderer>();
+		cg._onDutyGraphics = Clothes(model, "Uniform", 2);
+		cg._offDutyGraphics = Clothes(model, "Clothes", 5);
+		GameObject[] items = new GameObject[(int)_eItems.none];
+		for (int i = 0; i < items.Length; i++) { items[i] = Child(model, "Item_" + (_eItems)i, false); }
+		Set(cg, "_graphicsItems", items);
+
+		PlayerController pc = p.AddComponent<PlayerController>();
+		pc._charAnimation = ca;
+		pc._charGraphics = cg;
+		pc._arrestedFollowPosition = Child(p, "ArrestedFollow").transform;
+		pc._arrestedFollowPosition.localPosition = new Vector3(0, 0, -1.2f);
+		pc._arrestedHandCuffPosition = Child(p, "ArrestedHandCuff").transform;
+		pc._arrestedHandCuffPosition.localPosition = new Vector3(0, 0, 0.8f);
+		pc._trafficItemsInHands = new GameObject[] { Child(model, "ConeInHands", false), Child(model, "RadarInHands", false) };
+		pc._audioVoice = Audio(p, "Voice");
+		pc._voices = Clips("voice", Enum.GetValues(typeof(_eVoiceType)).Length);
+
+		PlayerPhysicsManager pm = Child(p, "_PlayerPhysicsManager").AddComponent<PlayerPhysicsManager>();
+		pm._myTargetToFollow = p.transform;
+		return p;
+	}
+
+	static Transform Gun(GameObject parent, string name)
+	{
+		GameObject g = Child(parent, name);
+		g.AddComponent<Animator>();
+		g.AddComponent<Renderer>();
+		g.AddComponent<GunAnimation>();
+		return g.transform;
+	}
+
+	static ClothesData[] Clothes(GameObject parent, string name, int n)
+	{
+		ClothesData[] a = new ClothesData[n];
+		for (int i = 0; i < n; i++) {
+			a[i] = new ClothesData();
+			a[i]._clothesToActivate = new GameObject[] { Child(parent, name + i, false) };
+			a[i]._bodyTextureVanish = Tex(name + "Vanish" + i);
+		}
+		return a;
+	}
+
+	//####################################
+	// CarPrefab(name, tag, police, civilian): a drivable car with every part VehicleCarController, VehicleCarWheel and (police) VehicleCarCustom use
+	public static GameObject CarPrefab(string name, string tag, _eVehiclePoliceType police, _eVehicleCivilianType civilian)
+	{
+		GameObject car = Prefab(name, tag);
+		Rigidbody rb = car.AddComponent<Rigidbody>();
+		rb.mass = 1500;
+		BoxCollider body = car.AddComponent<BoxCollider>();
+		body.size = new Vector3(1.9f, 1.5f, 4.6f);
+		body.center = new Vector3(0, 0.75f, 0);
+		VehicleCarController vc = car.AddComponent<VehicleCarController>();
+		vc._vehicleData = CarData(name, police, civilian, 0);
+		vc._vehiclePoliceType = police;
+		vc._vehicleCivilianType = civilian;
+		vc._centerOfMass = Child(car, "CenterOfMass").transform;
+		vc._centerOfMass.localPosition = new Vector3(0, 0.3f, 0);
+
+		Vector3[] wheelPos = { new Vector3(-0.8f, 0.35f, 1.4f), new Vector3(0.8f, 0.35f, 1.4f), new Vector3(-0.8f, 0.35f, -1.4f), new Vector3(0.8f, 0.35f, -1.4f) };
+		WheelCollider[] wc = new WheelCollider[4];
+		Transform[] wg = new Transform[4];
+		for (int i = 0; i < 4; i++) {
+			GameObject w = Child(car, "Wheel" + i);
+			w.transform.localPosition = wheelPos[i];
+			wc[i] = w.AddComponent<WheelCollider>();
+			wc[i].radius = 0.35f;
+			wg[i] = Child(car, "WheelGraphics" + i).transform;
+			wg[i].localPosition = wheelPos[i];
+		}
+		vc._frontWheels = new WheelCollider[] { wc[0], wc[1] };
+		vc._backWheels = new WheelCollider[] { wc[2], wc[3] };
+		VehicleCarWheel vw = Child(car, "WheelControl").AddComponent<VehicleCarWheel>();
+		vw._carController = vc;
+		Set(vw, "_wheelColliders", wc);
+		Set(vw, "_wheelGraphics", wg);
+		Set(vw, "_isFrontWheel", new bool[] { true, true, false, false });
+		for (int i = 0; i < 4; i++) {
+			vw._particleWheelsSand[i] = Child(vw.gameObject, "Sand" + i).AddComponent<ParticleSystem>();
+			vw._particleSkidding[i] = Child(vw.gameObject, "Skid" + i).AddComponent<ParticleSystem>();
+		}
+		vw._audioSkiddingAsphalt = Audio(vw.gameObject, "SkidAsphalt");
+		vw._audioSkiddingOffRoad = Audio(vw.gameObject, "SkidOffRoad");
+		vw._audioOffRoad = Audio(vw.gameObject, "OffRoad");
+		vc._vehicleWheelScript = vw;
+
+		vc._cameraPositions = new Transform[] { Child(car, "CamPos0").transform };
+		vc._refPosAtFrontLeftDoor = Child(car, "FrontLeftDoor").transform;
+		vc._refPosAtFrontLeftDoor.localPosition = new Vector3(-1.5f, 0, 0.5f);
+		vc._refPosAtFrontRightDoor = Child(car, "FrontRightDoor").transform;
+		vc._refPosAtBackLeftDoor = Child(car, "BackLeftDoor").transform;
+		vc._refPosAtBackRightDoor = Child(car, "BackRightDoor").transform;
+		vc._refPosAtRearDoor = Child(car, "RearDoor").transform;
+		vc._drivingPosition = Child(car, "DrivingPosition").transform;
+		vc._passengerFrontPosition = Child(car, "PassengerFront").transform;
+		vc._passengerBackLeftPosition = Child(car, "PassengerBackLeft").transform;
+		vc._passengerBackRightPosition = Child(car, "PassengerBackRight").transform;
+		vc._audioDoorOpen = Audio(car, "DoorOpen");
+		vc._audioDoorClose = Audio(car, "DoorClose");
+		vc._audioEngineRunning = Audio(car, "EngineRunning");
+		vc._audioEngineStarting = Audio(car, "EngineStarting");
+		vc._audioEngineEnding = Audio(car, "EngineEnding");
+		Set(vc, "_audioCollider", Audio(car, "Collision"));
+		vc._doorsOpened = new bool[4];
+		vc._doorsObjs = new Transform[] { Child(car, "Door0").transform, Child(car, "Door1").transform, Child(car, "Door2").transform, Child(car, "Door3").transform };
+		vc._lightsOnNormal = Objs(Lights(car, "LightFront", 2));
+		vc._lightsOnBreak = Objs(Lights(car, "LightBrake", 2));
+		vc._lightsOnRear = Objs(Lights(car, "LightRear", 2));
+		vc._lightsDirection = Lights(car, "LightDirection", 4);
+		vc._sirenRayCastWay = Child(car, "SirenRayCast").transform;
+		vc._aiColliderRayStarter = Child(car, "AiRayStarter").transform;
+		vc._aiGraphicsParent = Child(car, "Graphics");
+		vc._aiGraphicsParent.AddComponent<Renderer>();
+		vc._aiPoliceUnitHeard = Child(car, "PoliceUnitHeard").transform;
+		if (police != _eVehiclePoliceType.none) {
+			vc._audioSiren = Audio(car, "Siren");
+			vc._audioSirenHARD = Audio(car, "SirenHard");
+			vc._audioBeepSiren = Audio(car, "SirenBeep");
+			GameObject cu = Child(car, "Custom");
+			VehicleCarCustom cc = cu.AddComponent<VehicleCarCustom>();
+			cc._carController = vc;
+			cc._carWheelControl = vw;
+			cc._wheelTypes = new List<GameObjectTypes> { Group(cu, "WheelsA", 4), Group(cu, "WheelsB", 4), Group(cu, "WheelsC", 4) };
+			cc._sirenTypes = new GameObject[] { Child(cu, "LightbarA"), Child(cu, "LightbarB") };
+			cc._sirenLights = new List<GameObjectTypes> { Group(cc._sirenTypes[0], "SirenLightA", 2), Group(cc._sirenTypes[1], "SirenLightB", 2) };
+			foreach (GameObjectTypes t in cc._sirenLights) { foreach (GameObject l in t._objectTypes) { l.AddComponent<Light>(); } }
+			cc._sirenMainLights = Lights(cu, "SirenMain", 2);
+			cc._sirenSecondaryLights = Lights(cu, "SirenSecondary", 2);
+			cc._colorTypes = new List<GameObjectTypes> { Group(cu, "PaintA", 1), Group(cu, "PaintB", 1), Group(cu, "PaintC", 1) };
+			vc._customVehicleScript = cc;
+			vc._sirenLights = cc._sirenLights[0]._objectTypes;
+		}
+		return car;
+	}
+
+	//####################################
+	// 3: MapCenter: the new career's start place and the way home; CityMapCenter() (the city's builder, optional) adds the rest
+	static partial void CityMapCenter();
+	static void MapCenter()
+	{
+		GameCommon();
+		SpawnPoint(_eSpawnPlayerPlace.playerIntroScene, new Vector3(0, 0, 0));
+		SpawnPoint(_eSpawnPlayerPlace.playersHouseOutside, new Vector3(20, 0, 0), 90);
+		MapChange("HouseEntrance", _eSpawnPlayerPlace.playerInsideHouse, new Vector3(23, 1, 0));
+		CityMapCenter();
+	}
+
+	//####################################
+	// 7: the player's home
+	static void PlayerHouse()
+	{
+		GameCommon();
+		SpawnPoint(_eSpawnPlayerPlace.playerInsideHouse, new Vector3(0, 0, 0), 0, new Vector3(0, 0, -30));
+		MapChange("Door", _eSpawnPlayerPlace.playersHouseOutside, new Vector3(0, 1, -6));
+
+		InteractionType bedSpot = Interact("Bed", _eInteractionType.bed, new Vector3(10, 0.5f, 0), 2f);
+		bedSpot.gameObject.AddComponent<PlayerBed>()._gui1 = Skin("gui1");
+
+		InteractionType wardSpot = Interact("Wardrobe", _eInteractionType.wardrobe, new Vector3(10, 1, -6));
+		PlayerWardrobe wr = wardSpot.gameObject.AddComponent<PlayerWardrobe>();
+		wr._gui1 = Skin("gui1");
+		wr._uniformsAvailable_male = Texs("uniformMale", 2);
+		wr._uniformsAvailable_female = Texs("uniformFemale", 2);
+		wr._clothesAvailable_male = Texs("clothesMale", 5);
+		wr._clothesAvailable_female = Texs("clothesFemale", 5);
+
+		InteractionType compSpot = Interact("Computer", _eInteractionType.computer, new Vector3(10, 1, 6));
+		PlayerComputer pcmp = compSpot.gameObject.AddComponent<PlayerComputer>();
+		pcmp.gui1 = Skin("gui1");
+		pcmp.gui1_email = Skin("gui1_email");
+		Textures(pcmp);
+
+		// furniture: one type per _userData._houseObjsSaved slot, three variations each
+		GameObject house = Root("_PlayerHouseManager");
+		PlayerHouseManager hm = house.AddComponent<PlayerHouseManager>();
+		hm.gui1 = Skin("gui1");
+		int types = 13;
+		hm._cameraPreviewPos = new Transform[types];
+		hm._cameraPreviewTarget = new Transform[types];
+		for (int i = 0; i < types; i++) {
+			string n = ((_eHouseObjs)i).ToString();
+			if (char.IsDigit(n[0])) { n = "Furniture" + n; }
+			HouseObjData d = new HouseObjData();
+			d._alias = n;
+			d._myType = (_eHouseObjs)i;
+			Vector3 at = new Vector3(-20 + (i % 5) * 5, 0, 10 + (i / 5) * 5);
+			GameObject slot = Child(house, n);
+			slot.transform.position = at;
+			d._objsVariations = new GameObject[3];
+			for (int v = 0; v < 3; v++) {
+				d._objsVariations[v] = Child(slot, n + "_" + v, false);
+				d._objsVariations[v].AddComponent<Renderer>();
+				if (i == (int)_eHouseObjs.shower || i == (int)_eHouseObjs.sofas || i == (int)_eHouseObjs.tv) {
+					Furniture(d._objsVariations[v], i == 0 ? "Shower" : i == 7 ? "Sofa" : "TV", (_eHouseObjs)i);
+				}
+			}
+			d._objsPictures = new Texture2D[] { Tex(n), Tex(n + "1"), Tex(n + "2") };
+			d._objsCosts = new float[] { 150 + 50 * i, 400 + 80 * i, 900 + 120 * i };
+			hm._houseObjsList.Add(d);
+			hm._houseObjsPreview.Add(-1);
+			hm._houseObjsSaved.Add(-1);
+			hm._cameraPreviewPos[i] = Child(slot, "PreviewCam").transform;
+			hm._cameraPreviewPos[i].localPosition = new Vector3(0, 2, -3);
+			hm._cameraPreviewTarget[i] = slot.transform;
+		}
+	}
+
+	// sofa, tv, shower (in each bought variation): InteractionHouse with its camera spot and what shows while used
+	static InteractionHouse Furniture(GameObject parent, string name, _eHouseObjs type)
+	{
+		GameObject g = Child(parent, name, true, "houseInteract");
+		Trigger(g, 1.5f);
+		InteractionHouse ih = g.AddComponent<InteractionHouse>();
+		ih._houseObjType = type;
+		ih._camPosForAnimation = Child(g, name + "CamPos").transform;
+		ih._camPosForAnimation.localPosition = new Vector3(0, 2, -3);
+		ih._camTarget = g.transform;
+		ih._activeWhileUsing = Child(g, name + "InUse", false);
+		return ih;
+	}
+}

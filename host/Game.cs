@@ -52,10 +52,10 @@ public static class Game
 				case "key": Input.SetKeyDown(_Key(arg)); Frames(3); break;
 				case "hold": {
 					string[] p = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					KeyCode k = _Key(p[0]);
-					Input.SetKeyHeld(k, true);
+					KeyCode[] keys = p[0].Split('+').Select(_Key).ToArray();//several held together: Alpha8+Alpha9
+					foreach (KeyCode k in keys) { Input.SetKeyHeld(k, true); }
 					Frames(Math.Max(1, _Seconds(p.Length > 1 ? p[1] : "1")));
-					Input.SetKeyHeld(k, false);
+					foreach (KeyCode k in keys) { Input.SetKeyHeld(k, false); }
 					Frames(1);
 					break;
 				}

@@ -27,17 +27,17 @@ public static partial class Scenes
 			case _eScenes.MainMenu: MainMenuScene(); break;
 			case _eScenes.MapCenter: MapCenter(); break;
 			case _eScenes.PlayerHouse: PlayerHouse(); break;
-			case _eScenes.MapNorthwest:
-			case _eScenes.PoliceStation:
+			case _eScenes.PoliceStation: StationInside(); break;
 			case _eScenes.MiniMarket:
 			case _eScenes.Factory:
-			case _eScenes.MapEast:
 			case _eScenes.MapCenter_PubInside:
-			case _eScenes.MapCenter_GasPubInside:
+			case _eScenes.MapCenter_GasPubInside: Inside((_eScenes)index); break;
+			case _eScenes.MapNorthwest:
+			case _eScenes.MapEast:
 			case _eScenes.MapNorth:
 			case _eScenes.MapNortheast:
 			case _eScenes.MapSouth:
-			case _eScenes.MapWest:
+			case _eScenes.MapWest: GameCommon(); CityMap((_eScenes)index); break;
 			default: Debug.Log("scene " + index + " " + (_eScenes)index + ": nothing built yet"); break;
 		}
 		foreach (GameObject g in _roots) {

@@ -95,6 +95,7 @@ public class CityManager : MonoBehaviour {
 			if(!GameManager.Instance._canPopulateCity){
 				return;
 			}
+			_npcsOnScene = new List<NpcController>();
 			GameObject[] spawns = GameObject.FindGameObjectsWithTag(GameManager.Instance._tagSpawnSystem);
 			for(int a=0;a<spawns.Length;a++){
 				spawns[a].SendMessage("_EnableSpawn_NPC");

@@ -931,19 +931,19 @@ public class MissionManager : MonoBehaviour {
 		_missionDirect_choosen = -1;
 		
 		
-		if (Application.loadedLevel == 4){
+		if (Application.loadedLevel == 3){
 			_missionDirect_TempList = _missionsDirectMapCenter;
-		} else if (Application.loadedLevel == 6){
+		} else if (Application.loadedLevel == 14){
 			_missionDirect_TempList = _missionsDirectMapSouth;
-		} else if (Application.loadedLevel == 7){
+		} else if (Application.loadedLevel == 12){
 			_missionDirect_TempList = _missionsDirectMapNorth;
-		} else if (Application.loadedLevel == 8){
+		} else if (Application.loadedLevel == 4){
 			_missionDirect_TempList = _missionsDirectMapNorthwest;
-		} else if (Application.loadedLevel == 11){
+		} else if (Application.loadedLevel == 13){
 			_missionDirect_TempList = _missionsDirectMapNortheast;
-		} else if (Application.loadedLevel == 10){
-			_missionDirect_TempList = _missionsDirectMapEast;
 		} else if (Application.loadedLevel == 9){
+			_missionDirect_TempList = _missionsDirectMapEast;
+		} else if (Application.loadedLevel == 15){
 			_missionDirect_TempList = _missionsDirectMapWest;
 		}
 		

@@ -1,0 +1,409 @@
+// City maps (3 MapCenter, 4 MapNorthwest, 9 MapEast, 12-15): traffic, pedestrians, parked cars, props, places and the ways out.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// each map's spawn places (position, yaw) and ways out (trigger name, position, where it leads); MapCenter's home places come from GameCommon's MapCenter
+	static readonly Dictionary<_eScenes, object[]> _spawns = new Dictionary<_eScenes, object[]> {
+		{ _eScenes.MapCenter, new object[] { _eSpawnPlayerPlace.policeStationOutside, new Vector3(10, 0, 33), 0f, _eSpawnPlayerPlace.mapCenter_hospitalOutside, new Vector3(40, 0, 4), 0f,
+			_eSpawnPlayerPlace.mapCenter_fromEast, E(70), 270f, _eSpawnPlayerPlace.mapCenter_fromNorth, N(70), 180f, _eSpawnPlayerPlace.mapCenter_fromWest, W(70), 90f, _eSpawnPlayerPlace.mapCenter_fromSouth, S(70), 0f } },
+		{ _eScenes.MapEast, new object[] { _eSpawnPlayerPlace.mapEast_fromCenter, W(70), 90f, _eSpawnPlayerPlace.mapEast_fromNortheast, N(70), 180f, _eSpawnPlayerPlace.playersGrandparentsHouse, new Vector3(-30, 0, -45), 0f } },
+		{ _eScenes.MapNorth, new object[] { _eSpawnPlayerPlace.mapNorth_fromCenter, S(70), 0f, _eSpawnPlayerPlace.mapNorth_fromNortheast, E(70), 270f, _eSpawnPlayerPlace.mapNorth_fromNorthwest, W(70), 90f } },
+		{ _eScenes.MapNortheast, new object[] { _eSpawnPlayerPlace.mapNortheast_fromEast, S(70), 0f, _eSpawnPlayerPlace.mapNortheast_fromNorth, W(70), 90f } },
+		{ _eScenes.MapNorthwest, new object[] { _eSpawnPlayerPlace.mapNorthwest_fromNorth, E(70), 270f, _eSpawnPlayerPlace.mapNorthwest_fromWest, S(70), 0f,
+			_eSpawnPlayerPlace.mapNorthwest_suburbanCenter, new Vector3(0, 0, 5), 0f, _eSpawnPlayerPlace.mapNorthwest_gasStation, new Vector3(40, 0, -72), 0f, _eSpawnPlayerPlace.playersMotherHouse, new Vector3(-30, 0, -45), 0f } },
+		{ _eScenes.MapSouth, new object[] { _eSpawnPlayerPlace.mapSouth_fromCenter, N(70), 180f } },
+		{ _eScenes.MapWest, new object[] { _eSpawnPlayerPlace.mapWest_fromCenter, E(70), 270f, _eSpawnPlayerPlace.mapWest_fromNorthwest, N(70), 180f } },
+	};
+	static readonly Dictionary<_eScenes, object[]> _exits = new Dictionary<_eScenes, object[]> {
+		{ _eScenes.MapCenter, new object[] { "ToMapEast", E(85), _eSpawnPlayerPlace.mapEast_fromCenter, "ToMapNorth", N(85), _eSpawnPlayerPlace.mapNorth_fromCenter,
+			"ToMapWest", W(85), _eSpawnPlayerPlace.mapWest_fromCenter, "ToMapSouth", S(85), _eSpawnPlayerPlace.mapSouth_fromCenter,
+			"ToMiniMarket", new Vector3(-72, 1, 12), _eSpawnPlayerPlace.mapCenter_miniMarket, "ToPub", new Vector3(-72, 1, -12), _eSpawnPlayerPlace.mapCenter_pub,
+			"ToGasPub", new Vector3(12, 1, -72), _eSpawnPlayerPlace.mapCenter_gasStation } },
+		{ _eScenes.MapEast, new object[] { "ToMapCenter", W(85), _eSpawnPlayerPlace.mapCenter_fromEast, "ToMapNortheast", N(85), _eSpawnPlayerPlace.mapNortheast_fromEast } },
+		{ _eScenes.MapNorth, new object[] { "ToMapCenter", S(85), _eSpawnPlayerPlace.mapCenter_fromNorth, "ToMapNortheast", E(85), _eSpawnPlayerPlace.mapNortheast_fromNorth,
+			"ToMapNorthwest", W(85), _eSpawnPlayerPlace.mapNorthwest_fromNorth, "ToFactory", new Vector3(12, 1, -72), _eSpawnPlayerPlace.mapNorth_factoryIndustry } },
+		{ _eScenes.MapNortheast, new object[] { "ToMapEast", S(85), _eSpawnPlayerPlace.mapEast_fromNortheast, "ToMapNorth", W(85), _eSpawnPlayerPlace.mapNorth_fromNortheast } },
+		{ _eScenes.MapNorthwest, new object[] { "ToMapNorth", E(85), _eSpawnPlayerPlace.mapNorth_fromNorthwest, "ToMapWest", S(85), _eSpawnPlayerPlace.mapWest_fromNorthwest } },
+		{ _eScenes.MapSouth, new object[] { "ToMapCenter", N(85), _eSpawnPlayerPlace.mapCenter_fromSouth } },
+		{ _eScenes.MapWest, new object[] { "ToMapCenter", E(85), _eSpawnPlayerPlace.mapCenter_fromWest, "ToMapNorthwest", N(85), _eSpawnPlayerPlace.mapNorthwest_fromWest } },
+	};
+	static Vector3 E(float d) { return new Vector3(d, 0, 0); }
+	static Vector3 W(float d) { return new Vector3(-d, 0, 0); }
+	static Vector3 N(float d) { return new Vector3(0, 0, d); }
+	static Vector3 S(float d) { return new Vector3(0, 0, -d); }
+	const float Ring = 60f;//the road: a square loop, centre to side
+
+	static partial void CityMapCenter() { CityMap(_eScenes.MapCenter); }
+
+	// the content of one city map; the game's common objects (GameManager, player, HUD...) come from GameCommon
+	public static void CityMap(_eScenes scene)
+	{
+		MissionManager mm = MissionManager.Instance != null ? MissionManager.Instance : _gm.GetComponentsInChildren<MissionManager>(true)[0];
+		if (mm._npcsCriminalsPrefabs.Length == 0) {
+			Missions(mm);//once, in the first city map
+		}
+		object[] sp = _spawns[scene];
+		for (int i = 0; i < sp.Length; i += 3) {
+			SpawnPoint((_eSpawnPlayerPlace)sp[i], (Vector3)sp[i + 1], (float)sp[i + 2]);
+		}
+		Box(Root("Ground", "asphalt"), new Vector3(400, 1, 400), new Vector3(0, -0.5f, 0), false);
+
+		GameObject cityObj = Root("CityManager");
+		CityManager city = cityObj.AddComponent<CityManager>();
+		city._npcsMaxPermittedOnScene = 12;
+		city._vehiclesMaxPermittedOnScene = 6;
+		city._parentForCreatedNpcs = Child(cityObj, "Npcs").transform;
+		city._parentForCreatedVehicles = Child(cityObj, "Vehicles").transform;
+		city._parentForParkedVehicles = Child(cityObj, "Parked").transform;
+		city._vehiclesPrefabsToCreate = new GameObject[] { CarPrefab("TrafficSedan", "vehicleNpc", _eVehiclePoliceType.none, _eVehicleCivilianType.civilian1_normalSedan) };
+		city._vehicleNpcsToDrive = new GameObject[] { NpcPrefab("NpcDriverMale", _eGender.male), NpcPrefab("NpcDriverFemale", _eGender.female) };
+		city._parkedVehiclesToCreate = new GameObject[] { ParkedPrefab("ParkedSedan") };
+		city._parkedVehicleChancePerSpawn = 101f;
+		city._customizeVehicle_carPos = Child(cityObj, "CustomizeCarPos").transform;
+		city._customizeVehicle_carPos.position = new Vector3(20, 0, 50);
+		city._customizeVehicle_cameraPos = Child(cityObj, "CustomizeCameraPos").transform;
+		city._customizeVehicle_cameraPos.position = new Vector3(20, 3, 42);
+
+		// road: WaypointVehicle_0..15 anticlockwise around the block, sidewalk: WaypointNpc_0..11
+		int n = 16;
+		WaypointNpc[] road = new WaypointNpc[n];
+		for (int i = 0; i < n; i++) {
+			road[i] = Waypoint("WaypointVehicle_" + i, RingPoint(i, n, Ring));
+			road[i]._roadId = i / 4;//one id per side
+		}
+		for (int i = 0; i < n; i++) {
+			road[i]._roadDirection_front = road[(i + 1) % n].transform;
+			road[i].transform.LookAt(road[(i + 1) % n].transform.position);
+		}
+		int m = 12;
+		for (int i = 0; i < m; i++) {
+			Waypoint("WaypointNpc_" + i, RingPoint(i, m, Ring - 10));
+		}
+
+		// spawners: pedestrians walk the sidewalk loop, traffic starts at the block's corners
+		GameObject walkers = Root("SpawnPedestrians", "spawnSystem");
+		SpawnSystem ped = walkers.AddComponent<SpawnSystem>();
+		ped._spawnType = _eNpcType.pedestrian;
+		ped._maxObjsAtThisSpawn = 6;
+		ped._distanceMinToSpawn = 0;
+		Set(ped, "_objsPrefabs", new GameObject[] { NpcPrefab("NpcMale", _eGender.male), NpcPrefab("NpcFemale", _eGender.female) });
+		ped._npcWaypointsPaths = new string[] { "0,1,2,3,4,5,6,7,8,9,10,11", "6,7,8,9,10,11,0,1,2,3,4,5", "3,4,5,6,7,8,9,10,11,0,1,2" };
+		GameObject traffic = Root("SpawnTraffic", "spawnSystem");
+		SpawnSystem st = traffic.AddComponent<SpawnSystem>();
+		st._spawnType = _eNpcType.vehicle;
+		st._maxObjsAtThisSpawn = 6;
+		st._distanceMinToSpawn = 10;
+		st._vehiclesSpawnPoints = new Transform[4];
+		for (int i = 0; i < 4; i++) {
+			Transform at = Root("TrafficSpawn_" + i).transform;//between two waypoints, facing the road
+			at.position = RingPoint(i * 4 + 1.75f, n, Ring);
+			at.rotation = road[i * 4 + 1].transform.rotation;
+			st._vehiclesSpawnPoints[i] = at;
+		}
+
+		// parked cars along the inner kerb, ticket places for the passive ticket mission
+		for (int i = 0; i < 6; i++) {
+			Root("ParkPosition_" + i, "parkPosition").transform.position = new Vector3(-30 + i * 12, 0, -Ring + 6);
+		}
+		for (int i = 0; i < 6; i++) {
+			GameObject t = Root("TicketPosition_" + i, "ticketPosition");
+			t.transform.position = new Vector3(-30 + i * 12, 0, Ring - 6);
+			t.AddComponent<SceneToValid>()._sceneToValid = scene;
+		}
+
+		// street lamps (props), buildings, ambience
+		for (int i = 0; i < 4; i++) {
+			StreetLamp("StreetLamp_" + i, new Vector3(i < 2 ? -40 : 40, 0, i % 2 == 0 ? -53 : 53));
+		}
+		for (int i = 0; i < 2; i++) {
+			Prop("TrashCan_" + i, new Vector3(-10 + i * 20, 0, -Ring + 10), _eHitType.metal);
+		}
+		for (int i = 0; i < 4; i++) {
+			GameObject b = Root("Building_" + i, "building");
+			b.transform.position = new Vector3(i < 2 ? -25 : 25, 0, i % 2 == 0 ? -25 : 25);
+			Box(b, new Vector3(20, 15, 20), new Vector3(0, 7.5f, 0), false);
+			b.AddComponent<MeshRenderer>().material = new Material();
+			b.AddComponent<HitType>()._hitType = _eHitType.stone;
+			b.AddComponent<BuildingBehavior>();
+		}
+		GameObject amb = Root("Ambience");
+		amb.AddComponent<AmbienceSoundControl>()._audioController = Sound(amb, "AmbienceAudio", null);
+
+		// a house to search with a warrant
+		GameObject house = Root("SuspectHouse");
+		house.transform.position = new Vector3(-8, 0, -40);
+		Box(house, new Vector3(8, 6, 8), new Vector3(0, 3, 0), false);
+		Door("SuspectHouseDoor", new Vector3(-8, 1, -35.5f));
+
+		if (scene == _eScenes.MapCenter) {
+			Interact("PoliceStation", _eInteractionType.policeStation, new Vector3(10, 1, 40), 3);
+			Interact("PoliceGarage", _eInteractionType.customizeVehicle, new Vector3(20, 1, 48), 3);
+			Interact("Hospital", _eInteractionType.hospital, new Vector3(40, 1, 10), 3);
+			Interact("GasStation", _eInteractionType.gasStation, new Vector3(25, 1, -67), 3);
+			Interact("Mechanic", _eInteractionType.mechanic, new Vector3(35, 1, -67), 3);
+			Interact("FoodCart", _eInteractionType.foodCart, new Vector3(0, 1, Ring - 12), 2);
+			Dealership(new Vector3(-20, 0, 8));
+		}
+		if (scene == _eScenes.MapNorthwest) {
+			Interact("GasStation", _eInteractionType.gasStation, new Vector3(40, 1, -65), 3);
+			Interact("FoodCart", _eInteractionType.foodCart, new Vector3(0, 1, Ring - 12), 2);
+		}
+		object[] exits = _exits[scene];
+		for (int i = 0; i < exits.Length; i += 3) {
+			MapChange((string)exits[i], (_eSpawnPlayerPlace)exits[i + 2], (Vector3)exits[i + 1], 4);
+		}
+	}
+
+	static BoxCollider Box(GameObject g, Vector3 size, Vector3 center, bool trigger)
+	{
+		BoxCollider b = g.AddComponent<BoxCollider>();
+		b.size = size;
+		b.center = center;
+		b.isTrigger = trigger;
+		return b;
+	}
+
+	static Vector3 RingPoint(float i, int count, float half)
+	{
+		float t = i / count * 4f;//0..4 around the square, anticlockwise from the south-west corner
+		int side = (int)t;
+		float f = (t - side) * 2 * half - half;
+		switch (side) {
+			case 0: return new Vector3(f, 0, -half);
+			case 1: return new Vector3(half, 0, f);
+			case 2: return new Vector3(-f, 0, half);
+			default: return new Vector3(-half, 0, -f);
+		}
+	}
+
+	static WaypointNpc Waypoint(string name, Vector3 pos)
+	{
+		GameObject g = Root(name);
+		g.transform.position = pos;
+		return g.AddComponent<WaypointNpc>();
+	}
+
+	static AudioObjConfig Sound(GameObject parent, string name, string clip)
+	{
+		GameObject g = Child(parent, name);
+		g.AddComponent<AudioSource>().playOnAwake = false;
+		AudioObjConfig a = g.AddComponent<AudioObjConfig>();
+		if (clip != null) {
+			a._audioClip = Clip(clip);
+		}
+		return a;
+	}
+
+	static Light Lamp(GameObject parent, string name, Vector3 local, bool on = false)
+	{
+		GameObject g = Child(parent, name);
+		g.transform.localPosition = local;
+		Light l = g.AddComponent<Light>();
+		l.enabled = on;
+		return l;
+	}
+
+	static ParticleSystem Particles(GameObject parent, string name)
+	{
+		return Child(parent, name).AddComponent<ParticleSystem>();
+	}
+
+	static Transform Point(GameObject parent, string name, Vector3 local)
+	{
+		GameObject g = Child(parent, name);
+		g.transform.localPosition = local;
+		return g.transform;
+	}
+
+	//####################################
+	// a pushable prop (falls over when a car hits it, back in place after)
+	static PropBehavior Prop(string name, Vector3 pos, _eHitType hit)
+	{
+		GameObject g = Root(name, "prop");
+		g.transform.position = pos;
+		Box(g, new Vector3(1, 2, 1), new Vector3(0, 1, 0), false);
+		g.AddComponent<Rigidbody>().isKinematic = true;
+		g.AddComponent<HitType>()._hitType = hit;
+		return g.AddComponent<PropBehavior>();
+	}
+
+	static void StreetLamp(string name, Vector3 pos)
+	{
+		PropBehavior p = Prop(name, pos, _eHitType.metal);
+		GameObject lamp = Child(p.gameObject, "Lamp");
+		lamp.transform.localPosition = new Vector3(0, 5, 0);
+		lamp.AddComponent<Light>().enabled = false;
+		PropLightBehavior pl = lamp.AddComponent<PropLightBehavior>();
+		pl._lightBeams = new GameObject[] { Child(lamp, "Beam", false) };
+		p._lightSources = new PropLightBehavior[] { pl };
+	}
+
+	// the car lot: GameCommon's VehicleSellManager puts its car here
+	static void Dealership(Vector3 pos)
+	{
+		VehicleSellManager vsm = SellManager;
+		vsm.transform.position = pos;
+		vsm._spawnPlaces = new Transform[] { Point(vsm.gameObject, "SellPlace_0", Vector3.zero) };
+		vsm._vehiclesToSell = new GameObject[] { SellPrefab("SedanForSale", _eVehicleCivilianType.civilian1_normalSedan) };
+		vsm._vehicleCivilianStoreSpawn.localPosition = new Vector3(0, 0, -8);
+		vsm._vehiclePoliceStoreSpawn.localPosition = new Vector3(6, 0, -8);
+		vsm._cameraBuyTarget.localPosition = new Vector3(0, 0, -8);
+		vsm._cameraBuyPosition.localPosition = new Vector3(5, 3, -14);
+		Root("Dealership").transform.position = pos;
+	}
+
+	static GameObject SellPrefab(string name, _eVehicleCivilianType type)
+	{
+		GameObject g = Prefab(name, "vehicleToSell");
+		Box(g, new Vector3(2, 1.5f, 4.5f), new Vector3(0, 0.75f, 0), false);
+		MeshRenderer body = Child(g, "Body").AddComponent<MeshRenderer>();
+		Material paint = new Material();
+		body.sharedMaterials = new Material[] { paint };
+		VehicleSellInteraction vsi = g.AddComponent<VehicleSellInteraction>();
+		vsi._civilianType = type;
+		vsi._materialToChange = paint;
+		vsi._meshsToApply = new Renderer[] { body };
+		return g;
+	}
+
+	//####################################
+	// MissionManager's lists: passive missions (counts to reach), each map's direct missions (cast spots on this layout), ticket cars, cast prefabs
+	public static void Missions(MissionManager mm)
+	{
+		mm._vehiclesForTickets = new GameObject[] { ParkedPrefab("TicketSedan") };
+		mm._npcsVictimsPrefabs = new GameObject[] { NpcPrefab("VictimMale", _eGender.male), NpcPrefab("VictimFemale", _eGender.female) };
+		mm._npcsCriminalsPrefabs = new GameObject[] { NpcPrefab("CriminalMale", _eGender.male), NpcPrefab("CriminalFemale", _eGender.female) };
+		mm._missionsPassives = new List<MissionSeparator>();
+		for (_eMissionID id = _eMissionID.passiveTickets; id <= _eMissionID.passiveRoadBlock; id++) {
+			MissionData d = MissionOf(id, _eMissionType.passive, -1, 100);
+			if (id == _eMissionID.passiveTickets) { d._ticketsToApply = 2; }
+			if (id == _eMissionID.passiveBreathalyzers) { d._breathalyzersToApply = 2; }
+			if (id == _eMissionID.passiveSpeedCheck) { d._speedCheckToApply = 2; }
+			if (id >= _eMissionID.passiveRoadCheck) { d._roadCheckToApply = id == _eMissionID.passiveRoadBlock ? 4 : 2; }
+			mm._missionsPassives.Add(Separator(id, d, 0));
+		}
+		_eScenes[] maps = { _eScenes.MapCenter, _eScenes.MapNorth, _eScenes.MapSouth, _eScenes.MapNorthwest, _eScenes.MapNortheast, _eScenes.MapEast, _eScenes.MapWest };
+		List<MissionSeparator>[] lists = new List<MissionSeparator>[maps.Length];
+		for (int m = 0; m < maps.Length; m++) {
+			lists[m] = new List<MissionSeparator>();
+			foreach (_eMissionID id in new[] { _eMissionID.directDrunk, _eMissionID.directThief, _eMissionID.directAssault, _eMissionID.directDrugPossession }) {
+				lists[m].Add(Separator(id, MissionOf(id, _eMissionType.direct, (int)maps[m], 200), id == _eMissionID.directDrunk ? 0 : 1));
+			}
+		}
+		mm._missionsDirectMapCenter = lists[0];
+		mm._missionsDirectMapNorth = lists[1];
+		mm._missionsDirectMapSouth = lists[2];
+		mm._missionsDirectMapNorthwest = lists[3];
+		mm._missionsDirectMapNortheast = lists[4];
+		mm._missionsDirectMapEast = lists[5];
+		mm._missionsDirectMapWest = lists[6];
+	}
+
+	static MissionData MissionOf(_eMissionID id, _eMissionType type, int scene, float score)
+	{
+		MissionData d = new MissionData();
+		d._missionId = id;
+		d._missionType = type;
+		d._sceneToHappen = scene;
+		d._timeToComplete = 600;
+		d._completeScore = score;
+		d._completeWithInjuriesScore = score / 2;
+		return d;
+	}
+
+	// a mission prefab: at the origin, so its spots are map positions (on the west sidewalk)
+	static MissionSeparator Separator(_eMissionID id, MissionData d, int victims)
+	{
+		GameObject g = Prefab("Mission_" + id + "_" + d._sceneToHappen);
+		MissionBehavior mb = g.AddComponent<MissionBehavior>();
+		mb._missionData = d;
+		if (d._missionType == _eMissionType.direct) {
+			mb._markerSpot = Point(g, "Marker", new Vector3(-45, 0, -20));
+			mb._criminalsSpots = new Transform[] { Point(g, "CriminalSpot", new Vector3(-46, 0, -18)) };
+			mb._victimsSpots = victims > 0 ? new Transform[] { Point(g, "VictimSpot", new Vector3(-44, 0, -18)) } : new Transform[0];
+			mb._curiousSpots = new Transform[0];
+			mb._criminalsDrunk = id == _eMissionID.directDrunk;
+			mb._criminalsRobVictims = id == _eMissionID.directThief;
+			mb._criminalsHaveDrugs = id == _eMissionID.directDrugPossession;
+		}
+		MissionSeparator s = new MissionSeparator();
+		s._missionType = id;
+		s._missionsVariationsPrefab = new GameObject[] { g };
+		return s;
+	}
+
+	//####################################
+	// a pedestrian: NpcController with its animation, graphics and items
+	public static GameObject NpcPrefab(string name, _eGender gender)
+	{
+		GameObject g = Prefab(name, "npc");
+		g.layer = 8;
+		g.AddComponent<Rigidbody>().isKinematic = true;
+		CapsuleCollider c = g.AddComponent<CapsuleCollider>();
+		c.center = new Vector3(0, 1, 0);
+		c.radius = 0.4f;
+		g.AddComponent<HitType>()._hitType = _eHitType.flesh;
+		Animator anim = g.AddComponent<Animator>();
+		CharacterAnimation ca = g.AddComponent<CharacterAnimation>();
+		ca._anim = anim;
+		GameObject steps = Child(g, "FootSteps");
+		steps.AddComponent<AudioSource>();
+		ca._audioFootSteps = steps.AddComponent<AudioFootSteps>();
+		NpcController npc = g.AddComponent<NpcController>();
+		npc._gender = gender;
+		npc._characterGraphics = new Renderer[] { Child(g, "Body").AddComponent<SkinnedMeshRenderer>() };
+		string[] items = System.Enum.GetNames(typeof(_eItems));
+		npc._itemsGraphics = new GameObject[items.Length - 1];
+		for (int i = 0; i < items.Length - 1; i++) {
+			npc._itemsGraphics[i] = Child(g, "Item_" + items[i], false);
+		}
+		Set(npc, "_audioAttack", Sound(g, "AttackAudio", null));
+		return g;
+	}
+
+	// a parked car: alarm, wheels, nothing drives it
+	public static GameObject ParkedPrefab(string name)
+	{
+		GameObject g = Prefab(name, "vehicleParked");
+		g.AddComponent<Rigidbody>().isKinematic = true;
+		Box(g, new Vector3(2, 1.5f, 4.5f), new Vector3(0, 0.75f, 0), false);
+		g.AddComponent<HitType>()._hitType = _eHitType.metal;
+		VehicleParkedController p = g.AddComponent<VehicleParkedController>();
+		p._centerOfMass = Point(g, "CenterOfMass", new Vector3(0, 0.3f, 0));
+		p._alarmAudio = Sound(g, "AlarmAudio", "carAlarm");
+		p._alarmLights = new Light[] { Lamp(g, "AlarmLightL", new Vector3(-0.8f, 0.7f, 2.2f)), Lamp(g, "AlarmLightR", new Vector3(0.8f, 0.7f, 2.2f)) };
+		WheelCollider[] w = Wheels(g);
+		p._frontWheels = new WheelCollider[] { w[0], w[1] };
+		p._backWheels = new WheelCollider[] { w[2], w[3] };
+		VehicleParkedWheel pw = g.AddComponent<VehicleParkedWheel>();
+		pw._carController = p;
+		Set(pw, "_wheelColliders", w);
+		Set(pw, "_wheelGraphics", WheelMeshes(g, w));
+		return g;
+	}
+
+	static WheelCollider[] Wheels(GameObject car)
+	{
+		string[] names = { "WheelFL", "WheelFR", "WheelBL", "WheelBR" };
+		WheelCollider[] w = new WheelCollider[4];
+		for (int i = 0; i < 4; i++) {
+			GameObject g = Child(car, names[i]);
+			g.transform.localPosition = new Vector3(i % 2 == 0 ? -0.9f : 0.9f, 0.4f, i < 2 ? 1.4f : -1.4f);
+			w[i] = g.AddComponent<WheelCollider>();
+			w[i].radius = 0.4f;
+		}
+		return w;
+	}
+
+	static Transform[] WheelMeshes(GameObject car, WheelCollider[] w)
+	{
+		Transform[] t = new Transform[4];
+		for (int i = 0; i < 4; i++) {
+			t[i] = Point(car, w[i].name + "_mesh", w[i].transform.localPosition);
+			t[i].gameObject.AddComponent<MeshRenderer>();
+		}
+		return t;
+	}
+}

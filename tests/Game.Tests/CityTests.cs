@@ -1,0 +1,275 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// G7, G9, G12, G13, G15-G17, G19, G22 played in the city maps, and the rules they rest on
+public class CityTests
+{
+	static GameManager GM { get { return GameManager.Instance; } }
+	static VehicleCarController Car { get { return GM._vehicleInUse; } }
+	static string Profile() { return System.IO.File.ReadAllText(System.IO.Path.Combine(Play.DataDir, "profile0.json")); }
+	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
+
+	// a new career, home after the tutorial, (on duty,) then out of the door into MapCenter
+	static string InCity(bool onDuty = false)
+	{
+		Play.NewGame();
+		UnityEngine.Random.InitState(3);
+		Play.ToMainMenu();
+		Play.Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
+		if (onDuty) {
+			Play.Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
+		}
+		return Play.Run("goto Door", "key E", "wait 5");
+	}
+
+	[Fact]
+	public void G22_TrafficAndPedestriansSpawnOnWaypointsArePooledAndDrive_ParkedCarsAndLampsAtNight()
+	{
+		Assert.Contains("--- MapCenter ---", InCity());
+		CityManager city = CityManager.Instance;
+		Assert.Equal(16, city._vehicleWaypointsList.Length);
+		Assert.Equal(12, city._npcWaypointsList.Length);
+		Play.Run("wait 10");
+		Assert.Equal(city._vehiclesMaxPermittedOnScene + 2, city._vehiclesPoolList.Count + city._vehiclesOnScene.Count);
+		Assert.Equal(city._vehiclesMaxPermittedOnScene / 2, city._vehiclesOnScene.Count);//night: half
+		Assert.True(city._npcsOnScene.Count > 0);
+		Assert.Equal("npc", city._npcsOnScene[0].tag);
+		Assert.True(GameObject.FindGameObjectsWithTag("vehicleParked").Length > 0);
+
+		// traffic goes round the block: past a corner onto the next side
+		VehicleCarController car = city._vehiclesOnScene[0];
+		Assert.NotNull(car._aiNpcDriving);
+		Vector3 start = car.transform.position;
+		Play.Run("wait 40");
+		Vector3 now = car.transform.position;
+		Assert.True(Vector3.Distance(start, now) > 20);
+		Assert.True(Mathf.Abs(Mathf.Abs(now.x) - 60) < 2 || Mathf.Abs(Mathf.Abs(now.z) - 60) < 2, "off the road: " + now);
+
+		// a lamp near the player is woken and lit at night
+		Assert.True(GM._isItDark);
+		Play.Run("goto StreetLamp_3", "wait 3");
+		Assert.True(GameObject.Find("StreetLamp_3").GetComponentInChildren<Light>().enabled);
+	}
+
+	[Fact]
+	public void G12_OwnCar_EnterEngineDriveLightsCruiseBrakeExit_RefuelForMoney()
+	{
+		InCity();
+		Assert.Contains("Start engine (R)", Play.Run("goto " + Car.name, "key E", "wait 2"));
+		Assert.True(PlayerController.Instance._isDriving);
+		Assert.Contains("Stop engine (R)", Play.Run("key R", "wait 2"));
+		Vector3 start = Car.transform.position;
+		string shown = Play.Run("hold W 8");
+		Assert.True(Car._currentSpeed > 1);
+		Assert.Contains((int)(Car._currentSpeed / 1.6f) + "MPH", shown);
+		Assert.True(Vector3.Distance(start, Car.transform.position) > 2);
+		Assert.True(Car._fuel < 100);
+		Play.Run("key L", "key Z", "key C");
+		Assert.True(Car._lightsOn && Car._lightsDirectionLeft && Car._cruiseControlIsOn);
+		Play.Run("key Q", "wait 1", "key F", "wait 1");
+		Assert.True(Car._sirenLightsOn && Car._audioSiren.audio.isPlaying);//siren lights, horn
+		Play.Run("key Q", "key S", "hold Space 4");
+		Assert.False(Car._cruiseControlIsOn);
+		Assert.True(Car._currentSpeed < 1);
+		Play.Run("key R", "wait 2", "key E", "wait 2");
+		Assert.False(PlayerController.Instance._isDriving);
+
+		float fuel = Car._fuel, money = GM._getUserData_money;
+		Assert.Contains("[OK]", Play.Run("goto GasStation", "key E"));
+		Play.Run("click OK", "wait 1");
+		Assert.Equal(100, Car._fuel);
+		Assert.True(GM._getUserData_money < money);
+		Assert.Contains("[OK]", Play.Run("click Return", "goto Mechanic", "key E"));
+	}
+
+	[Fact]
+	public void G9_MapChangeTriggersAndDoorsLoadTheNextSceneAtItsSpawnPlace()
+	{
+		InCity();
+		string[] walk = { "ToMapEast", "MapEast", "ToMapNortheast", "MapNortheast", "ToMapNorth", "MapNorth", "ToFactory", "Factory", "Exit", "MapNorth",
+			"ToMapNorthwest", "MapNorthwest", "ToMapWest", "MapWest", "ToMapCenter", "MapCenter", "ToMiniMarket", "MiniMarket", "Exit", "MapCenter",
+			"ToMapSouth", "MapSouth", "ToMapCenter", "MapCenter" };
+		for (int i = 0; i < walk.Length; i += 2) {
+			Assert.Contains("--- " + walk[i + 1] + " ---", Play.Run("goto " + walk[i], "wait 4"));
+		}
+		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth)), PlayerController.Instance.transform.position);
+		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth) + "_vehicle"), Car.transform.position);
+	}
+
+	[Fact]
+	public void G7_OnDutyCarAndShift_StationInside_WarrantAmmoEndOfShiftReportSalaryOffDutySaved()
+	{
+		InCity(true);
+		Assert.Equal(_eDutyMode.onDuty, GM._dutyMode);
+		Assert.NotEqual(_eVehiclePoliceType.none, Car._vehiclePoliceType);
+		Assert.Contains("[Enter]", Play.Run("goto PoliceStation", "key E"));
+		string inside = Play.Run("click Enter", "wait 4");
+		foreach (string s in new[] { "--- PoliceStation ---", "[Computer]", "[Request warrant]", "[Buy: Ammo $50]", "[Exit]" }) {
+			Assert.Contains(s, inside);
+		}
+		Assert.Contains("Warrant available in", Play.Run("click Request warrant"));
+		float money = GM._getUserData_money;
+		Play.Run("click Buy");
+		Assert.Equal(money - 50, GM._getUserData_money);
+		Assert.Contains("[E-mail]", Play.Run("click Computer"));
+		Play.Run("click Exit", "wait 1");
+
+		GM._dutyShiftTime = 0;//the shift's ten minutes, skipped
+		Assert.Contains("Shift report", Play.Run("wait 1", "click On shift", "wait 3"));
+		money = GM._getUserData_money;
+		string end = Play.Run("click OK", "wait 3");
+		Assert.Equal(_eDutyMode.offDuty, GM._dutyMode);
+		Assert.Contains("You received your payment.: +100", end);
+		Assert.Equal(money + 100, GM._getUserData_money);
+		Assert.Contains("GAME SAVED", end);
+		Assert.Contains("\"_money\": " + (money + 100), Profile());
+	}
+
+	[Fact]
+	public void G16_PedestrianChatFriskArrestCarAndJail()
+	{
+		InCity(true);
+		Assert.Contains("[Ask for ID]", Play.Run("goto NPC_0", "key E"));
+		Assert.Contains("Name:", Play.Run("click Ask for ID", "wait 2"));
+		Assert.Contains("[Arrest]", Play.Run("click Stop", "wait 2"));
+		Play.Run("click Frisk", "wait 4", "click Arrest", "wait 4");
+		NpcController npc = PlayerController.Instance._npcArrested;
+		Assert.True(npc._isArrested);
+		Play.Run("goto " + Car.name, "key E", "click Put arrested", "wait 2");
+		Assert.Equal(npc, Car._npcAtBackLeftInVehicle);
+		Play.Run("key E", "click Take out", "wait 2");
+		Assert.Contains("[Jail]", Play.Run("goto PoliceStation", "key E"));
+		Assert.Contains("You arrested an innocent person", Play.Run("click Jail", "wait 1"));
+		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.innocentArrested));
+	}
+
+	[Fact]
+	public void G17_TrafficStopDriverChat_BreathalyzerLicenceTicket_TicketAParkedCar()
+	{
+		InCity(true);
+		VehicleCarController traffic = CityManager.Instance._vehiclesOnScene[0];
+		string chat = Play.Run("goto " + traffic.name, "key E");
+		foreach (string s in new[] { "[Get out of the car]", "[Breathalyzer]", "[License and plate]", "[Ticket]", "[Free to go]" }) {
+			Assert.Contains(s, chat);
+		}
+		Play.Run("click Breathalyzer", "wait 4", "click License", "wait 4", "click Ticket", "wait 5", "click Free to go", "wait 2");
+		Assert.True(traffic._criminal_isFined);
+		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.breathalyzesUsed));
+		Assert.Contains("[Ticket]", Play.Run("goto ParkPosition_0", "goto " + GameObject.FindGameObjectsWithTag("vehicleParked")[0].name, "key E"));
+	}
+
+	[Fact]
+	public void G15_GunShotsUseAmmoLeaveHitEffectsAndHurtThePedestrian()
+	{
+		InCity(true);
+		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();
+		Play.Run("goto NPC_0", "key Alpha2", "wait 1");
+		Assert.Equal(_eCharacterAction.gun, GM._getUserData_attackSelected);
+		int bullets = GM._getUserData_Attack_GetGun._gunBulletsInMagazine;
+		string shot = Play.Run("key F", "wait 2");
+		Assert.Equal(bullets - 1, GM._getUserData_Attack_GetGun._gunBulletsInMagazine);
+		Assert.Contains("NPC HIT BY -35 DAMAGE", shot);
+		Assert.Equal(65, npc._npcData._health);
+		Assert.NotNull(GameObject.Find("FxHit_flesh(Clone)"));
+	}
+
+	[Fact]
+	public void G19_PassiveTicketsMissionCountsTwoTicketsToCompletion_ScoreAndStats()
+	{
+		InCity(true);
+		Play.Run("wait 3");
+		MissionManager.Instance._Mission_StartPassive(_eMissionID.passiveTickets);//as the F12 debug panel's button
+		Assert.Contains("Tickets (0/2)", Play.Run("wait 1"));
+		float score = GM._getUserData_score;
+		GameObject[] cars = GameObject.FindGameObjectsWithTag("vehicleForTicket");
+		Assert.True(cars.Length >= 2);
+		string shown = "";
+		for (int i = 0; i < 2; i++) {
+			string spot = Enumerable.Range(0, 6).Select(n => "TicketPosition_" + n).First(n => Vector3.Distance(At(n), cars[i].transform.position) < 0.1f);
+			shown += Play.Run("goto " + spot, "key E", "click Ticket", "wait 5");
+		}
+		Assert.Contains("Correct ticket. (Score: +50)", shown);
+		Assert.Contains("Mission complete (Score: +100)", shown);
+		Assert.Equal(score + 200, GM._getUserData_score);
+		Assert.Equal(2, GM._getUserData_stats((int)_ePlayerStats.ticketsApplied));
+	}
+
+	[Fact]
+	public void G20_DirectMissionOfferAcceptCastArrestJailSuccess()
+	{
+		InCity(true);
+		Play.Run("wait 3");
+		MissionManager.Instance._Mission_PrepareDirect(_eMissionID.directThief);//as the F12 debug panel's button
+		Assert.Contains("A thief was reported", Play.Run("wait 1"));
+		Assert.Contains("DIRECT MISSION CREATED: DIRECTTHIEF", Play.Run("click OK", "wait 2"));
+		MissionData m = GM._Mission_GetList.Last()._missionData;
+		Assert.Equal(_eMissionID.directThief, m._missionId);
+		Assert.StartsWith("VICTIM_0_", m._npcsCreated[0].name);
+		Play.Run("goto " + m._criminalsCreated[0].name, "key E", "click Arrest", "wait 5", "goto PoliceStation", "key E");
+		string jail = Play.Run("click Jail", "wait 2");
+		Assert.Contains("Mission complete (Score: +200)", jail);
+		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.missionsCompleted));
+		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.criminalsArrested));
+	}
+
+	[Fact]
+	public void G13_DealershipCarDataColourBuy_BecomesThePlayersCarFull()
+	{
+		InCity();
+		string data = Play.Run("goto Dealership", "key E");
+		foreach (string s in new[] { "Model: Sedan", "Horsepower: 150", "Cost: $8000", "[3]", "[Buy]" }) {
+			Assert.Contains(s, data);
+		}
+		Assert.Contains("You don't have enough money", Play.Run("click Buy", "wait 1"));
+		GM._Player_ChangeMoney(50000);//as the F12 debug panel's Give 50k Money
+		float money = GM._getUserData_money;
+		Assert.Contains("You bought a new vehicle", Play.Run("click 3", "click Buy", "wait 5"));
+		Assert.Equal(money - 8000, GM._getUserData_money);
+		Assert.Equal(_eVehicleCivilianType.civilian1_normalSedan, Car._vehicleCivilianType);
+		Assert.Equal(_eColors.silver, GM._getUserData_Vehicle_CivilianColor);
+		Assert.Equal(100, Car._fuel);
+		Assert.Contains("\"_vehicleCivilianSelected\": \"civilian1_normalSedan\"", Profile());
+	}
+
+	[Fact]
+	public void G21_DoorKnockOpenNeedsTheWarrantKickBreaksIt()
+	{
+		InCity(true);
+		Assert.Contains("[Knock]", Play.Run("wait 3", "goto SuspectHouseDoor", "key E"));
+		Assert.Contains("NO NPC FOR FALSE ALARM FOUND", Play.Run("click Knock", "wait 4"));
+		Assert.Contains("You need a warrant for this.", Play.Run("click Open", "wait 2"));
+		Assert.Contains("(Score: -20)", Play.Run("click Kick", "wait 4"));
+		Assert.True(GameObject.Find("SuspectHouseDoor").GetComponent<InteractionType>()._doorOpen);
+	}
+
+	[Fact]
+	public void G10G9_PhoneTaxiPaysAndDropsThePlayerAtTheDestination()
+	{
+		InCity();
+		Assert.Contains("[Services]", Play.Run("wait 2", "key Tab"));
+		Assert.Contains("[Northwest]", Play.Run("click Services", "click Taxi"));
+		Assert.Contains("Cost: $20.00", Play.Run("click Northwest", "click Gas station"));
+		float money = GM._getUserData_money;
+		Assert.Contains("--- MapNorthwest ---", Play.Run("click OK", "wait 6"));
+		Assert.Equal(money - 20, GM._getUserData_money);
+		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapNorthwest_gasStation)), PlayerController.Instance.transform.position);
+	}
+
+	[Fact]
+	public void G11G14G24_RadioOnDuty_CustomisingLockedByRank_BigMapLegend()
+	{
+		InCity(true);
+		Assert.Contains("You cannot do this right now.", Play.Run("goto PoliceGarage", "key E"));//below the rank to customise
+		string radio = Play.Run("wait 2", "key Tab");
+		foreach (string s in new[] { "Radio dispatch", "[Backup]", "[Ambulance]", "[Tow truck]" }) {
+			Assert.Contains(s, radio);
+		}
+		Assert.Contains("There is no one to send to jail.", Play.Run("click Backup", "wait 6"));
+		string map = Play.Run("key Tab", "key M");
+		foreach (string s in new[] { "City map", "Police station", "Hospital" }) {
+			Assert.Contains(s, map);
+		}
+		Assert.True(GM._mapBig_playerChecking);
+	}
+}

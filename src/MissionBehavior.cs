@@ -13,6 +13,7 @@ public class MissionBehavior : MonoBehaviour
 	public Transform _markerSpot;
 	public string _criminalsWaypoints = string.Empty;//path the criminals follow, empty: nearest
 	public bool _victimsInPanic;
+	public bool _victimsInjured;//lying hurt: an ambulance rescues them
 	public bool _victimsWithoutSuspectDetails;
 	public bool _criminalsRobVictims;
 	public bool _criminalsDrunk;
@@ -46,6 +47,9 @@ public class MissionBehavior : MonoBehaviour
 			victim._Mission_PREPARE(this, true, _victimsInPanic, false);
 			victim._mVictim_noSuspectDetails = _victimsWithoutSuspectDetails;
 			victim._mVictim_isFalseAlarmNpc = _missionData._falseAlarm;
+			if(_victimsInjured){
+				victim._SetINJURED(30);
+			}
 			_missionData._npcsCreated.Add(victim);
 		}
 		

@@ -30,7 +30,7 @@ public class MissionData
 	public int _roadChecksApplied;
 	
 	//npcs of the mission
-	public string _criminalsTextDescription;
+	public string _criminalsTextDescription = string.Empty;
 	public int _criminalsNpcsCreatedInScene;
 	public int _criminalsNpcsFinalized;
 	public List<NpcController> _criminalsCreated = new List<NpcController>();

@@ -40,10 +40,6 @@ public static partial class Scenes
 	// the content of one city map; the game's common objects (GameManager, player, HUD...) come from GameCommon
 	public static void CityMap(_eScenes scene)
 	{
-		MissionManager mm = MissionManager.Instance != null ? MissionManager.Instance : _gm.GetComponentsInChildren<MissionManager>(true)[0];
-		if (mm._npcsCriminalsPrefabs.Length == 0) {
-			Missions(mm);//once, in the first city map
-		}
 		object[] sp = _spawns[scene];
 		for (int i = 0; i < sp.Length; i += 3) {
 			SpawnPoint((_eSpawnPlayerPlace)sp[i], (Vector3)sp[i + 1], (float)sp[i + 2]);
@@ -266,72 +262,6 @@ public static partial class Scenes
 		vsi._materialToChange = paint;
 		vsi._meshsToApply = new Renderer[] { body };
 		return g;
-	}
-
-	//####################################
-	// MissionManager's lists: passive missions (counts to reach), each map's direct missions (cast spots on this layout), ticket cars, cast prefabs
-	public static void Missions(MissionManager mm)
-	{
-		mm._vehiclesForTickets = new GameObject[] { ParkedPrefab("TicketSedan") };
-		mm._npcsVictimsPrefabs = new GameObject[] { NpcPrefab("VictimMale", _eGender.male), NpcPrefab("VictimFemale", _eGender.female) };
-		mm._npcsCriminalsPrefabs = new GameObject[] { NpcPrefab("CriminalMale", _eGender.male), NpcPrefab("CriminalFemale", _eGender.female) };
-		mm._missionsPassives = new List<MissionSeparator>();
-		for (_eMissionID id = _eMissionID.passiveTickets; id <= _eMissionID.passiveRoadBlock; id++) {
-			MissionData d = MissionOf(id, _eMissionType.passive, -1, 100);
-			if (id == _eMissionID.passiveTickets) { d._ticketsToApply = 2; }
-			if (id == _eMissionID.passiveBreathalyzers) { d._breathalyzersToApply = 2; }
-			if (id == _eMissionID.passiveSpeedCheck) { d._speedCheckToApply = 2; }
-			if (id >= _eMissionID.passiveRoadCheck) { d._roadCheckToApply = id == _eMissionID.passiveRoadBlock ? 4 : 2; }
-			mm._missionsPassives.Add(Separator(id, d, 0));
-		}
-		_eScenes[] maps = { _eScenes.MapCenter, _eScenes.MapNorth, _eScenes.MapSouth, _eScenes.MapNorthwest, _eScenes.MapNortheast, _eScenes.MapEast, _eScenes.MapWest };
-		List<MissionSeparator>[] lists = new List<MissionSeparator>[maps.Length];
-		for (int m = 0; m < maps.Length; m++) {
-			lists[m] = new List<MissionSeparator>();
-			foreach (_eMissionID id in new[] { _eMissionID.directDrunk, _eMissionID.directThief, _eMissionID.directAssault, _eMissionID.directDrugPossession }) {
-				lists[m].Add(Separator(id, MissionOf(id, _eMissionType.direct, (int)maps[m], 200), id == _eMissionID.directDrunk ? 0 : 1));
-			}
-		}
-		mm._missionsDirectMapCenter = lists[0];
-		mm._missionsDirectMapNorth = lists[1];
-		mm._missionsDirectMapSouth = lists[2];
-		mm._missionsDirectMapNorthwest = lists[3];
-		mm._missionsDirectMapNortheast = lists[4];
-		mm._missionsDirectMapEast = lists[5];
-		mm._missionsDirectMapWest = lists[6];
-	}
-
-	static MissionData MissionOf(_eMissionID id, _eMissionType type, int scene, float score)
-	{
-		MissionData d = new MissionData();
-		d._missionId = id;
-		d._missionType = type;
-		d._sceneToHappen = scene;
-		d._timeToComplete = 600;
-		d._completeScore = score;
-		d._completeWithInjuriesScore = score / 2;
-		return d;
-	}
-
-	// a mission prefab: at the origin, so its spots are map positions (on the west sidewalk)
-	static MissionSeparator Separator(_eMissionID id, MissionData d, int victims)
-	{
-		GameObject g = Prefab("Mission_" + id + "_" + d._sceneToHappen);
-		MissionBehavior mb = g.AddComponent<MissionBehavior>();
-		mb._missionData = d;
-		if (d._missionType == _eMissionType.direct) {
-			mb._markerSpot = Point(g, "Marker", new Vector3(-45, 0, -20));
-			mb._criminalsSpots = new Transform[] { Point(g, "CriminalSpot", new Vector3(-46, 0, -18)) };
-			mb._victimsSpots = victims > 0 ? new Transform[] { Point(g, "VictimSpot", new Vector3(-44, 0, -18)) } : new Transform[0];
-			mb._curiousSpots = new Transform[0];
-			mb._criminalsDrunk = id == _eMissionID.directDrunk;
-			mb._criminalsRobVictims = id == _eMissionID.directThief;
-			mb._criminalsHaveDrugs = id == _eMissionID.directDrugPossession;
-		}
-		MissionSeparator s = new MissionSeparator();
-		s._missionType = id;
-		s._missionsVariationsPrefab = new GameObject[] { g };
-		return s;
 	}
 
 	//####################################

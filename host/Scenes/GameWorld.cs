@@ -224,10 +224,18 @@ public static partial class Scenes
 		gm._loadPicturesToRandom = Texs("loading", 3);
 		GameObject cone = Prefab("TrafficCone", "prop");
 		cone.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.7f, 0.4f);
-		cone.AddComponent<InteractionItem>();
+		Trigger(cone, 1.5f).center = new Vector3(0, 0.75f, 0);//picked up by the interact key (the player's chest-high ray)
+		cone.AddComponent<InteractionItem>()._fatherObj = cone;
 		GameObject radar = Prefab("TrafficRadar", "prop");
 		radar.AddComponent<BoxCollider>().size = new Vector3(0.5f, 1.2f, 0.5f);
-		radar.AddComponent<InteractionItem>();
+		Trigger(radar, 1.5f).center = new Vector3(0, 0.75f, 0);
+		InteractionItem radarItem = radar.AddComponent<InteractionItem>();
+		radarItem._type = _eTrafficItem.trafficRadar;
+		radarItem._fatherObj = radar;
+		PropSpeedRadar sr = radar.AddComponent<PropSpeedRadar>();
+		sr._radarLight = Child(radar, "RadarLight").AddComponent<Light>();
+		sr._radarAudio = Audio(radar, "RadarBeep");
+		sr._interactionScript = radarItem;
 		gm._trafficItemsPrefab = new GameObject[] { cone, radar };
 		gm._weaponDataMelee = Weapon(_eCharacterAction.melee, -10, 1.5f, 0, 0);
 		gm._weaponDataGun = Weapon(_eCharacterAction.gun, -35, 60, 12, 3);
@@ -250,13 +258,10 @@ public static partial class Scenes
 		mm._audioRadioCentral = Audio(mm.gameObject, "RadioCentral");
 		mm._missionDirTarget = Child(mm.gameObject, "MissionDirTarget").transform;
 		mm._missionPoliceStationArrested = Child(mm.gameObject, "PoliceStationArrested").transform;
-		mm._missionMarkerIcon = Child(mm.gameObject, "MissionMarker", true, "marker").AddComponent<KGFMapIcon>();
-		foreach (_eMissionID id in new[] { _eMissionID.passiveTickets, _eMissionID.passiveBreathalyzers, _eMissionID.passiveSpeedCheck, _eMissionID.passiveRoadCheck, _eMissionID.passiveRoadBlock }) {
-			MissionSeparator s = new MissionSeparator();
-			s._missionType = id;
-			s._missionsVariationsPrefab = new GameObject[0];
-			mm._missionsPassives.Add(s);
-		}
+		GameObject marker = Child(mm._missionDirTarget.gameObject, "MissionMarker", true, "marker");//the map icon and trigger go with the target
+		Box(marker, new Vector3(4, 4, 4), Vector3.zero, true);
+		mm._missionMarkerIcon = marker.AddComponent<KGFMapIcon>();
+		MissionLists(mm);
 
 		// city events
 		CityEventsManager ce = Child(root, "_CityEventsManager").AddComponent<CityEventsManager>();
@@ -268,6 +273,15 @@ public static partial class Scenes
 			CityEvent(_eCityEvents.musicShow, 6, 20, 293), CityEvent(_eCityEvents.sportsEvent, 8, 10, 294),
 			CityEvent(_eCityEvents.religiousEvent, 10, 12, 295), CityEvent(_eCityEvents.christmas, 12, 25, 292)
 		};
+		int[] family = { 5, 9, 289, 7, 22, 287, 9, 3, 300, 11, 18, 301 };//birthdays: month, day, whose (Birthday - Brother...)
+		for (int i = 0; i < family.Length; i += 3) {
+			ce._cityEventsList.Add(CityEvent(_eCityEvents.birthdayBrothers + i / 3, family[i], family[i + 1], 297));
+			ce._cityEventsList[ce._cityEventsList.Count - 1]._eventTextId2 = family[i + 2];
+		}
+		for (_eCityEvents e = _eCityEvents.partyBrothers; e <= _eCityEvents.partyGrandparents; e++) {
+			ce._cityEventsList.Add(CityEvent(e, 1, 1, 298));//going out by phone: started only by the call
+			ce._cityEventsList[ce._cityEventsList.Count - 1]._mustBeManuallyCalled = true;
+		}
 
 		// map, sky, minimap
 		MapSystem map = Child(root, "_MapSystem").AddComponent<MapSystem>();
@@ -431,7 +445,8 @@ public static partial class Scenes
 	{
 		GameObject car = Prefab(name, tag);
 		Rigidbody rb = car.AddComponent<Rigidbody>();
-		rb.mass = 1500;
+		rb.mass = 100;//light enough for the wheel torque (horsePower/gear, front wheels): 8 s of throttle reach about 33 MPH
+		rb.drag = 0.1f;
 		BoxCollider body = car.AddComponent<BoxCollider>();
 		body.size = new Vector3(1.9f, 1.5f, 4.6f);
 		body.center = new Vector3(0, 0.75f, 0);
@@ -500,6 +515,7 @@ public static partial class Scenes
 		if (police != _eVehiclePoliceType.none) {
 			vc._audioSiren = Audio(car, "Siren");
 			vc._audioSirenHARD = Audio(car, "SirenHard");
+			vc._audioSiren.audio.loop = vc._audioSirenHARD.audio.loop = true;
 			vc._audioBeepSiren = Audio(car, "SirenBeep");
 			GameObject cu = Child(car, "Custom");
 			VehicleCarCustom cc = cu.AddComponent<VehicleCarCustom>();
@@ -514,6 +530,14 @@ public static partial class Scenes
 			cc._colorTypes = new List<GameObjectTypes> { Group(cu, "PaintA", 1), Group(cu, "PaintB", 1), Group(cu, "PaintC", 1) };
 			vc._customVehicleScript = cc;
 			vc._sirenLights = cc._sirenLights[0]._objectTypes;
+			vc._sirenIsHorn = false;
+		}
+		if (tag == "vehicleDriveable") {//the paint bought at the store (VCC._Reset broadcasts _ChangeColor); on the graphics, so the car's body opens no store
+			VehicleSellInteraction paint = vc._aiGraphicsParent.AddComponent<VehicleSellInteraction>();
+			paint._civilianType = civilian;
+			paint._materialToChange = new Material();
+			paint._meshsToApply = new Renderer[] { vc._aiGraphicsParent.GetComponent<Renderer>() };
+			paint._meshsToApply[0].sharedMaterials = new Material[] { paint._materialToChange };
 		}
 		return car;
 	}

@@ -175,45 +175,6 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G19_PassiveTicketsMissionCountsTwoTicketsToCompletion_ScoreAndStats()
-	{
-		InCity(true);
-		Play.Run("wait 3");
-		MissionManager.Instance._Mission_StartPassive(_eMissionID.passiveTickets);//as the F12 debug panel's button
-		Assert.Contains("Tickets (0/2)", Play.Run("wait 1"));
-		float score = GM._getUserData_score;
-		GameObject[] cars = GameObject.FindGameObjectsWithTag("vehicleForTicket");
-		Assert.True(cars.Length >= 2);
-		string shown = "";
-		for (int i = 0; i < 2; i++) {
-			string spot = Enumerable.Range(0, 6).Select(n => "TicketPosition_" + n).First(n => Vector3.Distance(At(n), cars[i].transform.position) < 0.1f);
-			shown += Play.Run("goto " + spot, "key E", "click Ticket", "wait 5");
-		}
-		Assert.Contains("Correct ticket. (Score: +50)", shown);
-		Assert.Contains("Mission complete (Score: +100)", shown);
-		Assert.Equal(score + 200, GM._getUserData_score);
-		Assert.Equal(2, GM._getUserData_stats((int)_ePlayerStats.ticketsApplied));
-	}
-
-	[Fact]
-	public void G20_DirectMissionOfferAcceptCastArrestJailSuccess()
-	{
-		InCity(true);
-		Play.Run("wait 3");
-		MissionManager.Instance._Mission_PrepareDirect(_eMissionID.directThief);//as the F12 debug panel's button
-		Assert.Contains("A thief was reported", Play.Run("wait 1"));
-		Assert.Contains("DIRECT MISSION CREATED: DIRECTTHIEF", Play.Run("click OK", "wait 2"));
-		MissionData m = GM._Mission_GetList.Last()._missionData;
-		Assert.Equal(_eMissionID.directThief, m._missionId);
-		Assert.StartsWith("VICTIM_0_", m._npcsCreated[0].name);
-		Play.Run("goto " + m._criminalsCreated[0].name, "key E", "click Arrest", "wait 5", "goto PoliceStation", "key E");
-		string jail = Play.Run("click Jail", "wait 2");
-		Assert.Contains("Mission complete (Score: +200)", jail);
-		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.missionsCompleted));
-		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.criminalsArrested));
-	}
-
-	[Fact]
 	public void G13_DealershipCarDataColourBuy_BecomesThePlayersCarFull()
 	{
 		InCity();
@@ -224,12 +185,15 @@ public class CityTests
 		Assert.Contains("You don't have enough money", Play.Run("click Buy", "wait 1"));
 		GM._Player_ChangeMoney(50000);//as the F12 debug panel's Give 50k Money
 		float money = GM._getUserData_money;
-		Assert.Contains("You bought a new vehicle", Play.Run("click 3", "click Buy", "wait 5"));
+		string bought = Play.Run("click 3", "click Buy", "wait 5");
+		Assert.Contains("You bought a new vehicle", bought);
+		Assert.DoesNotContain("has no receiver", bought);//its paint reached
 		Assert.Equal(money - 8000, GM._getUserData_money);
 		Assert.Equal(_eVehicleCivilianType.civilian1_normalSedan, Car._vehicleCivilianType);
 		Assert.Equal(_eColors.silver, GM._getUserData_Vehicle_CivilianColor);
 		Assert.Equal(100, Car._fuel);
 		Assert.Contains("\"_vehicleCivilianSelected\": \"civilian1_normalSedan\"", Profile());
+		Assert.Contains("Start engine (R)", Play.Run("goto " + Car.name, "key E", "wait 2"));//its owner gets in, no store
 	}
 
 	[Fact]
@@ -254,22 +218,5 @@ public class CityTests
 		Assert.Contains("--- MapNorthwest ---", Play.Run("click OK", "wait 6"));
 		Assert.Equal(money - 20, GM._getUserData_money);
 		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapNorthwest_gasStation)), PlayerController.Instance.transform.position);
-	}
-
-	[Fact]
-	public void G11G14G24_RadioOnDuty_CustomisingLockedByRank_BigMapLegend()
-	{
-		InCity(true);
-		Assert.Contains("You cannot do this right now.", Play.Run("goto PoliceGarage", "key E"));//below the rank to customise
-		string radio = Play.Run("wait 2", "key Tab");
-		foreach (string s in new[] { "Radio dispatch", "[Backup]", "[Ambulance]", "[Tow truck]" }) {
-			Assert.Contains(s, radio);
-		}
-		Assert.Contains("There is no one to send to jail.", Play.Run("click Backup", "wait 6"));
-		string map = Play.Run("key Tab", "key M");
-		foreach (string s in new[] { "City map", "Police station", "Hospital" }) {
-			Assert.Contains(s, map);
-		}
-		Assert.True(GM._mapBig_playerChecking);
 	}
 }

@@ -13,6 +13,7 @@ public static class Play
 		dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		UnityEngine.Random.InitState(7);//the same city every run
 		return Game.Start();
 	}
 

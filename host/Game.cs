@@ -199,7 +199,7 @@ public static class Game
 		GameObject target = GameObject.Find(name);
 		Transform player = _Player();
 		if (target == null || player == null) {
-			_out.Append("error: " + (target == null ? "no object '" + name + "'" : "no player in this scene") + "\n");
+			_out.Append("error: " + (player == null ? "no player in this scene" : "no object '" + name + "'; near the player: " + _Near(player)) + "\n");
 			return;
 		}
 		Vector3 t = target.transform.position;
@@ -217,16 +217,14 @@ public static class Game
 
 	static Transform _Player()
 	{
-		Type pc = Type.GetType("PlayerController, Game");
-		if (pc != null) {
-			const BindingFlags f = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
-			object inst = pc.GetProperty("Instance", f)?.GetValue(null) ?? pc.GetField("Instance", f)?.GetValue(null);
-			Component c = inst as Component;
-			if (c != null) {
-				return c.transform;
-			}
-		}
-		GameObject g = GameObject.Find("Player");
-		return g != null ? g.transform : null;
+		return PlayerController.Instance != null ? PlayerController.Instance.transform : null;
+	}
+
+	// the names of the nearest objects of the scene's top level, for a goto that missed
+	static string _Near(Transform player)
+	{
+		return string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
+			.Where(t => t.parent == null && t != player && t.gameObject.activeInHierarchy)
+			.OrderBy(t => Vector3.Distance(t.position, player.position)).Take(12).Select(t => t.name));
 	}
 }

@@ -2,31 +2,17 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// G7, G9, G12, G13, G15-G17, G19, G22 played in the city maps, and the rules they rest on
+// G7, G9, G10 taxi, G12, G13, G15-G17, G21, G22 played in the city maps, and the rules they rest on
 public class CityTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 	static VehicleCarController Car { get { return GM._vehicleInUse; } }
 	static string Profile() { return System.IO.File.ReadAllText(System.IO.Path.Combine(Play.DataDir, "profile0.json")); }
-	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
-
-	// a new career, home after the tutorial, (on duty,) then out of the door into MapCenter
-	static string InCity(bool onDuty = false)
-	{
-		Play.NewGame();
-		UnityEngine.Random.InitState(3);
-		Play.ToMainMenu();
-		Play.Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
-		if (onDuty) {
-			Play.Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
-		}
-		return Play.Run("goto Door", "key E", "wait 5");
-	}
 
 	[Fact]
 	public void G22_TrafficAndPedestriansSpawnOnWaypointsArePooledAndDrive_ParkedCarsAndLampsAtNight()
 	{
-		Assert.Contains("--- MapCenter ---", InCity());
+		Assert.Contains("--- MapCenter ---", Play.InCity());
 		CityManager city = CityManager.Instance;
 		Assert.Equal(16, city._vehicleWaypointsList.Length);
 		Assert.Equal(12, city._npcWaypointsList.Length);
@@ -55,7 +41,7 @@ public class CityTests
 	[Fact]
 	public void G12_OwnCar_EnterEngineDriveLightsCruiseBrakeExit_RefuelForMoney()
 	{
-		InCity();
+		Play.InCity();
 		Assert.Contains("Start engine (R)", Play.Run("goto " + Car.name, "key E", "wait 2"));
 		Assert.True(PlayerController.Instance._isDriving);
 		Assert.Contains("Stop engine (R)", Play.Run("key R", "wait 2"));
@@ -86,21 +72,21 @@ public class CityTests
 	[Fact]
 	public void G9_MapChangeTriggersAndDoorsLoadTheNextSceneAtItsSpawnPlace()
 	{
-		InCity();
+		Play.InCity();
 		string[] walk = { "ToMapEast", "MapEast", "ToMapNortheast", "MapNortheast", "ToMapNorth", "MapNorth", "ToFactory", "Factory", "Exit", "MapNorth",
 			"ToMapNorthwest", "MapNorthwest", "ToMapWest", "MapWest", "ToMapCenter", "MapCenter", "ToMiniMarket", "MiniMarket", "Exit", "MapCenter",
 			"ToMapSouth", "MapSouth", "ToMapCenter", "MapCenter" };
 		for (int i = 0; i < walk.Length; i += 2) {
 			Assert.Contains("--- " + walk[i + 1] + " ---", Play.Run("goto " + walk[i], "wait 4"));
 		}
-		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth)), PlayerController.Instance.transform.position);
-		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth) + "_vehicle"), Car.transform.position);
+		Assert.Equal(Play.At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth)), PlayerController.Instance.transform.position);
+		Assert.Equal(Play.At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_fromSouth) + "_vehicle"), Car.transform.position);
 	}
 
 	[Fact]
 	public void G7_OnDutyCarAndShift_StationInside_WarrantAmmoEndOfShiftReportSalaryOffDutySaved()
 	{
-		InCity(true);
+		Play.InCity(true);
 		Assert.Equal(_eDutyMode.onDuty, GM._dutyMode);
 		Assert.NotEqual(_eVehiclePoliceType.none, Car._vehiclePoliceType);
 		Assert.Contains("[Enter]", Play.Run("goto PoliceStation", "key E"));
@@ -129,7 +115,7 @@ public class CityTests
 	[Fact]
 	public void G16_PedestrianChatFriskArrestCarAndJail()
 	{
-		InCity(true);
+		Play.InCity(true);
 		Assert.Contains("[Ask for ID]", Play.Run("goto NPC_0", "key E"));
 		Assert.Contains("Name:", Play.Run("click Ask for ID", "wait 2"));
 		Assert.Contains("[Arrest]", Play.Run("click Stop", "wait 2"));
@@ -147,7 +133,7 @@ public class CityTests
 	[Fact]
 	public void G17_TrafficStopDriverChat_BreathalyzerLicenceTicket_TicketAParkedCar()
 	{
-		InCity(true);
+		Play.InCity(true);
 		VehicleCarController traffic = CityManager.Instance._vehiclesOnScene[0];
 		string chat = Play.Run("goto " + traffic.name, "key E");
 		foreach (string s in new[] { "[Get out of the car]", "[Breathalyzer]", "[License and plate]", "[Ticket]", "[Free to go]" }) {
@@ -162,7 +148,7 @@ public class CityTests
 	[Fact]
 	public void G15_GunShotsUseAmmoLeaveHitEffectsAndHurtThePedestrian()
 	{
-		InCity(true);
+		Play.InCity(true);
 		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();
 		Play.Run("goto NPC_0", "key Alpha2", "wait 1");
 		Assert.Equal(_eCharacterAction.gun, GM._getUserData_attackSelected);
@@ -177,7 +163,7 @@ public class CityTests
 	[Fact]
 	public void G13_DealershipCarDataColourBuy_BecomesThePlayersCarFull()
 	{
-		InCity();
+		Play.InCity();
 		string data = Play.Run("goto Dealership", "key E");
 		foreach (string s in new[] { "Model: Sedan", "Horsepower: 150", "Cost: $8000", "[3]", "[Buy]" }) {
 			Assert.Contains(s, data);
@@ -199,7 +185,7 @@ public class CityTests
 	[Fact]
 	public void G21_DoorKnockOpenNeedsTheWarrantKickBreaksIt()
 	{
-		InCity(true);
+		Play.InCity(true);
 		Assert.Contains("[Knock]", Play.Run("wait 3", "goto SuspectHouseDoor", "key E"));
 		Assert.Contains("NO NPC FOR FALSE ALARM FOUND", Play.Run("click Knock", "wait 4"));
 		Assert.Contains("You need a warrant for this.", Play.Run("click Open", "wait 2"));
@@ -210,13 +196,13 @@ public class CityTests
 	[Fact]
 	public void G10G9_PhoneTaxiPaysAndDropsThePlayerAtTheDestination()
 	{
-		InCity();
+		Play.InCity();
 		Assert.Contains("[Services]", Play.Run("wait 2", "key Tab"));
 		Assert.Contains("[Northwest]", Play.Run("click Services", "click Taxi"));
 		Assert.Contains("Cost: $20.00", Play.Run("click Northwest", "click Gas station"));
 		float money = GM._getUserData_money;
 		Assert.Contains("--- MapNorthwest ---", Play.Run("click OK", "wait 6"));
 		Assert.Equal(money - 20, GM._getUserData_money);
-		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.mapNorthwest_gasStation)), PlayerController.Instance.transform.position);
+		Assert.Equal(Play.At(Scenes.SpawnName(_eSpawnPlayerPlace.mapNorthwest_gasStation)), PlayerController.Instance.transform.position);
 	}
 }

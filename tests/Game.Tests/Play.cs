@@ -1,6 +1,7 @@
 // Shared helpers: each test plays from the start command's first scene with its own save folder.
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,4 +40,23 @@ public static class Play
 	{
 		return NewGame(DataDir) + ToMainMenu();
 	}
+
+	// a new career (secret code 1 typed first), home after the tutorial (atHome run there), (on duty,) then out into MapCenter
+	public static string InCity(bool onDuty = false, bool secretCode1 = false, System.Action atHome = null)
+	{
+		NewGame();
+		UnityEngine.Random.InitState(3);
+		ToMainMenu();
+		if (secretCode1) {
+			Run("click Options", "click Secret codes", "type " + SystemManager.Instance._publisherSecretCode1, "click OK", "wait 5", "click Return", "click Return");
+		}
+		Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
+		atHome?.Invoke();
+		if (onDuty) {
+			Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
+		}
+		return Run("goto Door", "key E", "wait 5");
+	}
+
+	public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 }

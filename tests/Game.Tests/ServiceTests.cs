@@ -6,26 +6,12 @@ using Xunit;
 public class ServiceTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
-	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 	static float Hours() { return GM._getUserData_calendar._currentDay * 24 + GM._getUserData_calendar._currentHour; }
-
-	// a new career, home after the tutorial, (on duty,) then out of the door into MapCenter
-	static string InCity(bool onDuty = false)
-	{
-		Play.NewGame();
-		UnityEngine.Random.InitState(3);
-		Play.ToMainMenu();
-		Play.Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
-		if (onDuty) {
-			Play.Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
-		}
-		return Play.Run("goto Door", "key E", "wait 5");
-	}
 
 	[Fact]
 	public void G10_PhoneCalendar_GoOutWithGrandparentsPassesFourHoursAtTheirHouse_CalledAgainNoAnswer()
 	{
-		InCity();
+		Play.InCity();
 		string calendar = Play.Run("wait 2", "key Tab", "click Calendar");
 		foreach (string s in new[] { "Phone MM/DD", "[04/15]", "[City birthday]", "[12/25]", "[Christmas]", "[07/22]", "[Birthday - Mother]" }) {
 			Assert.Contains(s, calendar);
@@ -43,7 +29,7 @@ public class ServiceTests
 		Assert.Contains("Party", party);
 		Assert.True(GM._cityEventPresenting);
 		Assert.InRange(Hours() - hours, 4, 4.3f);
-		Assert.Equal(At(Scenes.SpawnName(_eSpawnPlayerPlace.playersGrandparentsHouse)), PlayerController.Instance.transform.position);
+		Assert.Equal(Play.At(Scenes.SpawnName(_eSpawnPlayerPlace.playersGrandparentsHouse)), PlayerController.Instance.transform.position);
 
 		Play.Run("wait 10");
 		Assert.False(GM._cityEventPresenting);
@@ -56,7 +42,7 @@ public class ServiceTests
 	[Fact]
 	public void G10_PhoneTowOwnCarMendsAndRefuelsForMoney_RefusedWithoutTheMoney()
 	{
-		InCity();
+		Play.InCity();
 		VehicleCarController car = GM._vehicleInUse;
 		car._Fuel_Set(30);
 		car._Damage_Set(40);
@@ -76,7 +62,7 @@ public class ServiceTests
 	[Fact]
 	public void G11_RadioAmbulanceTakesTheShotPedestrian_TowTakesTheTicketedCar()
 	{
-		InCity(true);
+		Play.InCity(true);
 		Assert.Contains("There is no one nearby to rescue", Play.Run("wait 3", "key Tab", "click Ambulance", "wait 3"));
 		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();
 		Play.Run("wait 2", "key Tab", "key Alpha2", "wait 1");
@@ -91,7 +77,7 @@ public class ServiceTests
 		Assert.Contains("There is no vehicle to tow.", Play.Run("click Tow truck", "wait 3"));
 		MissionManager.Instance._Mission_StartPassive(_eMissionID.passiveTickets);//as the F12 debug panel's button
 		GameObject ticketCar = GameObject.FindGameObjectsWithTag("vehicleForTicket")[0];
-		string spot = Enumerable.Range(0, 6).Select(n => "TicketPosition_" + n).First(n => Vector3.Distance(At(n), ticketCar.transform.position) < 0.1f);
+		string spot = Enumerable.Range(0, 6).Select(n => "TicketPosition_" + n).First(n => Vector3.Distance(Play.At(n), ticketCar.transform.position) < 0.1f);
 		Play.Run("wait 3", "key Tab", "goto " + spot, "key E", "click Ticket", "wait 5");
 		Assert.Contains("were towed", Play.Run("key Tab", "click Tow truck", "wait 3"));
 		Play.Run("wait 3");
@@ -101,7 +87,7 @@ public class ServiceTests
 	[Fact]
 	public void G24_BigMapLegendAndZoom_TheDirectMissionsMarkerIsTheTargetUntilReached()
 	{
-		InCity(true);
+		Play.InCity(true);
 		MissionManager mm = MissionManager.Instance;
 		Assert.False(mm._missionDirTarget.gameObject.activeSelf);
 		Play.Run("wait 3", "hold Alpha8+Alpha9 1", "key F12", "click X #14", "key F12", "wait 1");//debug panel: Direct: Thief
@@ -133,7 +119,7 @@ public class ServiceTests
 	[Fact]
 	public void G3_FoodCartSellsFood_MoneyDownHungerUp()
 	{
-		InCity();
+		Play.InCity();
 		Play.Run("wait 60");
 		float money = GM._getUserData_money, hunger = GM._getUserData_hungry;
 		Assert.True(hunger < 100);
@@ -146,7 +132,7 @@ public class ServiceTests
 	[Fact]
 	public void G16_ComplianceThenArrest_AnInnocentIsReleased()
 	{
-		InCity(true);
+		Play.InCity(true);
 		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();
 		Assert.Contains("[Stop! Hands up!]", Play.Run("goto NPC_0", "key E"));
 		Assert.Contains("[Arrest]", Play.Run("click Stop", "wait 2"));

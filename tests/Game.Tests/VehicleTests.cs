@@ -9,27 +9,10 @@ public class VehicleTests
 	static VehicleCarController Car { get { return GM._vehicleInUse; } }
 	static Color Paint(VehicleCarController car) { return car._aiGraphicsParent.GetComponent<Renderer>().materials[0].color; }
 
-	// a new career (secret code 1 typed first), home after the tutorial (atHome run there), (on duty,) then out into MapCenter
-	static string InCity(bool onDuty = false, bool secretCode1 = false, System.Action atHome = null)
-	{
-		Play.NewGame();
-		UnityEngine.Random.InitState(3);
-		Play.ToMainMenu();
-		if (secretCode1) {
-			Play.Run("click Options", "click Secret codes", "type " + SystemManager.Instance._publisherSecretCode1, "click OK", "wait 5", "click Return", "click Return");
-		}
-		Play.Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
-		atHome?.Invoke();
-		if (onDuty) {
-			Play.Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
-		}
-		return Play.Run("goto Door", "key E", "wait 5");
-	}
-
 	[Fact]
 	public void G12_PoliceCarDrivesAtUsableSpeed_SirenSoundsUntilSwitchedOff()
 	{
-		InCity(true);
+		Play.InCity(true);
 		Play.Run("goto " + Car.name, "key E", "click Enter", "wait 2", "key R", "wait 2");
 		string shown = Play.Run("hold W 8");
 		Assert.True(Car._currentSpeed / 1.6f > 25, "MPH " + Car._currentSpeed / 1.6f);
@@ -62,7 +45,7 @@ public class VehicleTests
 	[Fact]
 	public void G13_Rule_ColourButtonsLieInsideTheDealershipWindow()
 	{
-		InCity();
+		Play.InCity();
 		Play.Run("goto Dealership", "key E");
 		GuiItem buy = GUI.Items.First(i => i.Kind == "button" && i.Text == "Buy");
 		Rect window = GUI.Items.Last(i => i.Kind == "box" && i.Rect.Contains(buy.Rect.center)).Rect;
@@ -75,7 +58,7 @@ public class VehicleTests
 	[Fact]
 	public void G13_Rule_ABoughtCarStartsFullAndUndamaged_WornCarKeptUntilThen()
 	{
-		InCity();
+		Play.InCity();
 		GM._Player_ChangeMoney(50000);
 		Play.Run("goto Dealership", "key E", "click 1", "click Buy", "wait 5");
 		Car._fuel = 10;//a worn car: driven dry and crashed
@@ -90,7 +73,7 @@ public class VehicleTests
 	[Fact]
 	public void G14_CustomisingAtSeniorTrooper_WheelsLightbarsPaintSirenColoursModels_SecretCodeUnlocksModel3()
 	{
-		InCity(true, true);
+		Play.InCity(true, true);
 		Play.Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12");
 		Assert.Contains("You cannot do this right now.", Play.Run("key F12", "goto PoliceGarage", "key E"));//below the rank
 		for (int i = 0; i < 5; i++) {
@@ -121,7 +104,7 @@ public class VehicleTests
 	[Fact]
 	public void G18_ConePlacedAndPickedUp_RadarCatchesASpeedingCar()
 	{
-		InCity(true, false, () => DBManager.Instance._illegalActs_vehicles_isInHighSpeed = 100);//every driver speeding (5% normally)
+		Play.InCity(true, false, () => DBManager.Instance._illegalActs_vehicles_isInHighSpeed = 100);//every driver speeding (5% normally)
 		Assert.Contains("Item placed", Play.Run("goto " + Car.name, "key E", "click Get cone", "wait 1", "hold S 2", "key E", "wait 1"));
 		GameObject cone = GameObject.Find("TrafficCone(Clone)");
 		Assert.Equal(1, GM._trafficConesOnScene);
@@ -141,7 +124,7 @@ public class VehicleTests
 	[Fact]
 	public void G22_SpawnFillsThePools_DestroyAllEmptiesThem()
 	{
-		InCity();
+		Play.InCity();
 		Play.Run("wait 5");
 		CityManager city = CityManager.Instance;
 		SpawnSystem ped = GameObject.Find("SpawnPedestrians").GetComponent<SpawnSystem>();

@@ -129,10 +129,16 @@ public static partial class Scenes
 		return a;
 	}
 
-	public static GameObject Camera(string name = "Main Camera")
+	// the scene's camera; fx (the menu's and the game's): CameraFx with its image effects, a plain Behaviour for each camera-effect option, and its sun shafts
+	public static GameObject Camera(bool fx = false)
 	{
-		GameObject g = Root(name, "MainCamera");
+		GameObject g = Root("Main Camera", "MainCamera");
 		g.AddComponent<Camera>();
+		if (fx) {
+			CameraFx f = g.AddComponent<CameraFx>();
+			f._fxs = Array.ConvertAll(SystemManager.Instance._optSave_cameraFXs, n => g.AddComponent<Behaviour>());
+			f._sunShafts = g.AddComponent<Behaviour>();
+		}
 		return g;
 	}
 }

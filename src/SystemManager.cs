@@ -1372,9 +1372,10 @@ public class SystemManager : MonoBehaviour
 	public void _SetCamFX(int nrFx, int on)
 	{
 		_optCameraFXs[nrFx] = on;
-		if (CameraFx.Instance != null) {
-			CameraFx.Instance._CheckFX();
+		if (CameraFx.Instance == null) {
+			return;
 		}
+		CameraFx.Instance._CheckFX();
 		_SaveGameOptions();
 	}
 

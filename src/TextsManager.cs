@@ -49,7 +49,7 @@ public class TextsManager : MonoBehaviour
 	//##################################
 	public void _LoadMainTexts(int language)
 	{
-		string path = Path.Combine(System.AppContext.BaseDirectory, "Data", "Texts", _languageFiles[language] + ".xml");
+		string path = Path.Combine(Application.dataPath, "Data", "Texts", _languageFiles[language] + ".xml");
 		XmlNodeList sections = new XmlLoader().Load_ReturnXmlString(path, "texts/*");
 
 		_chatIds = new List<int>[_chatGroups.Length];

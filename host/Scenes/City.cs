@@ -4,18 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// each map's spawn places (position, yaw) and ways out (trigger name, position, where it leads); MapCenter's home places come from GameCommon's MapCenter
-	static readonly Dictionary<_eScenes, object[]> _spawns = new Dictionary<_eScenes, object[]> {
-		{ _eScenes.MapCenter, new object[] { _eSpawnPlayerPlace.policeStationOutside, new Vector3(10, 0, 33), 0f, _eSpawnPlayerPlace.mapCenter_hospitalOutside, new Vector3(40, 0, 4), 0f,
-			_eSpawnPlayerPlace.mapCenter_fromEast, E(70), 270f, _eSpawnPlayerPlace.mapCenter_fromNorth, N(70), 180f, _eSpawnPlayerPlace.mapCenter_fromWest, W(70), 90f, _eSpawnPlayerPlace.mapCenter_fromSouth, S(70), 0f } },
-		{ _eScenes.MapEast, new object[] { _eSpawnPlayerPlace.mapEast_fromCenter, W(70), 90f, _eSpawnPlayerPlace.mapEast_fromNortheast, N(70), 180f, _eSpawnPlayerPlace.playersGrandparentsHouse, new Vector3(-30, 0, -45), 0f } },
-		{ _eScenes.MapNorth, new object[] { _eSpawnPlayerPlace.mapNorth_fromCenter, S(70), 0f, _eSpawnPlayerPlace.mapNorth_fromNortheast, E(70), 270f, _eSpawnPlayerPlace.mapNorth_fromNorthwest, W(70), 90f } },
-		{ _eScenes.MapNortheast, new object[] { _eSpawnPlayerPlace.mapNortheast_fromEast, S(70), 0f, _eSpawnPlayerPlace.mapNortheast_fromNorth, W(70), 90f } },
-		{ _eScenes.MapNorthwest, new object[] { _eSpawnPlayerPlace.mapNorthwest_fromNorth, E(70), 270f, _eSpawnPlayerPlace.mapNorthwest_fromWest, S(70), 0f,
-			_eSpawnPlayerPlace.mapNorthwest_suburbanCenter, new Vector3(0, 0, 5), 0f, _eSpawnPlayerPlace.mapNorthwest_gasStation, new Vector3(40, 0, -72), 0f, _eSpawnPlayerPlace.playersMotherHouse, new Vector3(-30, 0, -45), 0f } },
-		{ _eScenes.MapSouth, new object[] { _eSpawnPlayerPlace.mapSouth_fromCenter, N(70), 180f } },
-		{ _eScenes.MapWest, new object[] { _eSpawnPlayerPlace.mapWest_fromCenter, E(70), 270f, _eSpawnPlayerPlace.mapWest_fromNorthwest, N(70), 180f } },
-	};
+	// each map's ways out (trigger name, position, where it leads); the spawn places are GameWorld's _spawnPlaces
 	static readonly Dictionary<_eScenes, object[]> _exits = new Dictionary<_eScenes, object[]> {
 		{ _eScenes.MapCenter, new object[] { "ToMapEast", E(85), _eSpawnPlayerPlace.mapEast_fromCenter, "ToMapNorth", N(85), _eSpawnPlayerPlace.mapNorth_fromCenter,
 			"ToMapWest", W(85), _eSpawnPlayerPlace.mapWest_fromCenter, "ToMapSouth", S(85), _eSpawnPlayerPlace.mapSouth_fromCenter,
@@ -40,10 +29,6 @@ public static partial class Scenes
 	// the content of one city map; the game's common objects (GameManager, player, HUD...) come from GameCommon
 	public static void CityMap(_eScenes scene)
 	{
-		object[] sp = _spawns[scene];
-		for (int i = 0; i < sp.Length; i += 3) {
-			SpawnPoint((_eSpawnPlayerPlace)sp[i], (Vector3)sp[i + 1], (float)sp[i + 2]);
-		}
 		Box(Root("Ground", "asphalt"), new Vector3(400, 1, 400), new Vector3(0, -0.5f, 0), false);
 
 		GameObject cityObj = Root("CityManager");
@@ -125,7 +110,7 @@ public static partial class Scenes
 			b.AddComponent<BuildingBehavior>();
 		}
 		GameObject amb = Root("Ambience");
-		amb.AddComponent<AmbienceSoundControl>()._audioController = Sound(amb, "AmbienceAudio", null);
+		amb.AddComponent<AmbienceSoundControl>()._audioController = Audio(amb, "AmbienceAudio");
 
 		// a house to search with a warrant
 		GameObject house = Root("SuspectHouse");
@@ -179,31 +164,6 @@ public static partial class Scenes
 		GameObject g = Root(name);
 		g.transform.position = pos;
 		return g.AddComponent<WaypointNpc>();
-	}
-
-	static AudioObjConfig Sound(GameObject parent, string name, string clip)
-	{
-		GameObject g = Child(parent, name);
-		g.AddComponent<AudioSource>().playOnAwake = false;
-		AudioObjConfig a = g.AddComponent<AudioObjConfig>();
-		if (clip != null) {
-			a._audioClip = Clip(clip);
-		}
-		return a;
-	}
-
-	static Light Lamp(GameObject parent, string name, Vector3 local, bool on = false)
-	{
-		GameObject g = Child(parent, name);
-		g.transform.localPosition = local;
-		Light l = g.AddComponent<Light>();
-		l.enabled = on;
-		return l;
-	}
-
-	static ParticleSystem Particles(GameObject parent, string name)
-	{
-		return Child(parent, name).AddComponent<ParticleSystem>();
 	}
 
 	static Transform Point(GameObject parent, string name, Vector3 local)
@@ -289,7 +249,7 @@ public static partial class Scenes
 		for (int i = 0; i < items.Length - 1; i++) {
 			npc._itemsGraphics[i] = Child(g, "Item_" + items[i], false);
 		}
-		Set(npc, "_audioAttack", Sound(g, "AttackAudio", null));
+		Set(npc, "_audioAttack", Audio(g, "AttackAudio"));
 		return g;
 	}
 
@@ -302,8 +262,8 @@ public static partial class Scenes
 		g.AddComponent<HitType>()._hitType = _eHitType.metal;
 		VehicleParkedController p = g.AddComponent<VehicleParkedController>();
 		p._centerOfMass = Point(g, "CenterOfMass", new Vector3(0, 0.3f, 0));
-		p._alarmAudio = Sound(g, "AlarmAudio", "carAlarm");
-		p._alarmLights = new Light[] { Lamp(g, "AlarmLightL", new Vector3(-0.8f, 0.7f, 2.2f)), Lamp(g, "AlarmLightR", new Vector3(0.8f, 0.7f, 2.2f)) };
+		p._alarmAudio = Audio(g, "AlarmAudio", Clip("carAlarm"));
+		p._alarmLights = Lights(g, "AlarmLight", 2);
 		WheelCollider[] w = Wheels(g);
 		p._frontWheels = new WheelCollider[] { w[0], w[1] };
 		p._backWheels = new WheelCollider[] { w[2], w[3] };
@@ -320,9 +280,9 @@ public static partial class Scenes
 		WheelCollider[] w = new WheelCollider[4];
 		for (int i = 0; i < 4; i++) {
 			GameObject g = Child(car, names[i]);
-			g.transform.localPosition = new Vector3(i % 2 == 0 ? -0.9f : 0.9f, 0.4f, i < 2 ? 1.4f : -1.4f);
+			g.transform.localPosition = new Vector3(i % 2 == 0 ? -0.8f : 0.8f, 0.35f, i < 2 ? 1.4f : -1.4f);
 			w[i] = g.AddComponent<WheelCollider>();
-			w[i].radius = 0.4f;
+			w[i].radius = 0.35f;
 		}
 		return w;
 	}

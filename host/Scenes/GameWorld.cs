@@ -6,17 +6,25 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static GameManager _gm;//the GameManager built in this scene load (inactive until the roots wake)
-
-	// scene of each _eSpawnPlayerPlace (its MapControlData._sceneToLoad)
-	static readonly _eScenes[] _placeScene = {
-		_eScenes.MapCenter, _eScenes.MapCenter, _eScenes.PoliceStation, _eScenes.MapCenter, _eScenes.MapCenter,
-		_eScenes.MapCenter, _eScenes.MapEast, _eScenes.MapEast, _eScenes.MapCenter, _eScenes.Factory,
-		_eScenes.PlayerHouse, _eScenes.MapNorth, _eScenes.MapNorth, _eScenes.MapCenter_GasPubInside, _eScenes.MapNorth,
-		_eScenes.MapNortheast, _eScenes.MapCenter_PubInside, _eScenes.MiniMarket, _eScenes.MapNortheast, _eScenes.MapCenter,
-		_eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapNorthwest, _eScenes.MapCenter,
-		_eScenes.MapSouth, _eScenes.MapWest, _eScenes.MapWest, _eScenes.MapNorthwest, _eScenes.MapEast,
-		_eScenes.MapCenter
+	// every spawn place: its scene, position, yaw and its car's place (else 4 m to its right); built once, children of the kept GameManager
+	static readonly (_eSpawnPlayerPlace place, _eScenes scene, Vector3 pos, float yaw, Vector3? car)[] _spawnPlaces = {
+		(_eSpawnPlayerPlace.playerIntroScene, _eScenes.MapCenter, Vector3.zero, 0, null), (_eSpawnPlayerPlace.playersHouseOutside, _eScenes.MapCenter, new Vector3(20, 0, 0), 90, null),
+		(_eSpawnPlayerPlace.policeStationOutside, _eScenes.MapCenter, new Vector3(10, 0, 33), 0, null), (_eSpawnPlayerPlace.mapCenter_hospitalOutside, _eScenes.MapCenter, new Vector3(40, 0, 4), 0, null),
+		(_eSpawnPlayerPlace.mapCenter_fromEast, _eScenes.MapCenter, E(70), 270, null), (_eSpawnPlayerPlace.mapCenter_fromNorth, _eScenes.MapCenter, N(70), 180, null),
+		(_eSpawnPlayerPlace.mapCenter_fromWest, _eScenes.MapCenter, W(70), 90, null), (_eSpawnPlayerPlace.mapCenter_fromSouth, _eScenes.MapCenter, S(70), 0, null),
+		(_eSpawnPlayerPlace.playerInsideHouse, _eScenes.PlayerHouse, Vector3.zero, 0, S(30)), (_eSpawnPlayerPlace.policeStationInside, _eScenes.PoliceStation, Vector3.zero, 0, S(40)),
+		(_eSpawnPlayerPlace.mapCenter_miniMarket, _eScenes.MiniMarket, Vector3.zero, 0, S(40)), (_eSpawnPlayerPlace.mapNorth_factoryIndustry, _eScenes.Factory, Vector3.zero, 0, S(40)),
+		(_eSpawnPlayerPlace.mapCenter_pub, _eScenes.MapCenter_PubInside, Vector3.zero, 0, S(40)), (_eSpawnPlayerPlace.mapCenter_gasStation, _eScenes.MapCenter_GasPubInside, Vector3.zero, 0, S(40)),
+		(_eSpawnPlayerPlace.mapEast_fromCenter, _eScenes.MapEast, W(70), 90, null), (_eSpawnPlayerPlace.mapEast_fromNortheast, _eScenes.MapEast, N(70), 180, null),
+		(_eSpawnPlayerPlace.playersGrandparentsHouse, _eScenes.MapEast, new Vector3(-30, 0, -45), 0, null),
+		(_eSpawnPlayerPlace.mapNorth_fromCenter, _eScenes.MapNorth, S(70), 0, null), (_eSpawnPlayerPlace.mapNorth_fromNortheast, _eScenes.MapNorth, E(70), 270, null),
+		(_eSpawnPlayerPlace.mapNorth_fromNorthwest, _eScenes.MapNorth, W(70), 90, null),
+		(_eSpawnPlayerPlace.mapNortheast_fromEast, _eScenes.MapNortheast, S(70), 0, null), (_eSpawnPlayerPlace.mapNortheast_fromNorth, _eScenes.MapNortheast, W(70), 90, null),
+		(_eSpawnPlayerPlace.mapNorthwest_fromNorth, _eScenes.MapNorthwest, E(70), 270, null), (_eSpawnPlayerPlace.mapNorthwest_fromWest, _eScenes.MapNorthwest, S(70), 0, null),
+		(_eSpawnPlayerPlace.mapNorthwest_suburbanCenter, _eScenes.MapNorthwest, new Vector3(0, 0, 5), 0, null), (_eSpawnPlayerPlace.mapNorthwest_gasStation, _eScenes.MapNorthwest, new Vector3(40, 0, -72), 0, null),
+		(_eSpawnPlayerPlace.playersMotherHouse, _eScenes.MapNorthwest, new Vector3(-30, 0, -45), 0, null),
+		(_eSpawnPlayerPlace.mapSouth_fromCenter, _eScenes.MapSouth, N(70), 180, null),
+		(_eSpawnPlayerPlace.mapWest_fromCenter, _eScenes.MapWest, E(70), 270, null), (_eSpawnPlayerPlace.mapWest_fromNorthwest, _eScenes.MapWest, N(70), 180, null)
 	};
 	// taxi destination -> spawn place (as GameManager._Player_GetSpawnPlace)
 	static readonly _eSpawnPlayerPlace[] _taxiPlace = {
@@ -30,34 +38,6 @@ public static partial class Scenes
 	// API for the scene builders
 	// SpawnName(place): the name of a place's spawn point object, "Spawn_" + place (its car spawns at SpawnName + "_vehicle")
 	public static string SpawnName(_eSpawnPlayerPlace place) { return "Spawn_" + place; }
-
-	// SpawnPoint(name, pos[, yaw, carPos]): the player's spawn point of this scene (car 4 m to its right unless carPos); binds the GameManager's MapControlData and taxi spawns named so
-	public static Transform SpawnPoint(string name, Vector3 pos, float yaw = 0, Vector3? carPos = null)
-	{
-		Quaternion rot = Quaternion.Euler(0, yaw, 0);
-		Transform p = Root(name).transform;
-		p.position = pos;
-		p.rotation = rot;
-		Transform v = Root(name + "_vehicle").transform;
-		v.position = carPos ?? pos + rot * new Vector3(4, 0, 0);
-		v.rotation = rot;
-		GameManager gm = GameManager.Instance != null ? GameManager.Instance : _gm;
-		for (int i = 0; gm != null && i < gm._mapControlDatas.Length; i++) {
-			if (gm._mapControlDatas[i]._labelName == name) {
-				gm._mapControlDatas[i]._playerSpawnPlace = p;
-				gm._mapControlDatas[i]._vehicleSpawnPlace = v;
-				for (int d = 0; d < _taxiPlace.Length; d++) {
-					if ((int)_taxiPlace[d] == i) {
-						gm._taxiDestinySpawns[d] = p;
-						gm._taxiDestinySpawns_vehicles[d] = v;
-					}
-				}
-			}
-		}
-		return p;
-	}
-	// SpawnPoint(place, pos[, yaw, carPos]): the same, named SpawnName(place)
-	public static Transform SpawnPoint(_eSpawnPlayerPlace place, Vector3 pos, float yaw = 0, Vector3? carPos = null) { return SpawnPoint(SpawnName(place), pos, yaw, carPos); }
 
 	// Interact(name, type, pos[, size]): a root "interact"-tagged trigger box with InteractionType (door, service spot, map change...)
 	public static InteractionType Interact(string name, _eInteractionType type, Vector3 pos, float size = 1.5f)
@@ -85,6 +65,16 @@ public static partial class Scenes
 		it._doorObj = Child(it.gameObject, name + "Leaf");
 		it._destinyPlaceForDoor = dest;
 		return it;
+	}
+
+	// Computer(name, pos): a computer spot with PlayerComputer (e-mail, retire...)
+	public static PlayerComputer Computer(string name, Vector3 pos)
+	{
+		PlayerComputer pc = Interact(name, _eInteractionType.computer, pos).gameObject.AddComponent<PlayerComputer>();
+		pc.gui1 = Skin("gui1");
+		pc.gui1_email = Skin("gui1_email");
+		Textures(pc);
+		return pc;
 	}
 
 	// Trigger(g, size): a trigger box collider on g
@@ -159,28 +149,33 @@ public static partial class Scenes
 		SellManager._vehicleCivilianStoreSpawn = Child(sell, "CivilianStoreSpawn").transform;
 		SellManager._cameraBuyTarget = Child(sell, "CameraBuyTarget").transform;
 		SellManager._cameraBuyPosition = Child(sell, "CameraBuyPosition").transform;
-		_gm = null;
 		if (GameManager.Instance != null) {
 			return;
 		}
 		GameObject root = Root("_GameManager");
 		GameManager gm = root.AddComponent<GameManager>();
-		_gm = gm;
 
-		int places = Enum.GetValues(typeof(_eSpawnPlayerPlace)).Length;
-		gm._mapControlDatas = new MapControlData[places];
-		for (int i = 0; i < places; i++) {
-			_eScenes s = _placeScene[i];
-			bool outside = s == _eScenes.MapCenter || s == _eScenes.MapEast || s == _eScenes.MapNorth || s == _eScenes.MapNortheast || s == _eScenes.MapNorthwest || s == _eScenes.MapSouth || s == _eScenes.MapWest;
-			MapControlData md = new MapControlData();
-			md._labelName = SpawnName((_eSpawnPlayerPlace)i);
-			md._sceneToLoad = s;
-			md._dayTimeWillRun = true;
-			md._canCreateMissions = outside;
-			gm._mapControlDatas[i] = md;
-		}
+		// the spawn places (player and car) of every scene, and the taxi's
+		gm._mapControlDatas = new MapControlData[_spawnPlaces.Length];
 		gm._taxiDestinySpawns = new Transform[_taxiPlace.Length];
 		gm._taxiDestinySpawns_vehicles = new Transform[_taxiPlace.Length];
+		foreach (var sp in _spawnPlaces) {
+			Quaternion rot = Quaternion.Euler(0, sp.yaw, 0);
+			MapControlData md = new MapControlData();
+			md._labelName = SpawnName(sp.place);
+			md._sceneToLoad = sp.scene;
+			md._dayTimeWillRun = true;
+			md._canCreateMissions = _exits.ContainsKey(sp.scene);//the city maps
+			md._playerSpawnPlace = Point(root, md._labelName, sp.pos);
+			md._vehicleSpawnPlace = Point(root, md._labelName + "_vehicle", sp.car ?? sp.pos + rot * new Vector3(4, 0, 0));
+			md._playerSpawnPlace.rotation = md._vehicleSpawnPlace.rotation = rot;
+			gm._mapControlDatas[(int)sp.place] = md;
+			int d = Array.IndexOf(_taxiPlace, sp.place);
+			if (d >= 0) {
+				gm._taxiDestinySpawns[d] = md._playerSpawnPlace;
+				gm._taxiDestinySpawns_vehicles[d] = md._vehicleSpawnPlace;
+			}
+		}
 
 		Set(gm, "_prefabsPlayerController", new GameObject[] { PlayerPrefab("PlayerMale"), PlayerPrefab("PlayerFemale") });
 		int nPolice = (int)_eVehiclePoliceType.none, nCivil = (int)_eVehicleCivilianType.none;
@@ -299,14 +294,13 @@ public static partial class Scenes
 	// the scene's camera: CameraManager, CameraFx and the aim IK follow targets
 	static void GameCamera()
 	{
-		GameObject cam = Camera();
+		GameObject cam = Camera(true);
 		CameraManager cm = cam.AddComponent<CameraManager>();
 		cm._aimIk_standNoAim = Child(cam, "AimStandNoAim").transform;
 		cm._aimIk_standAiming_gun = Child(cam, "AimStandGun").transform;
 		cm._aimIk_standAiming_submachine = Child(cam, "AimStandSubmachine").transform;
 		cm._aimIk_crouchNoAim = Child(cam, "AimCrouchNoAim").transform;
 		cm._aimIk_crouchAiming = Child(cam, "AimCrouchAiming").transform;
-		cam.AddComponent<CameraFx>();
 	}
 
 	static GameObject Fx(string name, string tag = null)
@@ -457,17 +451,8 @@ public static partial class Scenes
 		vc._centerOfMass = Child(car, "CenterOfMass").transform;
 		vc._centerOfMass.localPosition = new Vector3(0, 0.3f, 0);
 
-		Vector3[] wheelPos = { new Vector3(-0.8f, 0.35f, 1.4f), new Vector3(0.8f, 0.35f, 1.4f), new Vector3(-0.8f, 0.35f, -1.4f), new Vector3(0.8f, 0.35f, -1.4f) };
-		WheelCollider[] wc = new WheelCollider[4];
-		Transform[] wg = new Transform[4];
-		for (int i = 0; i < 4; i++) {
-			GameObject w = Child(car, "Wheel" + i);
-			w.transform.localPosition = wheelPos[i];
-			wc[i] = w.AddComponent<WheelCollider>();
-			wc[i].radius = 0.35f;
-			wg[i] = Child(car, "WheelGraphics" + i).transform;
-			wg[i].localPosition = wheelPos[i];
-		}
+		WheelCollider[] wc = Wheels(car);
+		Transform[] wg = WheelMeshes(car, wc);
 		vc._frontWheels = new WheelCollider[] { wc[0], wc[1] };
 		vc._backWheels = new WheelCollider[] { wc[2], wc[3] };
 		VehicleCarWheel vw = Child(car, "WheelControl").AddComponent<VehicleCarWheel>();
@@ -548,8 +533,6 @@ public static partial class Scenes
 	static void MapCenter()
 	{
 		GameCommon();
-		SpawnPoint(_eSpawnPlayerPlace.playerIntroScene, new Vector3(0, 0, 0));
-		SpawnPoint(_eSpawnPlayerPlace.playersHouseOutside, new Vector3(20, 0, 0), 90);
 		MapChange("HouseEntrance", _eSpawnPlayerPlace.playerInsideHouse, new Vector3(23, 1, 0));
 		CityMapCenter();
 	}
@@ -559,7 +542,6 @@ public static partial class Scenes
 	static void PlayerHouse()
 	{
 		GameCommon();
-		SpawnPoint(_eSpawnPlayerPlace.playerInsideHouse, new Vector3(0, 0, 0), 0, new Vector3(0, 0, -30));
 		MapChange("Door", _eSpawnPlayerPlace.playersHouseOutside, new Vector3(0, 1, -6));
 
 		InteractionType bedSpot = Interact("Bed", _eInteractionType.bed, new Vector3(10, 0.5f, 0), 2f);
@@ -573,11 +555,7 @@ public static partial class Scenes
 		wr._clothesAvailable_male = Texs("clothesMale", 5);
 		wr._clothesAvailable_female = Texs("clothesFemale", 5);
 
-		InteractionType compSpot = Interact("Computer", _eInteractionType.computer, new Vector3(10, 1, 6));
-		PlayerComputer pcmp = compSpot.gameObject.AddComponent<PlayerComputer>();
-		pcmp.gui1 = Skin("gui1");
-		pcmp.gui1_email = Skin("gui1_email");
-		Textures(pcmp);
+		Computer("Computer", new Vector3(10, 1, 6));
 
 		// furniture: one type per _userData._houseObjsSaved slot, three variations each
 		GameObject house = Root("_PlayerHouseManager");

@@ -86,7 +86,7 @@ public static partial class Scenes
 	// 2: main menu; the secret-code unlockables wait inactive in the scene
 	static void MainMenuScene()
 	{
-		Camera();
+		Camera(true);
 		GameObject root = Root("MainMenu");
 		MainMenu mm = root.AddComponent<MainMenu>();
 		mm.gui1 = Skin("gui1");

@@ -1,4 +1,4 @@
-// Inside scenes: the police station (5, its desk menu is the HUD's), MiniMarket (6), Factory (8), the pubs (10, 11): spawn point and the door back.
+// Inside scenes: the police station (5, its desk menu is the HUD's), MiniMarket (6), Factory (8), the pubs (10, 11): the door back (their spawn places are GameWorld's).
 using UnityEngine;
 
 public static partial class Scenes
@@ -7,12 +7,7 @@ public static partial class Scenes
 	public static void StationInside()
 	{
 		GameCommon();
-		SpawnPoint(_eSpawnPlayerPlace.policeStationInside, Vector3.zero, 0, new Vector3(0, 0, -40));
-		InteractionType comp = Interact("StationComputer", _eInteractionType.computer, new Vector3(3, 1, 3));
-		PlayerComputer pc = comp.gameObject.AddComponent<PlayerComputer>();
-		pc.gui1 = Skin("gui1");
-		pc.gui1_email = Skin("gui1_email");
-		Textures(pc);
+		Computer("StationComputer", new Vector3(3, 1, 3));
 		MapChange("Exit", _eSpawnPlayerPlace.policeStationOutside, new Vector3(0, 1, -6), 4);
 	}
 
@@ -20,11 +15,9 @@ public static partial class Scenes
 	public static void Inside(_eScenes scene)
 	{
 		GameCommon();
-		_eSpawnPlayerPlace place = _eSpawnPlayerPlace.mapCenter_miniMarket, back = _eSpawnPlayerPlace.mapCenter_fromWest;
-		if (scene == _eScenes.Factory) { place = _eSpawnPlayerPlace.mapNorth_factoryIndustry; back = _eSpawnPlayerPlace.mapNorth_fromCenter; }
-		if (scene == _eScenes.MapCenter_PubInside) { place = _eSpawnPlayerPlace.mapCenter_pub; }
-		if (scene == _eScenes.MapCenter_GasPubInside) { place = _eSpawnPlayerPlace.mapCenter_gasStation; back = _eSpawnPlayerPlace.mapCenter_fromSouth; }
-		SpawnPoint(place, Vector3.zero, 0, new Vector3(0, 0, -40));
+		_eSpawnPlayerPlace back = _eSpawnPlayerPlace.mapCenter_fromWest;
+		if (scene == _eScenes.Factory) { back = _eSpawnPlayerPlace.mapNorth_fromCenter; }
+		if (scene == _eScenes.MapCenter_GasPubInside) { back = _eSpawnPlayerPlace.mapCenter_fromSouth; }
 		MapChange("Exit", back, new Vector3(0, 1, -6), 4);
 	}
 }

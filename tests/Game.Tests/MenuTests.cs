@@ -104,6 +104,7 @@ public class MenuTests
 			foreach (var kv in expected) {
 				Assert.Equal(kv.Value, _ValueOf(kv.Key));
 			}
+			Assert.Equal(new[] { true, false, true, false }, CameraFx.Instance._fxs.Select(f => f.enabled));//the menu camera's effects follow
 			Assert.Contains("[1600x900]", Game.Screen());
 			Play.Run("click OK");
 			if (pass == 0) {

@@ -19,7 +19,7 @@ public class BuildingBehavior : MonoBehaviour
     private void _DayChanged(_eDayTime dayTime)
     {
         if ((dayTime == _eDayTime.dawn) || (dayTime == _eDayTime.evening) || 
-            (dayTime == _eDayTime.lateNight) || (dayTime == _eDayTime.midDay) || 
+            (dayTime == _eDayTime.lateNight) || (dayTime == _eDayTime.midNight) || 
             (dayTime == _eDayTime.night))
         {
             _redererToChange.material.SetFloat("_EmissivePower", 0.5f);

@@ -88,7 +88,7 @@ public enum _eReportDataType
 public enum _eNpcType { pedestrian, vehicle }
 public enum _eNpcAction { none, isJustStanding, onTheLoose, isRobbingSomeone, runningAwayFromVictim, isBeenRobbed, hasFear, startToCooperate, willNotCooperate, willShoot, arrested, isIncapacitaded, isDead }
 // text id: TextsManager._npcDetails[(int)detail] (< 30), set in the inspector
-public enum _eNpcDetails { }
+public enum _eNpcDetails { young, adult, old, tShirt, shirt, jacket, coat, jeans, pants, shorts, skirt, sneakers, shoes, boots }
 // _npcDetails[30 + colour]; 1..5 the vehicle colours, sirens 1/6/2
 public enum _eColors { black, red, white, silver, yellow, green, blue, gray, purple, pink, orange, brown, beige }
 // index of NpcController._itemsGraphics / PlayerCharGraphics._graphicsItems

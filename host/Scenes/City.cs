@@ -44,7 +44,9 @@ public static partial class Scenes
 		for (int i = 0; i < sp.Length; i += 3) {
 			SpawnPoint((_eSpawnPlayerPlace)sp[i], (Vector3)sp[i + 1], (float)sp[i + 2]);
 		}
-		Box(Root("Ground", "asphalt"), new Vector3(400, 1, 400), new Vector3(0, -0.5f, 0), false);
+		GameObject ground = Root("Ground", "asphalt");//the roads' surface, a GSD road
+		Box(ground, new Vector3(400, 1, 400), new Vector3(0, -0.5f, 0), false);
+		ground.AddComponent<GSDRoad>();
 
 		GameObject cityObj = Root("CityManager");
 		CityManager city = cityObj.AddComponent<CityManager>();
@@ -53,7 +55,10 @@ public static partial class Scenes
 		city._parentForCreatedNpcs = Child(cityObj, "Npcs").transform;
 		city._parentForCreatedVehicles = Child(cityObj, "Vehicles").transform;
 		city._parentForParkedVehicles = Child(cityObj, "Parked").transform;
-		city._vehiclesPrefabsToCreate = new GameObject[] { CarPrefab("TrafficSedan", "vehicleNpc", _eVehiclePoliceType.none, _eVehicleCivilianType.civilian1_normalSedan) };
+		city._vehiclesPrefabsToCreate = new GameObject[] {//two models, each painted through its own material
+			CarPrefab("TrafficSedan", "vehicleNpc", _eVehiclePoliceType.none, _eVehicleCivilianType.civilian1_normalSedan),
+			CarPrefab("TrafficCoupe", "vehicleNpc", _eVehiclePoliceType.none, _eVehicleCivilianType.civilian1_normalSedan)
+		};
 		city._vehicleNpcsToDrive = new GameObject[] { NpcPrefab("NpcDriverMale", _eGender.male), NpcPrefab("NpcDriverFemale", _eGender.female) };
 		city._parkedVehiclesToCreate = new GameObject[] { ParkedPrefab("ParkedSedan") };
 		city._parkedVehicleChancePerSpawn = 101f;
@@ -221,6 +226,7 @@ public static partial class Scenes
 		g.transform.position = pos;
 		Box(g, new Vector3(1, 2, 1), new Vector3(0, 1, 0), false);
 		g.AddComponent<Rigidbody>().isKinematic = true;
+		g.AddComponent<GSDRigidBody>();//its body asleep until hit
 		g.AddComponent<HitType>()._hitType = hit;
 		return g.AddComponent<PropBehavior>();
 	}
@@ -265,7 +271,19 @@ public static partial class Scenes
 	}
 
 	//####################################
-	// a pedestrian: NpcController with its animation, graphics and items
+	// each model's clothes, as its inspector gives them: age, body, colour, legs, colour, feet, colour
+	static readonly Dictionary<string, object[]> _looks = new Dictionary<string, object[]> {
+		{ "VictimMale", new object[] { _eNpcDetails.old, _eNpcDetails.coat, _eColors.brown, _eNpcDetails.pants, _eColors.gray, _eNpcDetails.shoes, _eColors.black } },
+		{ "VictimFemale", new object[] { _eNpcDetails.adult, _eNpcDetails.shirt, _eColors.white, _eNpcDetails.skirt, _eColors.blue, _eNpcDetails.shoes, _eColors.red } },
+		{ "CriminalMale", new object[] { _eNpcDetails.young, _eNpcDetails.jacket, _eColors.black, _eNpcDetails.jeans, _eColors.blue, _eNpcDetails.sneakers, _eColors.white } },
+		{ "CriminalFemale", new object[] { _eNpcDetails.young, _eNpcDetails.tShirt, _eColors.red, _eNpcDetails.jeans, _eColors.black, _eNpcDetails.boots, _eColors.black } },
+		{ "NpcDriverMale", new object[] { _eNpcDetails.adult, _eNpcDetails.shirt, _eColors.blue, _eNpcDetails.pants, _eColors.beige, _eNpcDetails.shoes, _eColors.brown } },
+		{ "NpcDriverFemale", new object[] { _eNpcDetails.old, _eNpcDetails.coat, _eColors.purple, _eNpcDetails.pants, _eColors.black, _eNpcDetails.shoes, _eColors.black } },
+		{ "NpcMale", new object[] { _eNpcDetails.adult, _eNpcDetails.tShirt, _eColors.green, _eNpcDetails.shorts, _eColors.beige, _eNpcDetails.sneakers, _eColors.gray } },
+		{ "NpcFemale", new object[] { _eNpcDetails.young, _eNpcDetails.jacket, _eColors.pink, _eNpcDetails.jeans, _eColors.blue, _eNpcDetails.boots, _eColors.brown } },
+	};
+
+	// a pedestrian: NpcController with its animation, graphics, items and clothes
 	public static GameObject NpcPrefab(string name, _eGender gender)
 	{
 		GameObject g = Prefab(name, "npc");
@@ -283,6 +301,14 @@ public static partial class Scenes
 		ca._audioFootSteps = steps.AddComponent<AudioFootSteps>();
 		NpcController npc = g.AddComponent<NpcController>();
 		npc._gender = gender;
+		object[] l = _looks[name];
+		npc._detailAge = (_eNpcDetails)l[0];
+		npc._detailBody = (_eNpcDetails)l[1];
+		npc._detailBodyColor = (_eColors)l[2];
+		npc._detailLegs = (_eNpcDetails)l[3];
+		npc._detailLegsColor = (_eColors)l[4];
+		npc._detailFoot = (_eNpcDetails)l[5];
+		npc._detailFootColor = (_eColors)l[6];
 		npc._characterGraphics = new Renderer[] { Child(g, "Body").AddComponent<SkinnedMeshRenderer>() };
 		string[] items = System.Enum.GetNames(typeof(_eItems));
 		npc._itemsGraphics = new GameObject[items.Length - 1];
@@ -311,7 +337,17 @@ public static partial class Scenes
 		pw._carController = p;
 		Set(pw, "_wheelColliders", w);
 		Set(pw, "_wheelGraphics", WheelMeshes(g, w));
+		RandomPaint(Child(g, "Body").AddComponent<MeshRenderer>());
 		return g;
+	}
+
+	// VehicleColorRandom on a car's body: a random colour of the model's own paint material at start
+	static void RandomPaint(Renderer body)
+	{
+		VehicleColorRandom paint = body.gameObject.AddComponent<VehicleColorRandom>();
+		paint._materialToChange = new Material();
+		paint._meshsToApply = new Renderer[] { body };
+		body.sharedMaterials = new Material[] { new Material() };
 	}
 
 	static WheelCollider[] Wheels(GameObject car)

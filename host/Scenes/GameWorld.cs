@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using RootMotion.FinalIK;
 
 public static partial class Scenes
 {
@@ -413,6 +414,12 @@ public static partial class Scenes
 		pc._trafficItemsInHands = new GameObject[] { Child(model, "ConeInHands", false), Child(model, "RadarInHands", false) };
 		pc._audioVoice = Audio(p, "Voice");
 		pc._voices = Clips("voice", Enum.GetValues(typeof(_eVoiceType)).Length);
+		pc._aimObj = Child(p, "AimObj").AddComponent<PlayerAimObj>();//the aim target, its IK off until aiming
+		pc._aimObj._playerController = pc;
+		pc._aimObj.aimIK = model.AddComponent<AimIK>();
+		pc._aimObj.aimIK.enabled = false;
+		pc._aimObj.aimIK.solver.transform = Child(ca._gunDrawPosition.gameObject, "AimTransform").transform;
+		pc._aimObj.pin = Child(pc._aimObj.gameObject, "Pin").transform;
 
 		PlayerPhysicsManager pm = Child(p, "_PlayerPhysicsManager").AddComponent<PlayerPhysicsManager>();
 		pm._myTargetToFollow = p.transform;
@@ -524,13 +531,28 @@ public static partial class Scenes
 			cc._wheelTypes = new List<GameObjectTypes> { Group(cu, "WheelsA", 4), Group(cu, "WheelsB", 4), Group(cu, "WheelsC", 4) };
 			cc._sirenTypes = new GameObject[] { Child(cu, "LightbarA"), Child(cu, "LightbarB") };
 			cc._sirenLights = new List<GameObjectTypes> { Group(cc._sirenTypes[0], "SirenLightA", 2), Group(cc._sirenTypes[1], "SirenLightB", 2) };
-			foreach (GameObjectTypes t in cc._sirenLights) { foreach (GameObject l in t._objectTypes) { l.AddComponent<Light>(); } }
+			foreach (GameObjectTypes t in cc._sirenLights) {
+				for (int i = 0; i < t._objectTypes.Length; i++) {//each light flashes while the lights are on (active), the two by turns
+					t._objectTypes[i].AddComponent<Light>();
+					VehicleSiren vs = t._objectTypes[i].AddComponent<VehicleSiren>();
+					vs.lightsON = true;
+					vs._flashFirst = i == 0;
+				}
+			}
 			cc._sirenMainLights = Lights(cu, "SirenMain", 2);
 			cc._sirenSecondaryLights = Lights(cu, "SirenSecondary", 2);
 			cc._colorTypes = new List<GameObjectTypes> { Group(cu, "PaintA", 1), Group(cu, "PaintB", 1), Group(cu, "PaintC", 1) };
 			vc._customVehicleScript = cc;
 			vc._sirenLights = cc._sirenLights[0]._objectTypes;
 			vc._sirenIsHorn = false;
+			AudioObjConfig radio = Audio(car, "PoliceRadio");//its chatter, on and off by turns
+			radio.gameObject.AddComponent<VehiclePoliceRadio>()._audioConfig = radio;
+		}
+		else {
+			vc._audioSiren = Audio(car, "Horn");//the horn: _sirenIsHorn stays true
+		}
+		if (tag == "vehicleNpc") {
+			RandomPaint(vc._aiGraphicsParent.GetComponent<Renderer>());
 		}
 		if (tag == "vehicleDriveable") {//the paint bought at the store (VCC._Reset broadcasts _ChangeColor); on the graphics, so the car's body opens no store
 			VehicleSellInteraction paint = vc._aiGraphicsParent.AddComponent<VehicleSellInteraction>();

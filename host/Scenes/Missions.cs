@@ -57,9 +57,26 @@ public static partial class Scenes
 			mb._criminalsDrunk = id == _eMissionID.directDrunk;
 			mb._criminalsHaveDrugs = id == _eMissionID.directDrugPossession || id == _eMissionID.directDrugTrafficking;
 			mb._criminalsAreDrugDealers = id == _eMissionID.directDrugTrafficking;
+			mb._victimsWithoutSuspectDetails = _directCast[k, 1] == 0;//no criminal to describe
+			mb._criminalsWaypoints = mb._criminalsRobVictims ? "3a11" : string.Empty;//the robbers' way off along the sidewalk
 			list.Add(Separator(id, g));
+			if (id == _eMissionID.directBurglary) {
+				list[k]._missionsVariationsPrefab = new GameObject[] { g, FalseAlarm(map, at) };
+			}
 		}
 		return list;
+	}
+
+	// the burglary's other variation: an alarm went off, the owner at the door saw no one
+	static GameObject FalseAlarm(_eScenes map, Vector3 at)
+	{
+		MissionBehavior mb = MissionPrefab(_eMissionID.directBurglary, _eMissionType.direct, (int)map, 200);
+		mb.gameObject.name += "_FalseAlarm";
+		mb._missionData._falseAlarm = true;
+		mb._markerSpot = Point(mb.gameObject, "Marker", at);
+		mb._victimsSpots = Spots(mb.gameObject, "VictimSpot", 1, at + new Vector3(0, 0, 2));
+		mb._victimsWithoutSuspectDetails = true;
+		return mb.gameObject;
 	}
 
 	// a mission prefab at the origin: its spots are map positions

@@ -22,6 +22,7 @@ public class CityTests
 		Assert.True(city._npcsOnScene.Count > 0);
 		Assert.Equal("npc", city._npcsOnScene[0].tag);
 		Assert.True(GameObject.FindGameObjectsWithTag("vehicleParked").Length > 0);
+		Assert.True(city._vehiclesOnScene.Select(c => c._aiGraphicsParent.GetComponent<Renderer>().materials[0].color).Distinct().Count() > 1);//each model its random paint
 
 		// traffic goes round the block: past a corner onto the next side
 		VehicleCarController car = city._vehiclesOnScene[0];
@@ -42,6 +43,8 @@ public class CityTests
 	public void G12_OwnCar_EnterEngineDriveLightsCruiseBrakeExit_RefuelForMoney()
 	{
 		Play.InCity();
+		GM._Player_ChangeMoney(50000);
+		Play.Run("goto Dealership", "key E", "click Buy", "wait 5");//the player's own car
 		Assert.Contains("Start engine (R)", Play.Run("goto " + Car.name, "key E", "wait 2"));
 		Assert.True(PlayerController.Instance._isDriving);
 		Assert.Contains("Stop engine (R)", Play.Run("key R", "wait 2"));
@@ -53,9 +56,9 @@ public class CityTests
 		Assert.True(Car._fuel < 100);
 		Play.Run("key L", "key Z", "key C");
 		Assert.True(Car._lightsOn && Car._lightsDirectionLeft && Car._cruiseControlIsOn);
-		Play.Run("key Q", "wait 1", "key F", "wait 1");
-		Assert.True(Car._sirenLightsOn && Car._audioSiren.audio.isPlaying);//siren lights, horn
-		Play.Run("key Q", "key S", "hold Space 4");
+		Play.Run("key F", "wait 1");
+		Assert.True(Car._sirenIsHorn && Car._audioSiren.audio.isPlaying);//the horn
+		Play.Run("key S", "hold Space 4");
 		Assert.False(Car._cruiseControlIsOn);
 		Assert.True(Car._currentSpeed < 1);
 		Play.Run("key R", "wait 2", "key E", "wait 2");
@@ -158,6 +161,13 @@ public class CityTests
 		Assert.Contains("NPC HIT BY -35 DAMAGE", shot);
 		Assert.Equal(65, npc._npcData._health);
 		Assert.NotNull(GameObject.Find("FxHit_flesh(Clone)"));
+		RootMotion.FinalIK.AimIK ik = PlayerController.Instance._aimObj.aimIK;//aiming (right mouse button held) turns the aim IK on, releasing off
+		Input.SetKeyHeld(KeyCode.Mouse1, true);
+		Game.Frames(2);
+		Assert.True(ik.enabled);
+		Input.SetKeyHeld(KeyCode.Mouse1, false);
+		Game.Frames(2);
+		Assert.False(ik.enabled);
 	}
 
 	[Fact]

@@ -98,6 +98,35 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void G20_Rule_AFalseAlarmBurglaryEndsWithSuccessWhenTheVictimIsChecked()
+	{
+		OnDuty();
+		MissionSeparator burglary = MM._missionsDirectMapCenter.Find(s => s._missionType == _eMissionID.directBurglary);
+		burglary._missionsVariationsPrefab = System.Array.FindAll(burglary._missionsVariationsPrefab, p => p.GetComponent<MissionBehavior>()._missionData._falseAlarm);//its false-alarm variation comes
+		Debug("MISSION Direct: Burglary");
+		Play.Run("click OK", "wait 2");
+		NpcController owner = Running(_eMissionID.directBurglary)._missionData._npcsCreated[0];
+		string shown = Play.Run("goto " + owner.name, "key E", "click Ask about suspect", "wait 3");
+		Assert.DoesNotContain("Suspect:", shown);//saw no one
+		Assert.Contains("Nothing is wrong here.", shown);
+		Assert.Contains("Mission complete (Score: +200)", shown);
+		Assert.Null(Running(_eMissionID.directBurglary));
+	}
+
+	[Fact]
+	public void G20_Rule_TheVictimDescribesTheMissionsCriminal_EachModelInItsOwnClothes()
+	{
+		OnDuty();
+		Debug("MISSION Direct: Thief");
+		Play.Run("click OK", "wait 2");
+		MissionData d = Running(_eMissionID.directThief)._missionData;
+		NpcController victim = d._npcsCreated[0], thief = d._criminalsCreated[0];
+		string said = Play.Run("goto " + victim.name, "key E", "click Ask about suspect", "wait 2");
+		Assert.Contains("Suspect: " + (thief._gender == _eGender.male ? "man, young, jacket black, jeans blue, sneakers white" : "woman, young, t-shirt red, jeans black, boots black"), said);
+		Assert.NotEqual(thief._Interaction_GetMyVisualDescription(), victim._Interaction_GetMyVisualDescription());
+	}
+
+	[Fact]
 	public void Slip1_EachOfTheFourPassiveMissionsCompletes()
 	{
 		OnDuty();

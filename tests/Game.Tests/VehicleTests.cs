@@ -21,6 +21,10 @@ public class VehicleTests
 		Assert.True(Car._sirenAudioOn && Car._audioSiren.audio.isPlaying);
 		Play.Run("key F", "wait 1");
 		Assert.False(Car._sirenAudioOn || Car._audioSiren.audio.isPlaying);
+		Light siren = Car._sirenLights[0].light;
+		Play.Run("key Q", "wait 1.5");
+		float[] flashes = Enumerable.Range(0, 30).Select(i => { Game.Frames(1); return siren.intensity; }).ToArray();
+		Assert.True(Car._sirenLightsOn && flashes.Distinct().Count() > 2, string.Join(" ", flashes));//flashing while on
 		Play.Run("hold Space 5");
 		Assert.True(Car._currentSpeed < 1);
 	}

@@ -21,6 +21,8 @@ public class CityTests
 		Assert.Equal(city._vehiclesMaxPermittedOnScene / 2, city._vehiclesOnScene.Count);//night: half
 		Assert.True(city._npcsOnScene.Count > 0);
 		Assert.Equal("npc", city._npcsOnScene[0].tag);
+		SpawnSystem ped = GameObject.Find("SpawnPedestrians").GetComponent<SpawnSystem>();
+		Assert.Equal(ped._maxObjsAtThisSpawn, ped._npcPoolList.Count + ped._npcsOnScene.Count);
 		Assert.True(GameObject.FindGameObjectsWithTag("vehicleParked").Length > 0);
 
 		// traffic goes round the block: past a corner onto the next side
@@ -47,7 +49,7 @@ public class CityTests
 		Assert.Contains("Stop engine (R)", Play.Run("key R", "wait 2"));
 		Vector3 start = Car.transform.position;
 		string shown = Play.Run("hold W 8");
-		Assert.True(Car._currentSpeed > 1);
+		Assert.True(Car._currentSpeed / 1.6f > 25, "MPH " + Car._currentSpeed / 1.6f);
 		Assert.Contains((int)(Car._currentSpeed / 1.6f) + "MPH", shown);
 		Assert.True(Vector3.Distance(start, Car.transform.position) > 2);
 		Assert.True(Car._fuel < 100);
@@ -169,7 +171,7 @@ public class CityTests
 			Assert.Contains(s, data);
 		}
 		Assert.Contains("You don't have enough money", Play.Run("click Buy", "wait 1"));
-		GM._Player_ChangeMoney(50000);//as the F12 debug panel's Give 50k Money
+		Play.Panel(2);//50k money
 		float money = GM._getUserData_money;
 		string bought = Play.Run("click 3", "click Buy", "wait 5");
 		Assert.Contains("You bought a new vehicle", bought);
@@ -177,7 +179,7 @@ public class CityTests
 		Assert.Equal(money - 8000, GM._getUserData_money);
 		Assert.Equal(_eVehicleCivilianType.civilian1_normalSedan, Car._vehicleCivilianType);
 		Assert.Equal(_eColors.silver, GM._getUserData_Vehicle_CivilianColor);
-		Assert.Equal(100, Car._fuel);
+		Assert.Equal((100f, 100f), (Car._fuel, Car._damage));
 		Assert.Contains("\"_vehicleCivilianSelected\": \"civilian1_normalSedan\"", Profile());
 		Assert.Contains("Start engine (R)", Play.Run("goto " + Car.name, "key E", "wait 2"));//its owner gets in, no store
 	}

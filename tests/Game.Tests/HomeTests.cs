@@ -7,21 +7,6 @@ public class HomeTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 
-	// menu -> first slot's new career -> MapCenter, the cut scene running
-	static string NewCareer()
-	{
-		Play.NewGame();
-		Play.ToMainMenu();
-		return Play.Run("click Career", "click New #1", "wait 2");
-	}
-
-	// a new career past the cut scene, then in through the house entrance
-	static string AtHome()
-	{
-		NewCareer();
-		return Play.Run("wait 22", "goto HouseEntrance", "key E", "wait 6");
-	}
-
 	// the bed: sleep some hours (time passes while the screen fades)
 	static string Sleep(int hours)
 	{
@@ -33,7 +18,9 @@ public class HomeTests
 	[Fact]
 	public void G1_NewCareerPlaysTheCutSceneThenTheTutorial_SavedCareerStartsAtHome()
 	{
-		Assert.Contains("--- MapCenter ---", NewCareer());
+		Play.NewGame();
+		Play.ToMainMenu();
+		Assert.Contains("--- MapCenter ---", Play.Run("click Career", "click New #1", "wait 2"));
 		Assert.Equal(_eGameState.cutScene, GM._gameState);
 		Assert.True(PlayerController.Instance == null);//destroyed ones equal null
 		string hud = Play.Run("wait 22");
@@ -53,7 +40,7 @@ public class HomeTests
 	[Fact]
 	public void G2G3_TimeRunsDaysRollWeatherChangesAndNeedsFall()
 	{
-		AtHome();
+		Play.AtHome();
 		float hour = GM._getGameHourAsFloat, hungry = GM._getUserData_hungry, energy = GM._getUserData_energy, stress = GM._getUserData_stressControl;
 		string log = Play.Run("wait 345");
 		Assert.Contains("A DAY HAS PASSED", log);
@@ -69,7 +56,7 @@ public class HomeTests
 	[Fact]
 	public void G2_MonthAndYearRollByTheMonthLengths()
 	{
-		AtHome();
+		Play.AtHome();
 		_CalendarInGame c = GM._getUserData_calendar;
 		c._currentDay = 28; c._currentMonth = 2;
 		Assert.Contains("A MONTH HAS PASSED", Sleep(2));
@@ -82,9 +69,8 @@ public class HomeTests
 	[Fact]
 	public void G5_BedSleepsChosenHours_ShowerRelaxes_WardrobeChangesAndGoesOnDuty()
 	{
-		AtHome();
-		GM._Player_ChangeEnergy(-60);
-		GM._Player_ChangeHealth(-20);
+		Play.AtHome();
+		Play.Panel(4);//50 damage
 		float energy = GM._getUserData_energy, health = GM._getUserData_health;
 		string slept = Sleep(5);
 		Assert.True(Game.Screen().Contains("02/03/2004"), slept);
@@ -108,7 +94,7 @@ public class HomeTests
 	[Fact]
 	public void G6_ComputerMailsOnTheirDates_StoreBuysASofaToNapOn_RetireGoesToTheHallOfFame()
 	{
-		AtHome();
+		Play.AtHome();
 		string mail = Play.Run("goto Computer", "key E", "click E-mail");
 		Assert.Contains("[[New] Chief of Police]", mail);
 		Assert.Contains("Welcome to the force", Play.Run("click [New]"));
@@ -128,21 +114,25 @@ public class HomeTests
 		Play.Run("click OK", "wait 10");
 
 		Sleep(5);//next day: mother's mail
+		Play.Panel(1);//1000 score
 		Assert.Contains("[[New] Mom]", Play.Run("goto Computer", "key E", "click E-mail"));
 		Assert.Equal(2, GM._getUserData_emailsList.Count);
 
-		GM._Player_ChangeScore(100);
 		string name = GM._getUserData_name;
 		Play.Run("click X", "click Retire", "click OK");
 		Assert.Contains("You are now retired", Game.Screen());
 		Assert.Contains("--- MainMenu ---", Play.Run("wait 10"));
-		Assert.Contains(name, Play.Run("click Hall"));
+		Play.Restart();
+		string hof = Play.Run("click Hall of fame");
+		Assert.Contains(name, hof);
+		Assert.Contains("SCORE: 1000", hof);
+		Assert.DoesNotContain("[" + name + "]", Play.Run("click Return", "click Career"));//the career deleted
 	}
 
 	[Fact]
 	public void G8_F1F2F3ToggleTheWindows_ScoreRaisesTheRank()
 	{
-		AtHome();
+		Play.AtHome();
 		Assert.Contains("Statistics", Play.Run("key F1"));
 		Assert.DoesNotContain("Statistics", Play.Run("key F1"));
 		Play.Run("key F2");
@@ -160,7 +150,7 @@ public class HomeTests
 	[Fact]
 	public void G23_PauseHelpOptionsAndQuitToTheMenuSaved()
 	{
-		AtHome();
+		Play.AtHome();
 		Play.Run("wait 3");
 		Assert.Contains("[Help]", Play.Run("key Escape"));
 		Assert.Equal(0f, Time.timeScale);

@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class MenuTests
@@ -27,11 +25,9 @@ public class MenuTests
 		Play.NewGame();
 		Play.ToMainMenu();
 		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
-		Assert.Contains("--- MapCenter ---", Play.Run("click New #2", "wait 5"));
+		Assert.Contains("--- MapCenter ---", Play.Run("click New #2", "wait 24"));//saved once playable
 		Assert.True(GameManager.Instance._isInTutorial);
-		UserData user = DBManager.Instance._profileActive;
-		DBManager.Instance._SaveProfile(user, null);//as GameManager._Game_SAVE
-		string name = user._name, file = Path.Combine(Play.DataDir, "profile1.json");
+		string name = DBManager.Instance._profileActive._name, file = Path.Combine(Play.DataDir, "profile1.json");
 		Assert.NotEqual("PROFILE", name);
 		Assert.True(File.Exists(file));
 
@@ -54,36 +50,6 @@ public class MenuTests
 		Assert.False(File.Exists(file));
 		Play.Restart();
 		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
-	}
-
-	[Fact]
-	public void M2_ChangedCareerComesBackEqualAfterSaveAndLoad()
-	{
-		Play.NewGame();
-		UserData u = new UserData();
-		u._name = "Ann Lee";
-		u._gender = _eGender.female;
-		u._money = 1234.5f;
-		u._calendar._currentDay = 17; u._calendar._currentMonth = 11; u._calendar._currentYear = 2006; u._calendar._currentHour = 21.5f;
-		EmailData mail = new EmailData { _emailID = _eEmailRegistry.mother, _from = "Mom", _readed = true, _calendar = new _CalendarInGame { _currentDay = 3, _currentMonth = 4, _currentYear = 2005 } };
-		u._emailsList.Add(mail);
-		u._houseObjsSaved[7] = 2;
-		u._statistics[4] = 3600; u._statistics[11] = 3;
-		DBManager.Instance._profileIdPosition = 2;
-		DBManager.Instance._SaveProfile(u, null);
-		u._money = 0;//the loaded copy is not the live one
-		DBManager.Instance._LoadProfiles();
-		UserData l = DBManager.Instance._profilesLoaded[2];
-		Assert.Equal(1234.5f, l._money);
-		Play.NewGame(Play.DataDir);//a restart loads it from disk
-		l = DBManager.Instance._profilesLoaded[2];
-		Assert.Equal(("Ann Lee", _eGender.female, 1234.5f), (l._name, l._gender, l._money));
-		Assert.Equal((17, 11, 2006, 21.5f), (l._calendar._currentDay, l._calendar._currentMonth, l._calendar._currentYear, l._calendar._currentHour));
-		EmailData m = Assert.Single(l._emailsList);
-		Assert.Equal((_eEmailRegistry.mother, "Mom", true, 3, 4, 2005), (m._emailID, m._from, m._readed, m._calendar._currentDay, m._calendar._currentMonth, m._calendar._currentYear));
-		Assert.Equal(u._houseObjsSaved, l._houseObjsSaved);
-		Assert.Equal(u._statistics, l._statistics);
-		Assert.Equal("PROFILE", DBManager.Instance._profilesLoaded[0]._name);
 	}
 
 	[Fact]
@@ -128,34 +94,15 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_HallOfFameShowsTheRetiredCareer_CreditsAndControlsHelp()
+	public void M4_HallOfFameCreditsAndControlsHelp()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
 		string hof = Play.Run("click Hall of fame");
 		Assert.Contains("Hall of fame", hof);
-		Assert.DoesNotContain("SCORE", hof);
+		Assert.DoesNotContain("SCORE", hof);//a retired career's entry: HomeTests.G6
 		Assert.Contains("Thanks for playing!", Play.Run("click Return", "click Credits"));
 		Assert.Contains("F1 statistics", Play.Run("click Return", "click Options", "click Controls"));
-		Play.Run("click Return", "click Return", "click Career", "click New #1", "wait 25");
-
-		//retiring, as GameManager._Player_RETIRE does, then back to the menu
-		UserData u = DBManager.Instance._profileActive;
-		u._score = 1234; u._level = _ePlayerRanks.SeniorTrooper; u._statistics[0] = 7; u._statistics[11] = 3;
-		DBManager.Instance._SaveProfile(u, null);//saved (and named) once playable
-		DBManager.Instance._HallOfFame_SaveUser(u);
-		DBManager.Instance._DeleteProfile(DBManager.Instance._profileIdPosition);
-		DBManager.Instance._playerRetired = true;
-		SystemManager.Instance._ChangeSceneWithFade("MainMenu");
-		Play.Run("wait 8");
-		for (int pass = 0; pass < 2; pass++) {
-			hof = Play.Run("click Hall of fame");
-			foreach (string s in new[] { u._name, "Senior Trooper (Normal)", "SCORE: 1234", "Arrests: 7", "Radio calls: 3" }) {
-				Assert.Contains(s, hof);
-			}
-			Assert.Equal(3, _Count(Play.Run("click Return", "click Career"), "[New]"));
-			Play.Restart();
-		}
 	}
 
 	[Fact]

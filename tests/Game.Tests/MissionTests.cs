@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,57 +8,21 @@ public class MissionTests
 	static GameManager GM { get { return GameManager.Instance; } }
 	static MissionManager MM { get { return MissionManager.Instance; } }
 
-	// new career, cut scene, home, wardrobe "go on duty", back out to MapCenter (a random passive mission starts)
-	static string OnDuty()
-	{
-		Play.NewGame();
-		Play.ToMainMenu();
-		return Play.Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6",
-			"goto Wardrobe", "key E", "click Go on duty", "wait 4", "goto Door", "key E", "wait 8");
-	}
-
-	// F12 debug panel (unlocked with 8+9): clicks the X beside a label, closes the panel
-	static string Debug(string label)
-	{
-		Input.SetKeyHeld(KeyCode.Alpha8, true);
-		Input.SetKeyHeld(KeyCode.Alpha9, true);
-		Game.Frames(2);
-		Input.SetKeyHeld(KeyCode.Alpha8, false);
-		Input.SetKeyHeld(KeyCode.Alpha9, false);
-		Play.Run("key F12");
-		int x = 0;
-		foreach (GuiItem it in GUI.Items) {
-			if (it.Kind == "label" && it.Text == label) {
-				break;
-			}
-			if (it.Kind == "button" && it.Text == "X") {
-				x++;
-			}
-		}
-		return Play.Run("click X #" + (x + 1), "key F12", "wait 1");
-	}
-
 	static MissionBehavior Running(_eMissionID id) { return GM._Mission_GetList.Find(m => m._missionData._missionId == id); }
 
 	[Fact]
 	public void G19_PassiveTicketsCountUpToCompletion_ScoreAndShiftReport()
 	{
-		Assert.Matches(@"\(0/2\)", OnDuty());
+		Assert.Matches(@"\(0/2\)", Play.InCity(true) + Play.Run("wait 3"));
 		Assert.Equal(_eMissionType.passive, GM._Mission_GetActive._missionType);
 		if (Running(_eMissionID.passiveTickets) == null) {//the random one may be it
-			Debug("MISSION Passive: Tickets to Vehicles");
+			Play.Panel(9);
 		}
 		Assert.NotNull(Running(_eMissionID.passiveTickets));
-		// two badly parked cars, as the scene's ticket spots get them
-		for (int i = 0; i < 2; i++) {
-			GameObject car = (GameObject)Object.Instantiate(MM._vehiclesForTickets[0], new Vector3(-40, 0, 10 * i), Quaternion.identity);
-			car.name = "Parked" + i;
-			car.tag = GM._tagVehicleForTicket;
-		}
 		float score = GM._getUserData_score;
 		string shown = "";
-		for (int i = 0; i < 2; i++) {
-			shown += Play.Run("goto Parked" + i, "key E", "click Ticket", "wait 5");
+		foreach (GameObject car in GameObject.FindGameObjectsWithTag(GM._tagVehicleForTicket).Take(2)) {//badly parked at the scene's ticket spots
+			shown += Play.Run("goto TicketPosition_" + car.GetComponent<VehicleParkedController>()._uniqueID, "key E", "click Ticket", "wait 5");
 		}
 		Assert.Contains("Correct ticket. (Score: +50)", shown);
 		Assert.Contains("Tickets (1/2)", shown);
@@ -70,11 +35,11 @@ public class MissionTests
 	[Fact]
 	public void G20_DirectMissionOfferedRefusedAcceptedCastArrestedJailed_Success()
 	{
-		OnDuty();
-		Assert.Contains("[Back]", Debug("MISSION Direct: Vandalism"));
+		Play.InCity(true);
+		Assert.Contains("[Back]", Play.Panel(15));
 		Play.Run("click Back");
 		Assert.Null(Running(_eMissionID.directVandalism));
-		Assert.Contains("[OK]", Debug("MISSION Direct: Vandalism"));
+		Assert.Contains("[OK]", Play.Panel(15));
 		Assert.Contains("You have a new mission.", Play.Run("click OK", "wait 2"));
 		MissionBehavior mission = Running(_eMissionID.directVandalism);
 		NpcController criminal = mission._missionData._criminalsCreated[0];
@@ -90,7 +55,7 @@ public class MissionTests
 		Assert.Equal(1, MM._reportDaily._missionCallsSolved);
 		Assert.Equal(1, MM._reportDaily._reportsTypes[(int)_eReportDataType._goodActions_arrestCriminal]);
 		// an unsolved one fails at its deadline
-		Debug("MISSION Direct: Drunk");
+		Play.Panel(13);
 		Play.Run("click OK");
 		Running(_eMissionID.directDrunk)._missionData._timeToComplete = 5;
 		Assert.Contains("Mission failed", Play.Run("wait 6"));
@@ -100,7 +65,7 @@ public class MissionTests
 	[Fact]
 	public void Slip1_EachOfTheFourPassiveMissionsCompletes()
 	{
-		OnDuty();
+		Play.InCity(true);
 		foreach (_eMissionID id in new[] { _eMissionID.passiveTickets, _eMissionID.passiveBreathalyzers, _eMissionID.passiveSpeedCheck, _eMissionID.passiveRoadCheck }) {
 			if (Running(id) == null) { MM._Mission_StartPassive(id); }
 		}
@@ -121,7 +86,7 @@ public class MissionTests
 	[Fact]
 	public void Slip7_OfTwoDirectMissionsTheJudgedOneFinishes()
 	{
-		OnDuty();
+		Play.InCity(true);
 		foreach (_eMissionID id in new[] { _eMissionID.directDrunk, _eMissionID.directVandalism }) {
 			MM._Mission_PrepareDirect(id);
 			MM._Mission_DirectACCEPT();

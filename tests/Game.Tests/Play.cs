@@ -41,8 +41,8 @@ public static class Play
 		return NewGame(DataDir) + ToMainMenu();
 	}
 
-	// a new career (secret code 1 typed first), home after the tutorial (atHome run there), (on duty,) then out into MapCenter
-	public static string InCity(bool onDuty = false, bool secretCode1 = false, System.Action atHome = null)
+	// a new career (secret code 1 typed first), home after the tutorial
+	public static string AtHome(bool secretCode1 = false)
 	{
 		NewGame();
 		UnityEngine.Random.InitState(3);
@@ -50,12 +50,25 @@ public static class Play
 		if (secretCode1) {
 			Run("click Options", "click Secret codes", "type " + SystemManager.Instance._publisherSecretCode1, "click OK", "wait 5", "click Return", "click Return");
 		}
-		Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
+		return Run("click Career", "click New #1", "wait 24", "goto HouseEntrance", "key E", "wait 6");
+	}
+
+	// AtHome (atHome run there), (on duty,) then out into MapCenter
+	public static string InCity(bool onDuty = false, bool secretCode1 = false, System.Action atHome = null)
+	{
+		AtHome(secretCode1);
 		atHome?.Invoke();
 		if (onDuty) {
 			Run("goto Wardrobe", "key E", "click Go on duty", "wait 6");
 		}
 		return Run("goto Door", "key E", "wait 5");
+	}
+
+	// the F12 debug panel, unlocked with 8+9: its x-th "X" (1 score, 2 money, 3 duty, 4 damage, 5 ammo, 6 invincible; on duty 7 warrant, 9-12 passive missions, 13- direct ones), then closed
+	public static string Panel(int x)
+	{
+		string shown = Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12", "click X #" + x, "wait 1");
+		return SystemManager.Instance._showDebugLogs ? shown + Run("key F12") : shown;
 	}
 
 	public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -75,10 +74,9 @@ public class ServiceTests
 		Assert.True(npc == null || !npc.gameObject.activeInHierarchy);
 
 		Assert.Contains("There is no vehicle to tow.", Play.Run("click Tow truck", "wait 3"));
-		MissionManager.Instance._Mission_StartPassive(_eMissionID.passiveTickets);//as the F12 debug panel's button
+		Play.Panel(9);//the passive ticket mission
 		GameObject ticketCar = GameObject.FindGameObjectsWithTag("vehicleForTicket")[0];
-		string spot = Enumerable.Range(0, 6).Select(n => "TicketPosition_" + n).First(n => Vector3.Distance(Play.At(n), ticketCar.transform.position) < 0.1f);
-		Play.Run("wait 3", "key Tab", "goto " + spot, "key E", "click Ticket", "wait 5");
+		Play.Run("wait 3", "key Tab", "goto TicketPosition_" + ticketCar.GetComponent<VehicleParkedController>()._uniqueID, "key E", "click Ticket", "wait 5");
 		Assert.Contains("were towed", Play.Run("key Tab", "click Tow truck", "wait 3"));
 		Play.Run("wait 3");
 		Assert.True(ticketCar == null || !ticketCar.activeInHierarchy);

@@ -6,23 +6,10 @@ public class SystemTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 
-	// a new career in MapCenter past the cut scene
-	static string InCity()
-	{
-		Play.NewGame();
-		Play.ToMainMenu();
-		return Play.Run("click Career", "click New #1", "wait 2", "wait 22");
-	}
-
-	static string Unlock() { return Play.Run("hold Alpha8+Alpha9 0.5", "wait 0.1"); }
-
-	// the debug panel's "X" buttons: 1 score, 2 money, 3 duty, 4 damage, 5 ammo, 6 invincible, (on duty) 7 warrant, 13 direct drunk
-	static string Panel(int x) { return Play.Run("key F12", "click X #" + x, "wait 1"); }
-
 	[Fact]
 	public void M6_DebugLockRefusesWithoutTheCombination()
 	{
-		InCity();
+		Play.InCity();
 		Assert.DoesNotContain("COMMANDS - DEBUG", Play.Run("key F12", "hold Alpha8 1", "hold Alpha9 1", "key F12", "key F6"));
 		Assert.True(SystemManager.Instance._debugSystemIsLocked);
 		Assert.Equal(0, GM._getUserData_clothesOffDutyEquipped);
@@ -36,16 +23,15 @@ public class SystemTests
 	[Fact]
 	public void M6_DebugPanelAndHotkeys()
 	{
-		InCity();
+		Play.InCity();
 		Play.Run("key F4");
 		Assert.Contains("FPS: ", Game.Screen());
 		Assert.DoesNotContain("FPS: ", Play.Run("key F4", "screen"));
 		Assert.DoesNotContain("Steve", Play.Run("key F10", "screen").Replace(GM._getUserData_name, "Steve"));
 		Assert.Contains(GM._getUserData_name, Play.Run("key F10"));
-		Unlock();
-		Play.Run("key F12", "click X #1", "click X #2", "click X #4", "wait 1");
+		Play.Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12", "click X #1", "click X #2", "click X #4", "wait 1");
 		Assert.Equal(new float[] { 1000, 53000, 50 }, new[] { GM._getUserData_score, GM._getUserData_money, GM._getUserData_health });
-		Panel(5);
+		Play.Panel(5);
 		Assert.Equal(53000 - DBManager.Instance._generalManager_ammoCost, GM._getUserData_money);
 		Play.Run("key F12", "click X #6");
 		Assert.Contains("Player invencible : ON", Game.Screen());
@@ -72,7 +58,7 @@ public class SystemTests
 		Assert.Contains("Hour: | 21:0", Play.Run("key N", "wait 0.5").Replace("\n", " | "));
 		Assert.Contains("Hour: | 8:0", Play.Run("key B", "wait 0.5").Replace("\n", " | "));
 		Input.SetKeyHeld(KeyCode.LeftShift, false);
-		Panel(3);
+		Play.Panel(3);
 		Play.Run("wait 8");
 		Assert.Equal(_eDutyMode.onDuty, GM._dutyMode);
 		Play.Run("key F12", "click X #7", "click X #13", "key F12", "wait 1");
@@ -113,13 +99,12 @@ public class SystemTests
 	[Fact]
 	public void G4_DamageIncapacitatesKillsAndRespawnsAtTheHospitalWithAPenalty()
 	{
-		InCity();
-		Unlock();
-		Panel(4);
+		Play.InCity();
+		Play.Panel(4);
 		GM._Player_Damage_Receive(-40);//an NPC's hit
 		Assert.True(PlayerController.Instance._isIncapacitated);
 		Assert.False(GM._isPlayerDead);
-		Panel(4);
+		Play.Panel(4);
 		Assert.True(GM._isPlayerDead && PlayerController.Instance._isDead);
 		string dead = Play.Run("wait 1", "screen");
 		Assert.Contains("You died", dead);
@@ -129,12 +114,8 @@ public class SystemTests
 		Assert.Equal(_eSpawnPlayerPlace.mapCenter_hospitalOutside, GM._getUserData_currentSpawnPlayerPlace);
 		Assert.Equal(-200, GM._getUserData_score);
 		Assert.Contains("Score: -200", back);
-		GameObject spawn = GameObject.Find(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_hospitalOutside));
-		if (spawn == null) {
-			return;//the hospital is the city's part
-		}
-		Assert.Equal(spawn.transform.position, PlayerController.Instance.transform.position);
-		Play.Run("key F12", "click X #4", "wait 1");
+		Assert.Equal(Play.At(Scenes.SpawnName(_eSpawnPlayerPlace.mapCenter_hospitalOutside)), PlayerController.Instance.transform.position);
+		Play.Panel(4);
 		float money = GM._getUserData_money;
 		Play.Run("goto Hospital", "key E", "click " + TextsManager._textsList[10], "wait 5");
 		Assert.Equal(money - GM._getHospitalHealCosts, GM._getUserData_money);
@@ -142,28 +123,9 @@ public class SystemTests
 	}
 
 	[Fact]
-	public void G4_DyingInTheHouseWithNoNpcListeningRespawns()
-	{
-		InCity();
-		Play.Run("goto HouseEntrance", "key E", "wait 6");
-		Assert.Equal("PlayerHouse", Application.loadedLevelName);
-		Unlock();
-		Panel(4);
-		string dead = Panel(4);
-		Assert.DoesNotContain("error", dead);
-		Assert.Contains("You died", dead);
-		Play.Run("click Respawn", "wait 5");
-		Assert.Equal("MapCenter", Application.loadedLevelName);
-		Assert.False(GM._isPlayerDead);
-	}
-
-	[Fact]
 	public void G22_CalendarEventStartsOnItsDate_ThenRandomMissionsCanComeAgain()
 	{
-		InCity();
-		Unlock();
-		Panel(3);
-		Play.Run("wait 8");
+		Play.InCity(true);
 		MissionManager mm = MissionManager.Instance;
 		_CalendarInGame c = GM._getUserData_calendar;
 		c._currentDay = 15; c._currentMonth = 4;//the city's birthday

@@ -2,28 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// G12 own car, G13 dealership and its rules, G14 police-car customising, G18 traffic items, G22 spawn pools
+// G13 dealership rules, G14 police-car customising, G18 traffic items
 public class VehicleTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 	static VehicleCarController Car { get { return GM._vehicleInUse; } }
-	static Color Paint(VehicleCarController car) { return car._aiGraphicsParent.GetComponent<Renderer>().materials[0].color; }
-
-	[Fact]
-	public void G12_PoliceCarDrivesAtUsableSpeed_SirenSoundsUntilSwitchedOff()
-	{
-		Play.InCity(true);
-		Play.Run("goto " + Car.name, "key E", "click Enter", "wait 2", "key R", "wait 2");
-		string shown = Play.Run("hold W 8");
-		Assert.True(Car._currentSpeed / 1.6f > 25, "MPH " + Car._currentSpeed / 1.6f);
-		Assert.Contains((int)(Car._currentSpeed / 1.6f) + "MPH", shown);
-		Play.Run("key F", "wait 3");
-		Assert.True(Car._sirenAudioOn && Car._audioSiren.audio.isPlaying);
-		Play.Run("key F", "wait 1");
-		Assert.False(Car._sirenAudioOn || Car._audioSiren.audio.isPlaying);
-		Play.Run("hold Space 5");
-		Assert.True(Car._currentSpeed < 1);
-	}
 
 	[Fact]
 	public void G13_Rule_EachColourHasItsOwnPaint_AsVehicleColorRandomNamesThem()
@@ -56,28 +39,12 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void G13_Rule_ABoughtCarStartsFullAndUndamaged_WornCarKeptUntilThen()
-	{
-		Play.InCity();
-		GM._Player_ChangeMoney(50000);
-		Play.Run("goto Dealership", "key E", "click 1", "click Buy", "wait 5");
-		Car._fuel = 10;//a worn car: driven dry and crashed
-		Car._damage = 40;
-		Play.Run("goto ToMapEast", "wait 4", "goto ToMapCenter", "wait 4");
-		Assert.True((10f, 40f) == (Car._fuel, Car._damage), Car._fuel + " " + Car._damage + " " + Car.name);
-		Play.Run("goto Dealership", "key E", "click 2", "click Buy", "wait 5");
-		Assert.Equal((100f, 100f), (Car._fuel, Car._damage));
-		Assert.Equal(Color.white, Paint(Car));
-	}
-
-	[Fact]
 	public void G14_CustomisingAtSeniorTrooper_WheelsLightbarsPaintSirenColoursModels_SecretCodeUnlocksModel3()
 	{
 		Play.InCity(true, true);
-		Play.Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12");
-		Assert.Contains("You cannot do this right now.", Play.Run("key F12", "goto PoliceGarage", "key E"));//below the rank
+		Assert.Contains("You cannot do this right now.", Play.Run("goto PoliceGarage", "key E"));//below the rank
 		for (int i = 0; i < 5; i++) {
-			Play.Run("key F12", "click X #1", "key F12", "wait 1");//debug panel: +1000 score each
+			Play.Panel(1);//1000 score each
 		}
 		Assert.Equal(_ePlayerRanks.SeniorTrooper, (_ePlayerRanks)GM._getUserData_level);
 		Assert.Contains("Customize vehicle", Play.Run("wait 3", "goto PoliceGarage", "key E"));
@@ -119,24 +86,5 @@ public class VehicleTests
 		string shown = Play.Run("wait 30");
 		Assert.Contains("HIGH SPEED VEHICLE DETECTED ON RADAR", shown);
 		Assert.Contains(CityManager.Instance._vehiclesOnScene, v => v._criminal_alreadyCaughtByRadar);
-	}
-
-	[Fact]
-	public void G22_SpawnFillsThePools_DestroyAllEmptiesThem()
-	{
-		Play.InCity();
-		Play.Run("wait 5");
-		CityManager city = CityManager.Instance;
-		SpawnSystem ped = GameObject.Find("SpawnPedestrians").GetComponent<SpawnSystem>();
-		Assert.Equal(ped._maxObjsAtThisSpawn, ped._npcPoolList.Count + ped._npcsOnScene.Count);
-		Assert.True(city._vehiclesPoolList.Count > 0);
-		GameObject pooledNpc = ped._npcPoolList.Concat(ped._npcsOnScene).First();
-		GameObject pooledCar = city._vehiclesPoolList[0];
-		city._Npcs_DestroyAll();
-		city._Vehicles_DestroyAll();
-		Play.Run("wait 0.1");
-		Assert.Empty(ped._npcPoolList);
-		Assert.Empty(city._vehiclesPoolList);
-		Assert.True(pooledNpc == null && pooledCar == null);
 	}
 }

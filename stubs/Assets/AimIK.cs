@@ -1,22 +1,12 @@
-// Stand-in for Final IK's AimIK and its solvers (RootMotion.FinalIK, Asset Store): holds the aim transform and target; no bone solving.
+// Stand-in for Final IK's AimIK and its aim solver (RootMotion.FinalIK, Asset Store): holds the aim transform and target; no bone solving.
 using UnityEngine;
 
 namespace RootMotion.FinalIK
 {
 	[System.Serializable]
-	public class IKSolver
+	public class IKSolverAim
 	{
 		public Vector3 IKPosition;
-	}
-
-	[System.Serializable]
-	public class IKSolverHeuristic : IKSolver
-	{
-	}
-
-	[System.Serializable]
-	public class IKSolverAim : IKSolverHeuristic
-	{
 		public Transform transform;
 	}
 

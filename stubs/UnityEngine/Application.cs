@@ -4,22 +4,13 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, LinuxPlayer = 13 }
-
 	public static class Application
 	{
 		internal static int _loadedLevel;
 		internal static string _loadedLevelName = "";
 		public static int loadedLevel { get { return _loadedLevel; } }
 		public static string loadedLevelName { get { return _loadedLevelName; } }
-		public static int levelCount { get { return EngineHost.SceneNames.Length; } }
-		public static bool isLoadingLevel { get { return EngineHost._pendingLoad >= 0; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static string version = "1.0";
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 
 		public static string persistentDataPath
 		{
@@ -33,11 +24,6 @@ namespace UnityEngine
 		}
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
-		public static void LoadLevel(int index)
-		{
-			if (index < 0 || index >= EngineHost.SceneNames.Length) { Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings."); return; }
-			EngineHost._pendingLoad = index;
-		}
 		public static void LoadLevel(string name)
 		{
 			int i = Array.IndexOf(EngineHost.SceneNames, name);
@@ -71,9 +57,7 @@ namespace UnityEngine
 				return r;
 			}
 		}
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 	}
 
 	public static class QualitySettings
@@ -81,7 +65,6 @@ namespace UnityEngine
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		static int _level = 3;
 		public static int GetQualityLevel() { return _level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { _level = Math.Max(0, Math.Min(names.Length - 1, index)); }
 	}
 }

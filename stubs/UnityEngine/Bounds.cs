@@ -9,16 +9,11 @@ namespace UnityEngine
 
 		public Bounds(Vector3 center, Vector3 size) { _center = center; _extents = size * 0.5f; }
 
-		public Vector3 center { get { return _center; } set { _center = value; } }
-		public Vector3 size { get { return _extents * 2f; } set { _extents = value * 0.5f; } }
-		public Vector3 extents { get { return _extents; } set { _extents = value; } }
-		public Vector3 min { get { return _center - _extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return _center + _extents; } set { SetMinMax(min, value); } }
+		public Vector3 center { get { return _center; } }
+		public Vector3 min { get { return _center - _extents; } }
+		public Vector3 max { get { return _center + _extents; } }
 
 		public void SetMinMax(Vector3 min, Vector3 max) { _extents = (max - min) * 0.5f; _center = min + _extents; }
-		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public void Expand(float amount) { _extents += new Vector3(amount, amount, amount) * 0.5f; }
 
 		public bool Contains(Vector3 p)
 		{
@@ -33,14 +28,12 @@ namespace UnityEngine
 		public Vector3 ClosestPoint(Vector3 p) { return Vector3.Min(Vector3.Max(p, min), max); }
 		public float SqrDistance(Vector3 p) { return (ClosestPoint(p) - p).sqrMagnitude; }
 
-		// slab test; distance to the entry point (0 when the origin is inside) and the entry face normal
-		public bool IntersectRay(Ray ray, out float distance) { Vector3 n; return IntersectRay(ray, out distance, out n); }
-		internal bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		// slab test; distance to the entry point (0 when the origin is inside)
+		internal bool IntersectRay(Ray ray, out float distance)
 		{
 			Vector3 o = ray.origin, d = ray.direction, a = min, b = max;
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-			int axis = -1;
-			distance = 0f; normal = Vector3.zero;
+			distance = 0f;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1e-9f)
@@ -50,20 +43,13 @@ namespace UnityEngine
 				}
 				float t1 = (a[i] - o[i]) / d[i], t2 = (b[i] - o[i]) / d[i];
 				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
-				if (t1 > tmin) { tmin = t1; axis = i; }
+				if (t1 > tmin) tmin = t1;
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
 			if (tmax < 0f) return false;
 			distance = Math.Max(tmin, 0f);
-			if (axis >= 0) normal[axis] = d[axis] > 0f ? -1f : 1f;
 			return true;
 		}
-
-		public static bool operator ==(Bounds x, Bounds y) { return x.center == y.center && x.extents == y.extents; }
-		public static bool operator !=(Bounds x, Bounds y) { return !(x == y); }
-		public override bool Equals(object o) { return o is Bounds && this == (Bounds)o; }
-		public override int GetHashCode() { return _center.GetHashCode() ^ (_extents.GetHashCode() << 2); }
-		public override string ToString() { return "Center: " + _center + ", Extents: " + _extents; }
 	}
 }

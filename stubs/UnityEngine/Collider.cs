@@ -1,4 +1,4 @@
-// Stand-in for Unity's Collider, BoxCollider, SphereCollider, CapsuleCollider (UnityEngine): shapes with world bounds for the plain physics.
+// Stand-in for Unity's Collider, BoxCollider, CapsuleCollider (UnityEngine): shapes with world bounds for the plain physics.
 using System;
 
 namespace UnityEngine
@@ -22,7 +22,6 @@ namespace UnityEngine
 			}
 		}
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 
 		// sphere shapes answer true with their world centre and radius; others are tested as their bounds
 		internal virtual bool _Sphere(out Vector3 c, out float r) { c = Vector3.zero; r = 0f; return false; }
@@ -47,18 +46,17 @@ namespace UnityEngine
 			if (o._Sphere(out c, out r)) return _OverlapsSphere(c, r);
 			return bounds.Intersects(o.bounds);
 		}
-		internal bool _Raycast(Ray ray, out float distance, out Vector3 normal)
+		internal bool _Raycast(Ray ray, out float distance)
 		{
 			Vector3 c; float r;
-			if (!_Sphere(out c, out r)) return bounds.IntersectRay(ray, out distance, out normal);
-			distance = 0f; normal = Vector3.zero;
+			if (!_Sphere(out c, out r)) return bounds.IntersectRay(ray, out distance);
+			distance = 0f;
 			Vector3 oc = ray.origin - c;
 			float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
 			if (disc < 0f) return false;
 			float t = -b - (float)Math.Sqrt(disc);
 			if (t < 0f) return false;
 			distance = t;
-			normal = (ray.GetPoint(t) - c).normalized;
 			return true;
 		}
 
@@ -83,14 +81,6 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 		public override Bounds bounds { get { return _BoxBounds(center, size); } }
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		public override Bounds bounds { get { Vector3 c; float r; _Sphere(out c, out r); return new Bounds(c, Vector3.one * (2f * r)); } }
-		internal override bool _Sphere(out Vector3 c, out float r) { c = transform.TransformPoint(center); r = radius * _MaxScale; return true; }
 	}
 
 	public class CapsuleCollider : Collider

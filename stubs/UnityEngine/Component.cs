@@ -1,6 +1,4 @@
 // Stand-in for Unity's Component and Behaviour (UnityEngine): owner object, lookups, messages, enabled.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -11,45 +9,26 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _go; } }
 		public Transform transform { get { return _go == null ? null : _go.transform; } }
 		public override string name { get { return _go.name; } set { _go.name = value; } }
-		public string tag { get { return _go.tag; } set { _go.tag = value; } }
-		public bool CompareTag(string tag) { return _go.tag == tag; }
+		public string tag { get { return _go.tag; } }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public T GetComponent<T>() { return _go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _go.GetComponent(type); }
-		public Component GetComponent(string type) { return _go.GetComponent(type); }
-		public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return _go.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return _go.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return _go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _go.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type) { return _go.GetComponentsInChildren(type); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return _go.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return _go.GetComponentInParent<T>(); }
-		public Component GetComponentInParent(Type type) { return _go.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>() { return _go.GetComponentsInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return _go.GetComponentsInParent<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { _go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { _go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { _go.SendMessage(methodName, value, options); }
 		public void SendMessageUpwards(string methodName) { _go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { _go.SendMessageUpwards(methodName, value); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { _go.SendMessageUpwards(methodName, options); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { _go.SendMessageUpwards(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { _go.BroadcastMessage(methodName); }
 		public void BroadcastMessage(string methodName, object parameter) { _go.BroadcastMessage(methodName, parameter); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { _go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { _go.BroadcastMessage(methodName, parameter, options); }
 
 		// Called when the owner's active state may have changed: Awake once when active, then enable state
 		internal virtual void _Sync() { if (!_destroyed && _go.activeInHierarchy) _awoken = true; }
@@ -73,7 +52,6 @@ namespace UnityEngine
 			get { return _enabled; }
 			set { if (_enabled == value) return; _enabled = value; if (_awoken) _SetOn(_enabled && _go.activeInHierarchy); }
 		}
-		public bool isActiveAndEnabled { get { return _on; } }
 
 		internal override void _Sync()
 		{

@@ -23,7 +23,7 @@ namespace UnityEngine
 			_pendingLoad = -1;
 			foreach (GameObject g in GameObject._all.ToArray())
 				if (!g._destroyed && g.transform._parent == null && !g._keep && !g._prefab) g._DestroyNow();
-			Application._loadedLevel = index; Time._levelLoadTime = Time._time;
+			Application._loadedLevel = index;
 			Application._loadedLevelName = index >= 0 && index < SceneNames.Length ? SceneNames[index] : "";
 			if (SceneBuilder != null) SceneBuilder(index);
 			foreach (MonoBehaviour m in _Live()) _Message(m, "OnLevelWasLoaded", index, true);
@@ -75,7 +75,6 @@ namespace UnityEngine
 			GUI._Begin();
 			_Phase("OnGUI");
 			GUI._End();
-			_ResumeCoroutines(2);
 			// deferred destroys
 			for (int i = 0; i < _destroyQueue.Count; i++)
 			{
@@ -205,19 +204,9 @@ namespace UnityEngine
 			catch (TargetInvocationException ex) { _LogException(ex.InnerException ?? ex); return; }
 			catch (ArgumentException ex) { Debug.LogError("Failed to call function " + m.Name + " of class " + m.DeclaringType.Name + ": " + ex.Message); return; }
 			var e = r as IEnumerator;
-			if (e != null && target is MonoBehaviour) ((MonoBehaviour)target)._Start(e, m.Name);
+			if (e != null && target is MonoBehaviour) ((MonoBehaviour)target)._Start(e);
 		}
 		internal static void _LogException(Exception ex) { Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); }
-
-		internal static Type _FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
-				if (t != null) return t;
-			}
-			return null;
-		}
 
 		//#### Serializer defaults: empty arrays, lists, strings and serializable objects in serialized fields
 		internal static void _SerializerDefaults(object o, Type type, int depth)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
+	public enum ScaleMode { StretchToFill = 0, ScaleToFit = 2 }
 
 	public class GuiItem
 	{
@@ -14,11 +14,6 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public string name = "";
-		public int fontSize;
-		public bool wordWrap;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) { name = other.name; fontSize = other.fontSize; wordWrap = other.wordWrap; } }
-		public static GUIStyle none { get { return new GUIStyle(); } }
 		public static implicit operator GUIStyle(string str) { return GUI.skin.FindStyle(str) ?? new GUIStyle { name = str }; }
 	}
 
@@ -33,7 +28,6 @@ namespace UnityEngine
 			foreach (GUIStyle s in customStyles) if (s != null && s.name == styleName) return s;
 			return null;
 		}
-		public GUIStyle GetStyle(string styleName) { return FindStyle(styleName) ?? new GUIStyle { name = styleName }; }
 	}
 
 	public static class GUI
@@ -43,8 +37,8 @@ namespace UnityEngine
 		static GUISkin _skin;
 		public static GUISkin skin { get { return _skin ?? _defaultSkin; } set { _skin = value; } }
 		public static int depth;
-		public static bool enabled = true, changed;
-		public static Color color = new Color(1f, 1f, 1f, 1f), backgroundColor = new Color(1f, 1f, 1f, 1f), contentColor = new Color(1f, 1f, 1f, 1f);
+		public static bool enabled = true;
+		public static Color color = new Color(1f, 1f, 1f, 1f);
 
 		internal static string _clickCaption, _typed;
 		internal static int _clickNth, _clickSeen;
@@ -65,40 +59,30 @@ namespace UnityEngine
 		static string Img(Texture t) { return "img:" + (t == null ? "" : t.name); }
 
 		public static void Box(Rect position, string text) { Add("box", position, text, 0f); }
-		public static void Box(Rect position, string text, GUIStyle style) { Add("box", position, text, 0f); }
-		public static void Box(Rect position, Texture image) { Add("texture", position, Img(image), 0f); }
-		public static void Box(Rect position, Texture image, GUIStyle style) { Add("texture", position, Img(image), 0f); }
 		public static void Label(Rect position, string text) { Add("label", position, text, 0f); }
 		public static void Label(Rect position, string text, GUIStyle style) { Add("label", position, text, 0f); }
 		public static void Label(Rect position, Texture image) { Add("texture", position, Img(image), 0f); }
-		public static void Label(Rect position, Texture image, GUIStyle style) { Add("texture", position, Img(image), 0f); }
 		public static void DrawTexture(Rect position, Texture image) { Add("texture", position, Img(image), 0f); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Add("texture", position, Img(image), 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { Add("texture", position, Img(image), 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { Add("texture", position, Img(image), 0f); }
 
 		public static bool Button(Rect position, string text) { return _Button(position, text ?? ""); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return _Button(position, text ?? ""); }
 		public static bool Button(Rect position, Texture image) { return _Button(position, Img(image)); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return _Button(position, Img(image)); }
 		static bool _Button(Rect position, string caption)
 		{
 			Add("button", position, caption, 0f);
 			if (_clickCaption == null || caption != _clickCaption) return false;
 			if (_clickSeen++ != _clickNth || !enabled) return false;
-			_clickCaption = null; changed = true;
+			_clickCaption = null;
 			return true;
 		}
 
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1); }
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return TextField(position, text, maxLength); }
 		public static string TextField(Rect position, string text, int maxLength)
 		{
 			if (_typed != null && enabled)
 			{
 				text = maxLength >= 0 && _typed.Length > maxLength ? _typed.Substring(0, maxLength) : _typed;
-				_typed = null; changed = true;
+				_typed = null;
 			}
 			Add("field", position, text, 0f);
 			return text;
@@ -110,19 +94,15 @@ namespace UnityEngine
 			{
 				float v = _slider.Value, lo = leftValue < rightValue ? leftValue : rightValue, hi = leftValue < rightValue ? rightValue : leftValue;
 				value = v < lo ? lo : v > hi ? hi : v;
-				_slider = null; changed = true;
+				_slider = null;
 			}
 			Add("slider", position, null, value);
 			return value;
 		}
 
 		public static void BeginGroup(Rect position) { _Push(position.x, position.y); }
-		public static void BeginGroup(Rect position, string text) { Add("box", position, text, 0f); _Push(position.x, position.y); }
-		public static void BeginGroup(Rect position, GUIStyle style) { _Push(position.x, position.y); }
 		public static void EndGroup() { _Pop(); }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { _Push(position.x - scrollPosition.x, position.y - scrollPosition.y); return scrollPosition; }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
-		{ return BeginScrollView(position, scrollPosition, viewRect); }
 		public static void EndScrollView() { _Pop(); }
 		static void _Push(float x, float y) { _offsets.Add(new Vector2(_ox, _oy)); _ox += x; _oy += y; }
 		static void _Pop()

@@ -13,7 +13,6 @@ namespace UnityEngine
 		Transform _transform;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -22,23 +21,14 @@ namespace UnityEngine
 			_components.Add(_transform);
 			_all.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 
 		public Transform transform { get { return _transform; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get { return _tag; } set { _tag = value; } }
-		public bool CompareTag(string tag) { return _tag == tag; }
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy { get { return _activeSelf && !_destroyed && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy); } }
-		public bool isStatic;
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		//#### Activation
 		public void SetActive(bool value)
@@ -73,8 +63,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(Transform)) return _transform;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type rt in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c._go = this;
 			if (c is MonoBehaviour) EngineHost._SerializerDefaults(c, c.GetType(), 0);
@@ -82,7 +71,6 @@ namespace UnityEngine
 			if (activeInHierarchy) c._Sync();
 			return c;
 		}
-		public Component AddComponent(string className) { return AddComponent(EngineHost._FindType(className)); }
 
 		public T GetComponent<T>() { Component c = GetComponent(typeof(T)); return c == null ? default(T) : (T)(object)c; }
 		public Component GetComponent(Type type)
@@ -90,8 +78,6 @@ namespace UnityEngine
 			foreach (Component c in _components) if (!c._destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { Type t = EngineHost._FindType(type); return t == null ? null : GetComponent(t); }
-		public T[] GetComponents<T>() { return _Cast<T>(GetComponents(typeof(T))); }
 		public Component[] GetComponents(Type type)
 		{
 			var l = new List<Component>();
@@ -102,7 +88,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { Component[] a = GetComponentsInChildren(type, false); return a.Length > 0 ? a[0] : null; }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			var tree = new List<GameObject>(); _Collect(tree);
@@ -112,8 +97,6 @@ namespace UnityEngine
 		}
 		public T GetComponentInParent<T>() { Component c = GetComponentInParent(typeof(T)); return c == null ? default(T) : (T)(object)c; }
 		public Component GetComponentInParent(Type type) { Component[] a = GetComponentsInParent(type, false); return a.Length > 0 ? a[0] : null; }
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return _Cast<T>(GetComponentsInParent(typeof(T), includeInactive)); }
 		public Component[] GetComponentsInParent(Type type, bool includeInactive)
 		{
 			var l = new List<Component>();
@@ -146,8 +129,6 @@ namespace UnityEngine
 			foreach (GameObject g in _all) if (g._tag == tag && g.activeInHierarchy) l.Add(g);
 			return l.ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { GameObject[] a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		//#### Messages
 		public void SendMessage(string methodName) { _Send(methodName, null, false, SendMessageOptions.RequireReceiver, 0); }
@@ -155,13 +136,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { _Send(methodName, null, false, options, 0); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { _Send(methodName, value, true, options, 0); }
 		public void SendMessageUpwards(string methodName) { _Send(methodName, null, false, SendMessageOptions.RequireReceiver, 1); }
-		public void SendMessageUpwards(string methodName, object value) { _Send(methodName, value, true, SendMessageOptions.RequireReceiver, 1); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { _Send(methodName, null, false, options, 1); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { _Send(methodName, value, true, options, 1); }
-		public void BroadcastMessage(string methodName) { _Send(methodName, null, false, SendMessageOptions.RequireReceiver, 2); }
 		public void BroadcastMessage(string methodName, object parameter) { _Send(methodName, parameter, true, SendMessageOptions.RequireReceiver, 2); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { _Send(methodName, null, false, options, 2); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { _Send(methodName, parameter, true, options, 2); }
 
 		// dir: 0 this object, 1 upwards through parents, 2 down through children
 		void _Send(string method, object arg, bool hasArg, SendMessageOptions options, int dir)

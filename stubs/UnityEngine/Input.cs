@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input and KeyCode (UnityEngine): keys, axes and mouse fed by the host.
+// Stand-in for Unity's Input and KeyCode (UnityEngine): keys fed by the host; no axes (GetAxis reads 0).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,42 +6,27 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> _pending = new HashSet<KeyCode>(), _held = new HashSet<KeyCode>(),
-			_down = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>(), _cur = new HashSet<KeyCode>(), _prev = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> _axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition;
-		public static string inputString = "";
-		public static bool anyKey { get { return _cur.Count > 0; } }
-		public static bool anyKeyDown { get { return _down.Count > 0; } }
+			_down = new HashSet<KeyCode>(), _cur = new HashSet<KeyCode>(), _prev = new HashSet<KeyCode>();
 
 		//#### Host side
 		public static void SetKeyDown(KeyCode k) { _pending.Add(k); }
 		public static void SetKeyHeld(KeyCode k, bool held) { if (held) _held.Add(k); else _held.Remove(k); }
-		public static void SetAxis(string axisName, float value) { _axes[axisName] = value; }
-		public static void SetMouseButtonDown(int button) { SetKeyDown(KeyCode.Mouse0 + button); }
-		public static void SetMouseButtonHeld(int button, bool held) { SetKeyHeld(KeyCode.Mouse0 + button, held); }
 
 		internal static void _BeginFrame()
 		{
-			_down.Clear(); _up.Clear(); _cur.Clear();
+			_down.Clear(); _cur.Clear();
 			_cur.UnionWith(_pending); _cur.UnionWith(_held);
 			foreach (KeyCode k in _cur) if (!_prev.Contains(k)) _down.Add(k);
 			foreach (KeyCode k in _pending) _down.Add(k);
-			foreach (KeyCode k in _prev) if (!_cur.Contains(k)) _up.Add(k);
 			_pending.Clear();
 		}
 		internal static void _EndFrame() { _prev.Clear(); _prev.UnionWith(_cur); }
-		internal static void _Reset() { _pending.Clear(); _held.Clear(); _down.Clear(); _up.Clear(); _cur.Clear(); _prev.Clear(); _axes.Clear(); mousePosition = new Vector3(0f, 0f, 0f); }
+		internal static void _Reset() { _pending.Clear(); _held.Clear(); _down.Clear(); _cur.Clear(); _prev.Clear(); }
 
 		//#### Game side
 		public static bool GetKey(KeyCode key) { return _cur.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
-		public static float GetAxis(string axisName) { float v; return _axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-		public static void ResetInputAxes() { _axes.Clear(); }
+		public static float GetAxis(string axisName) { return 0f; }
 	}
 
 	public enum KeyCode

@@ -1,7 +1,6 @@
 // Stand-in for Unity's MonoBehaviour (UnityEngine): lifecycle messages, Invoke and coroutines.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -21,8 +20,6 @@ namespace UnityEngine
 			CancelInvoke();
 		}
 
-		public static void print(object message) { Debug.Log(message); }
-
 		//#### Invoke
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -37,45 +34,28 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { EngineHost._invokes.RemoveAll(e => e.owner == (object)this); }
 		public void CancelInvoke(string methodName) { EngineHost._invokes.RemoveAll(e => e.owner == (object)this && e.method == methodName); }
-		public bool IsInvoking() { return EngineHost._invokes.Exists(e => e.owner == (object)this); }
-		public bool IsInvoking(string methodName) { return EngineHost._invokes.Exists(e => e.owner == (object)this && e.method == methodName); }
 
 		//#### Coroutines
-		public Coroutine StartCoroutine(IEnumerator routine) { return _Start(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = EngineHost._Method(GetType(), methodName, value != null, value);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-			return _Start(e, methodName);
-		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		internal Coroutine _Start(IEnumerator routine, string name)
+		public Coroutine StartCoroutine(IEnumerator routine) { return _Start(routine); }
+		internal Coroutine _Start(IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
-			var co = new Coroutine { _e = routine, _owner = this, _name = name };
+			var co = new Coroutine { _e = routine, _owner = this };
 			EngineHost._coroutines.Add(co);
 			co._Step();
 			return co;
 		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in EngineHost._coroutines.ToArray()) if (c._owner == (object)this && c._e == routine) c._Stop(); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine._owner == (object)this) routine._Stop(); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in EngineHost._coroutines.ToArray()) if (c._owner == (object)this && c._name == methodName) c._Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in EngineHost._coroutines.ToArray()) if (c._owner == (object)this) c._Stop(); }
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction { internal float _s; public WaitForSeconds(float seconds) { _s = seconds; } }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForSeconds { internal float _s; public WaitForSeconds(float seconds) { _s = seconds; } }
+	public sealed class WaitForFixedUpdate { }
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal IEnumerator _e;
 		internal MonoBehaviour _owner;
-		internal string _name;
 		internal bool _done;
 		internal object _wait;          // what the routine last yielded
 		internal float _until;
@@ -92,7 +72,7 @@ namespace UnityEngine
 			if (!more) { _Finish(); return; }
 			_wait = _e.Current; _frame = Time.frameCount;
 			if (_wait is WaitForSeconds) _until = Time.time + ((WaitForSeconds)_wait)._s;
-			else if (_wait is IEnumerator) { Coroutine sub = _owner._Start((IEnumerator)_wait, null); _wait = sub; }
+			else if (_wait is IEnumerator) { Coroutine sub = _owner._Start((IEnumerator)_wait); _wait = sub; }
 			if (_wait is Coroutine)
 			{
 				var sub = (Coroutine)_wait;
@@ -108,12 +88,11 @@ namespace UnityEngine
 		}
 		internal void _Stop() { _done = true; _waiter = null; EngineHost._coroutines.Remove(this); }
 
-		// phase: 0 after Update, 1 after a fixed step, 2 end of frame
+		// phase: 0 after Update, 1 after a fixed step
 		internal bool _Due(int phase)
 		{
 			if (_done || _wait is Coroutine) return false;
 			if (_wait is WaitForFixedUpdate) return phase == 1;
-			if (_wait is WaitForEndOfFrame) return phase == 2;
 			if (phase != 0 || Time.frameCount <= _frame) return false;
 			return !(_wait is WaitForSeconds) || Time.time + Time.Eps >= _until;
 		}

@@ -24,13 +24,7 @@ namespace UnityEngine
 		}
 
 		//################################## queries
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, Mathf.Infinity); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }
 		// nearest hit; triggers are hit, colliders the ray starts inside are not, wheels are not
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
@@ -40,10 +34,10 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in _ActiveColliders(false))
 			{
-				float t; Vector3 n;
-				if (c._Contains(ray.origin) || !c._Raycast(ray, out t, out n) || t > best) continue;
+				float t;
+				if (c._Contains(ray.origin) || !c._Raycast(ray, out t) || t > best) continue;
 				best = t; found = true;
-				hitInfo._collider = c; hitInfo._distance = t; hitInfo._point = ray.GetPoint(t); hitInfo._normal = n;
+				hitInfo._collider = c; hitInfo._distance = t; hitInfo._point = ray.GetPoint(t);
 			}
 			return found;
 		}
@@ -69,7 +63,7 @@ namespace UnityEngine
 				Rigidbody rb = c.attachedRigidbody;
 				WheelCollider w = c as WheelCollider;
 				if (w == null) { solids.Add(c); owners.Add(rb); continue; }
-				if (rb == null) { w._Spin(0f, dt); continue; }
+				if (rb == null) { w._Spin(0f); continue; }
 				List<WheelCollider> l;
 				if (!wheels.TryGetValue(rb, out l)) wheels[rb] = l = new List<WheelCollider>();
 				l.Add(w);
@@ -111,22 +105,19 @@ namespace UnityEngine
 			foreach ((Collider a, Collider b) in exited) { _Send(a, "OnTriggerExit", b); _Send(b, "OnTriggerExit", a); }
 			foreach ((Collider a, Collider b) in hits)
 			{
-				Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-				Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
 				Bounds ba = a.bounds, bb = b.bounds;
 				Bounds overlap = new Bounds();
 				overlap.SetMinMax(Vector3.Max(ba.min, bb.min), Vector3.Min(ba.max, bb.max));
-				Vector3 point = overlap.center, n = (ba.center - bb.center).normalized;
-				_Send(a, "OnCollisionEnter", _Collision(a, b, rb, va - vb, point, n));
-				_Send(b, "OnCollisionEnter", _Collision(b, a, ra, vb - va, point, -n));
+				_Send(a, "OnCollisionEnter", _Collision(b, b.attachedRigidbody, overlap.center));
+				_Send(b, "OnCollisionEnter", _Collision(a, a.attachedRigidbody, overlap.center));
 			}
 		}
 
-		static Collision _Collision(Collider self, Collider other, Rigidbody otherBody, Vector3 relVel, Vector3 point, Vector3 normal)
+		static Collision _Collision(Collider other, Rigidbody otherBody, Vector3 point)
 		{
 			Collision c = new Collision();
-			c._collider = other; c._rigidbody = otherBody; c._relativeVelocity = relVel;
-			c._contacts = new ContactPoint[] { new ContactPoint { _point = point, _normal = normal, _this = self, _other = other } };
+			c._collider = other; c._rigidbody = otherBody;
+			c._contacts = new ContactPoint[] { new ContactPoint { _point = point } };
 			return c;
 		}
 

@@ -24,7 +24,6 @@ namespace UnityEngine
 				if (f.Length < 3) continue;
 				string k = Unescape(f[1]), v = Unescape(f[2]);
 				if (f[0] == "i") _values[k] = int.Parse(v, CultureInfo.InvariantCulture);
-				else if (f[0] == "f") _values[k] = float.Parse(v, CultureInfo.InvariantCulture);
 				else _values[k] = v;
 			}
 			return _values;
@@ -45,24 +44,18 @@ namespace UnityEngine
 		static object Get(string key) { object v; return Values().TryGetValue(key, out v) ? v : null; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v = Get(key); return v is string ? (string)v : defaultValue; }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values().Remove(key)) Save(); }
-		public static void DeleteAll() { Values().Clear(); Save(); }
 		public static void Save()
 		{
 			var b = new StringBuilder();
 			foreach (var kv in Values())
 			{
-				string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string t = kv.Value is int ? "i" : "s";
+				string v = System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				b.Append(t).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
 			}
 			File.WriteAllText(_path, b.ToString());

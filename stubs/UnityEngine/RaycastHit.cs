@@ -3,14 +3,12 @@ namespace UnityEngine
 {
 	public struct RaycastHit
 	{
-		internal Vector3 _point, _normal;
+		internal Vector3 _point;
 		internal float _distance;
 		internal Collider _collider;
 
-		public Vector3 point { get { return _point; } set { _point = value; } }
-		public Vector3 normal { get { return _normal; } set { _normal = value; } }
-		public float distance { get { return _distance; } set { _distance = value; } }
-		public Collider collider { get { return _collider; } }
+		public Vector3 point { get { return _point; } }
+		public float distance { get { return _distance; } }
 		public Rigidbody rigidbody { get { return _collider != null ? _collider.attachedRigidbody : null; } }
 		// the rigidbody's transform when the collider has one, else the collider's
 		public Transform transform

@@ -3,59 +3,27 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1f, drag = 0f, angularDrag = 0.05f;
 		public bool useGravity = true, isKinematic = false;
-		Vector3 _accel, _deltaV, _angAccel, _angDeltaV;
-		bool _sleeping;
+		Vector3 _accel;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			if (isKinematic) return;
-			_sleeping = false;
-			switch (mode)
-			{
-				case ForceMode.Force: _accel += force / mass; break;
-				case ForceMode.Acceleration: _accel += force; break;
-				case ForceMode.Impulse: _deltaV += force / mass; break;
-				default: _deltaV += force; break;
-			}
-		}
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
-		// inertia taken as the mass
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-		{
-			if (isKinematic) return;
-			_sleeping = false;
-			switch (mode)
-			{
-				case ForceMode.Force: _angAccel += torque / mass; break;
-				case ForceMode.Acceleration: _angAccel += torque; break;
-				case ForceMode.Impulse: _angDeltaV += torque / mass; break;
-				default: _angDeltaV += torque; break;
-			}
-		}
-		public void Sleep() { _sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; _accel = _deltaV = _angAccel = _angDeltaV = Vector3.zero; }
-		public void WakeUp() { _sleeping = false; }
-		public bool IsSleeping() { return _sleeping; }
+		public void AddForce(Vector3 force) { if (!isKinematic) _accel += force / mass; }
+		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; _accel = Vector3.zero; }
 
 		// one fixed step; wheels (grounded, full grip) drive, brake and steer the body
 		internal void _Step(float dt, System.Collections.Generic.List<WheelCollider> wheels)
 		{
 			if (isKinematic)
 			{
-				_accel = _deltaV = _angAccel = _angDeltaV = Vector3.zero;
-				if (wheels != null) foreach (WheelCollider w in wheels) w._Spin(0f, dt);
+				_accel = Vector3.zero;
+				if (wheels != null) foreach (WheelCollider w in wheels) w._Spin(0f);
 				return;
 			}
-			velocity += _accel * dt + _deltaV;
-			angularVelocity += _angAccel * dt + _angDeltaV;
-			_accel = _deltaV = _angAccel = _angDeltaV = Vector3.zero;
+			velocity += _accel * dt;
+			_accel = Vector3.zero;
 			velocity *= Mathf.Clamp01(1f - drag * dt);
 			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
 			Transform t = transform;
@@ -84,7 +52,7 @@ namespace UnityEngine
 			if (wheels != null && wheels.Count > 0)
 			{
 				velocity = t.forward * vf;
-				foreach (WheelCollider w in wheels) w._Spin(Vector3.Dot(velocity, w.transform.forward), dt);
+				foreach (WheelCollider w in wheels) w._Spin(Vector3.Dot(velocity, w.transform.forward));
 			}
 			if (velocity.sqrMagnitude > 0f) t.position = t.position + velocity * dt;
 		}

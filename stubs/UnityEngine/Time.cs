@@ -4,7 +4,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal const float FrameLength = 1f / 30f;
-		internal static double _time, _fixedTime, _realtime, _levelLoadTime;
+		internal static double _time, _fixedTime, _realtime;
 		internal static float _dt = FrameLength, _fixedAcc;
 		internal const float Eps = 1e-5f;
 		internal static int _frameCount;
@@ -12,11 +12,7 @@ namespace UnityEngine
 		static float _timeScale = 1f;
 
 		public static float time { get { return (float)(_inFixed ? _fixedTime : _time); } }
-		public static float timeSinceLevelLoad { get { return (float)(_time - _levelLoadTime); } }
 		public static float deltaTime { get { return _inFixed ? fixedDeltaTime : _dt; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return FrameLength; } }
-		public static float unscaledTime { get { return (float)_realtime; } }
 		public static float fixedDeltaTime = FrameLength;
 		public static float fixedTime { get { return (float)_fixedTime; } }
 		public static float realtimeSinceStartup { get { return (float)_realtime; } }
@@ -28,7 +24,7 @@ namespace UnityEngine
 		internal static void _EndFrame() { _time += 1.0 / 30.0 * _timeScaleAtBegin; _realtime += 1.0 / 30.0; _frameCount++; }
 		internal static void _Reset()
 		{
-			_time = _fixedTime = _realtime = _levelLoadTime = 0; _fixedAcc = 0f; _frameCount = 0; _inFixed = false;
+			_time = _fixedTime = _realtime = 0; _fixedAcc = 0f; _frameCount = 0; _inFixed = false;
 			_timeScale = _timeScaleAtBegin = 1f; fixedDeltaTime = FrameLength; _dt = FrameLength;
 		}
 	}

@@ -65,10 +65,10 @@ public class MissionTests
 	[Fact]
 	public void G20_Rule_AFalseAlarmBurglaryEndsWithSuccessWhenTheVictimIsChecked()
 	{
-		OnDuty();
+		Play.InCity(true);
 		MissionSeparator burglary = MM._missionsDirectMapCenter.Find(s => s._missionType == _eMissionID.directBurglary);
 		burglary._missionsVariationsPrefab = System.Array.FindAll(burglary._missionsVariationsPrefab, p => p.GetComponent<MissionBehavior>()._missionData._falseAlarm);//its false-alarm variation comes
-		Debug("MISSION Direct: Burglary");
+		Play.Panel(19);
 		Play.Run("click OK", "wait 2");
 		NpcController owner = Running(_eMissionID.directBurglary)._missionData._npcsCreated[0];
 		string shown = Play.Run("goto " + owner.name, "key E", "click Ask about suspect", "wait 3");
@@ -81,8 +81,8 @@ public class MissionTests
 	[Fact]
 	public void G20_Rule_TheVictimDescribesTheMissionsCriminal_EachModelInItsOwnClothes()
 	{
-		OnDuty();
-		Debug("MISSION Direct: Thief");
+		Play.InCity(true);
+		Play.Panel(14);
 		Play.Run("click OK", "wait 2");
 		MissionData d = Running(_eMissionID.directThief)._missionData;
 		NpcController victim = d._npcsCreated[0], thief = d._criminalsCreated[0];

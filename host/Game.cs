@@ -108,6 +108,7 @@ public static class Game
 			case "button": return string.IsNullOrEmpty(it.Text) ? null : "[" + _Plain(it.Text) + "]";
 			case "field": return "<" + it.Text + ">";
 			case "slider": return "{" + it.Value.ToString("0.##", CultureInfo.InvariantCulture) + "}";
+			case "texture": return it.Text + " width=" + it.Rect.width.ToString("0.#", CultureInfo.InvariantCulture);//a bar's width carries its value
 			default: return null;
 		}
 	}
@@ -151,9 +152,14 @@ public static class Game
 		return (int)Math.Round(float.Parse(s, CultureInfo.InvariantCulture) * FPS);
 	}
 
+	// a KeyCode name only (Enum.Parse would take "2" as KeyCode 2)
 	static KeyCode _Key(string s)
 	{
-		return (KeyCode)Enum.Parse(typeof(KeyCode), s.Trim(), true);
+		string name = Enum.GetNames(typeof(KeyCode)).FirstOrDefault(n => string.Equals(n, s.Trim(), StringComparison.OrdinalIgnoreCase));
+		if (name == null) {
+			throw new ArgumentException("no key '" + s.Trim() + "'; KeyCode names: Escape, E, Alpha2, F1 ...");
+		}
+		return (KeyCode)Enum.Parse(typeof(KeyCode), name);
 	}
 
 	//####################################
@@ -193,7 +199,7 @@ public static class Game
 	}
 
 	//####################################
-	// goto OBJECTNAME: the player stands beside the object, facing it
+	// goto OBJECTNAME: the player stands beside the object, facing it; driving, his car stands still just behind it
 	static void _Goto(string name)
 	{
 		GameObject target = GameObject.Find(name);
@@ -203,6 +209,16 @@ public static class Game
 			return;
 		}
 		Vector3 t = target.transform.position;
+		if (PlayerController.Instance._isDriving) {
+			Transform car = PlayerController.Instance._vehicleDriving.transform;
+			Vector3 back = target.transform.forward;
+			back.y = 0;
+			car.position = new Vector3(t.x, car.position.y, t.z) - back.normalized * 8f;
+			car.LookAt(new Vector3(t.x, car.position.y, t.z));
+			car.GetComponent<Rigidbody>().velocity = Vector3.zero;
+			Frames(3);
+			return;
+		}
 		Vector3 away = player.position - t;
 		away.y = 0;
 		if (away.magnitude < 0.01f) {

@@ -91,6 +91,7 @@ public static partial class Scenes
 		st._spawnType = _eNpcType.vehicle;
 		st._maxObjsAtThisSpawn = 6;
 		st._distanceMinToSpawn = 10;
+		st._distanceForTheObjToDestroy = 120;//a car off the block's far side goes back to the pool and a new one comes (150 m would keep the same few forever)
 		st._vehiclesSpawnPoints = new Transform[4];
 		for (int i = 0; i < 4; i++) {
 			Transform at = Root("TrafficSpawn_" + i).transform;//between two waypoints, facing the road

@@ -135,11 +135,15 @@ public class CityTests
 	{
 		Play.InCity(true);
 		VehicleCarController traffic = CityManager.Instance._vehiclesOnScene[0];
-		string chat = Play.Run("goto " + traffic.name, "key E");
+		Play.Run("goto " + Car.name, "key E", "click Enter", "wait 1", "key R", "wait 1", "goto " + traffic.name, "key Q", "key F", "wait 3");//siren lights and sound behind it: it pulls over
+		Assert.True(traffic._currentSpeed < 1);
+		string chat = Play.Run("goto " + traffic.name, "key E", "wait 1", "goto " + traffic.name, "key E");//up behind it, out, to the driver
 		foreach (string s in new[] { "[Get out of the car]", "[Breathalyzer]", "[License and plate]", "[Ticket]", "[Free to go]" }) {
 			Assert.Contains(s, chat);
 		}
-		Play.Run("click Breathalyzer", "wait 4", "click License", "wait 4", "click Ticket", "wait 5", "click Free to go", "wait 2");
+		Play.Run("click Breathalyzer", "wait 4", "click License", "wait 4", "click Ticket", "wait 5");
+		Assert.True(traffic._currentSpeed < 1 && traffic._hasDriver);//still stopped
+		Play.Run("click Free to go", "wait 2");
 		Assert.True(traffic._criminal_isFined);
 		Assert.Equal(1, GM._getUserData_stats((int)_ePlayerStats.breathalyzesUsed));
 		Assert.Contains("[Ticket]", Play.Run("goto ParkPosition_0", "goto " + GameObject.FindGameObjectsWithTag("vehicleParked")[0].name, "key E"));

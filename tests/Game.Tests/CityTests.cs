@@ -142,6 +142,10 @@ public class CityTests
 		VehicleCarController traffic = CityManager.Instance._vehiclesOnScene[0];
 		Play.Run("goto " + Car.name, "key E", "click Enter", "wait 1", "key R", "wait 1", "goto " + traffic.name, "key Q", "key F", "wait 3");//siren lights and sound behind it: it pulls over
 		Assert.True(traffic._currentSpeed < 1);
+		Assert.True(Car._sirenAudioOn && Car._audioSiren.audio.isPlaying);
+		Light siren = Car._sirenLights[0].light;
+		float[] flashes = Enumerable.Range(0, 30).Select(i => { Game.Frames(1); return siren.intensity; }).ToArray();
+		Assert.True(Car._sirenLightsOn && flashes.Distinct().Count() > 2, string.Join(" ", flashes));//flashing while on
 		string chat = Play.Run("goto " + traffic.name, "key E", "wait 1", "goto " + traffic.name, "key E");//up behind it, out, to the driver
 		foreach (string s in new[] { "[Get out of the car]", "[Breathalyzer]", "[License and plate]", "[Ticket]", "[Free to go]" }) {
 			Assert.Contains(s, chat);

@@ -29,7 +29,7 @@ public static class Play
 	// boots to the main menu with its buttons shown
 	public static string ToMainMenu()
 	{
-		return Run("wait 4", "key Escape", "wait 25");
+		return Run("wait 5", "key Escape", "wait 25");
 	}
 
 	// the save folder of the running game

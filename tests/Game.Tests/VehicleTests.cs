@@ -83,7 +83,7 @@ public class VehicleTests
 		Play.Run("goto " + Car.name, "key E", "click Get speed radar", "wait 1", "goto ParkPosition_0", "goto WaypointVehicle_1", "hold S 1", "key E", "wait 1");
 		PropSpeedRadar radar = Object.FindObjectOfType<PropSpeedRadar>();
 		Assert.NotNull(radar);
-		MissionManager.Instance._Mission_StartPassive(_eMissionID.passiveSpeedCheck);//as the F12 debug panel's button
+		Play.Panel(11);//the speed-check mission
 		string shown = Play.Run("wait 30");
 		Assert.Contains("HIGH SPEED VEHICLE DETECTED ON RADAR", shown);
 		Assert.Contains("PASSIVE MISSION 1 COMPLETED WITH SUCCESS? TRUE", shown);//the speed-check mission counts them: two caught

@@ -150,7 +150,8 @@ public class DBManager : MonoBehaviour
 	private UserData _ReadUser(string path)
 	{
 		if (!File.Exists(path)) { return _NewUser(); }
-		return JsonSerializer.Deserialize<UserData>(File.ReadAllText(path), _jsonOptions);
+		try { return JsonSerializer.Deserialize<UserData>(File.ReadAllText(path), _jsonOptions) ?? _NewUser(); }
+		catch (JsonException) { return _NewUser(); }//a broken file is an empty slot
 	}
 
 	private void _WriteUser(string path, UserData user)

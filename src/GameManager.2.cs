@@ -305,6 +305,7 @@ public partial class GameManager : MonoBehaviour
 		if(_npcDataChatting != null){
 			_npcDataChatting._Interaction_EndChatWithPlayer();
 		}
+		_npcDataChatting = null;
 		_carDataChatting = null;
 		_playerIsChattingWithNpc = false;
 		
@@ -909,6 +910,7 @@ public partial class GameManager : MonoBehaviour
 			return;
 		
 		_carDataChatting = carChoosen;
+		_tempCarNpcGetsOut = carChoosen;
 		carChoosen._EngineSetOff(false);
 		
 		//animation to talk
@@ -923,7 +925,7 @@ public partial class GameManager : MonoBehaviour
 	private void _Player_StopAskToGetOut()
 	{
 		_playerIsTalkingSomething = false;
-		_carDataChatting._AI_VehicleGetOut(_tempSendNpcOutWithHandsUp, false);
+		_tempCarNpcGetsOut._AI_VehicleGetOut(_tempSendNpcOutWithHandsUp, false);
 		_carDataChatting = null;
 		
 		//stop chat

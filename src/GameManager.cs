@@ -94,7 +94,7 @@ public partial class GameManager : MonoBehaviour
 		//Start random weather
 		if(!_isInTutorial){
 			float ult = Random.Range(0,100);	
-			if(ult <= 40){
+			if(ult <= _weatherChanceToRain){
 				_Weather_Change(_eDayWeather.rain);
 			}
 			else{

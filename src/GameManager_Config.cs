@@ -98,6 +98,7 @@ public partial class GameManager : MonoBehaviour
 	public bool _playerIsBreathalyzingSomeone = false;//if player is breathalyzing npc
 	public VehicleCarController _carDataChatting;//vehicle of the NPC that the player is chatting with
 	public bool _tempSendNpcOutWithHandsUp;//if NPC will get out of the vehicle with hands up
+	public VehicleCarController _tempCarNpcGetsOut;//vehicle whose driver was asked to get out
 		
 	//##################################
 	public string _tagPlayer = "Player";

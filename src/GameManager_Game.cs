@@ -389,13 +389,13 @@ public partial class GameManager : MonoBehaviour
 				{
 					//set player spawn position - need to be first done bellow at some code					
 					tempTransform = _mapControlDatas[(int)_userData._currentSpawnPlayerPlace]._vehicleSpawnPlace;
+					if(_taxiDestiny != _eCityDestinys.none){
+						tempTransform = _taxiDestinySpawns_vehicles[(int)_taxiDestiny];						
+					}
 					_vehicleInUse.transform.position = tempTransform.position;
 					_vehicleInUse.transform.rotation = tempTransform.rotation;
 					_vehicleInUse._PhysicsEnableBack();					
 					
-					if(_taxiDestiny != _eCityDestinys.none){
-						tempTransform = _taxiDestinySpawns_vehicles[(int)_taxiDestiny];						
-					}
 				}
 				
 				_taxiDestiny = _eCityDestinys.none;

@@ -229,7 +229,7 @@ public partial class GameManager : MonoBehaviour
 			//dirty hour parser :D
 			string tempHour = string.Empty;
 			
-			string[] parserForHour = _userData._calendar._currentHour.ToString().Split('.');
+			string[] parserForHour = _userData._calendar._currentHour.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
 			
 			if(parserForHour.Length > 1)
 			{

@@ -668,6 +668,7 @@ public class MainMenu : MonoBehaviour {
 			if (GUI.Button(new Rect(width / 2 - heightBtn / 2, startLabelY + (i*difY), heightBtn, heightStart), TextsManager._textsList[11])) // cancel
 			{
 				_resolutionDesired = _resolutionCurrent;
+				_resolutionNeedsUpdate = false;
 				_menuStates = _MenuStates.optionsScreen;
 			}
 			i++;
@@ -1166,6 +1167,7 @@ public class MainMenu : MonoBehaviour {
 		
 		_resolutionNeedsUpdate = false;
 		_resolutionCurrent = _resolutionOldSelected;
+		_resolutionDesired = _resolutionOldSelected;
 		_resolutionConfirmTimer = 0;
 		_resolutionChanged = false;
 	}

@@ -2811,7 +2811,7 @@ public class PlayerHUD : MonoBehaviour {
 		
 		if (_policeCustom_waitTimer > 0f) {
 			GUI.Label(new Rect(_baseIconStartX, y + (nrOfLoops * buttonHeight), _baseButtonWidth, _baseButtonHeight), TextsManager._textsList[0] + "...");
-			_policeCustom_waitTimer -= Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) { _policeCustom_waitTimer -= Time.deltaTime; }//once a frame
 			nrOfLoops++;
 		} else {
 			if (_policeCustom_menu == 0) {	//main

@@ -115,7 +115,17 @@ public class SystemManager : MonoBehaviour
         {
             if (Input.GetKey(KeyCode.Alpha8) && Input.GetKey(KeyCode.Alpha9))
             {
-                _debugSystemIsLocked = false;
+                _debugSystemTimerLock = _debugSystemTimerLock + Time.deltaTime;
+                if (_debugSystemTimerLock > 3f && Input.GetKey(KeyCode.Space))
+                {
+                    GameManager.Instance._Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.DEBUGMODECHANGED, string.Empty);
+                    _debugSystemIsLocked = false;
+                    _debugSystemTimerLock = 0;
+                }
+            }
+            else
+            {
+                _debugSystemTimerLock = 0;
             }
         }
     }
@@ -519,7 +529,8 @@ public class SystemManager : MonoBehaviour
         {
             if (CameraManager.Instance != null)
             {
-                CameraManager.Instance._freeModeMoveSpeed = float.Parse(_cameraSpeed);
+                float speed;
+                if (float.TryParse(_cameraSpeed, out speed)) { CameraManager.Instance._freeModeMoveSpeed = speed; }
             }
         }
         jumpLine++;
@@ -531,7 +542,8 @@ public class SystemManager : MonoBehaviour
         {
             if (GameManager.Instance != null)
             {
-                GameManager.Instance._dutyShiftSpeedPass = float.Parse(_shiftTurnSpeed);
+                float speed;
+                if (float.TryParse(_shiftTurnSpeed, out speed)) { GameManager.Instance._dutyShiftSpeedPass = speed; }
             }
         }
 
@@ -1372,10 +1384,9 @@ public class SystemManager : MonoBehaviour
 	public void _SetCamFX(int nrFx, int on)
 	{
 		_optCameraFXs[nrFx] = on;
-		if (CameraFx.Instance == null) {
-			return;
+		if (CameraFx.Instance != null) {
+			CameraFx.Instance._CheckFX();
 		}
-		CameraFx.Instance._CheckFX();
 		_SaveGameOptions();
 	}
 

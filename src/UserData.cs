@@ -366,6 +366,7 @@ public class UserData
 		}
 
         if (removedMission == null) { return; }
+        if (removedNr <= _missionCurrent) { _missionCurrent -= 1; }//the missions after it moved one back
 
         removedMission._DestroyMission();
     }
@@ -498,7 +499,7 @@ public class UserData
 	}
 
 
-    public MissionData _mission_getActiveMissionData { get { if (_missionsList.Count > 0) return _missionsList[_missionCurrent]._missionData; else return new MissionData(); } }
+    public MissionData _mission_getActiveMissionData { get { if (_missionsList.Count > 0 && _missionCurrent >= 0) return _missionsList[_missionCurrent]._missionData; else return new MissionData(); } }
     public float _mission_getTimeLeftFromCurrentMission
     {
         get

@@ -21,13 +21,13 @@ public class XmlLoader {
 
         while ((line = sr.ReadLine()) != null)
         {
-            player += line;
+            player += line + "\n";
         }
+        fs.Close();
 
         reader = new XmlDocument();
         reader.XmlResolver = null;
         reader.LoadXml(player);
-        fs.Close();
 
         XmlNodeList nodes = reader.SelectNodes(node);
         onComplete(nodes);
@@ -63,13 +63,13 @@ public class XmlLoader {
 
         while ((line = sr.ReadLine()) != null)
         {
-            player += line;
+            player += line + "\n";
         }
+        fs.Close();
 
         reader = new XmlDocument();
         reader.XmlResolver = null;
         reader.LoadXml(player);
-        fs.Close();
 
         XmlNodeList nodes = reader.SelectNodes(node);
         return nodes;

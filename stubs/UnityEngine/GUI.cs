@@ -5,6 +5,15 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill = 0, ScaleToFit = 2 }
 
+	public enum EventType { Repaint = 7 }
+
+	// the event OnGUI handles: the stand-in runs one OnGUI pass a frame, the repaint
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public class GuiItem
 	{
 		public string Kind; public Rect Rect; public string Text; public float Value;

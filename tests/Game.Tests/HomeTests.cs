@@ -47,6 +47,9 @@ public class HomeTests
 		Assert.Contains("02/03/2004", log);
 		Assert.Equal(1, Regex(log, "CHANGING WEATHER TO"));
 		Assert.InRange(GM._getGameHourAsFloat, (hour + 5.6f) % 24, (hour + 6f) % 24);
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");//a comma before the decimals
+		try { Assert.Matches(@"^\d{1,2}:\d\d$", GM._getGameHourFormated); } finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		Assert.True(GM._getUserData_hungry < hungry && GM._getUserData_energy < energy);
 		Assert.Equal(stress, GM._getUserData_stressControl);//stress falls on duty only
 	}

@@ -50,6 +50,9 @@ public class MenuTests
 		Assert.False(File.Exists(file));
 		Play.Restart();
 		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
+		File.WriteAllText(file, "{\"_name\": \"Ann");//a save cut short is an empty slot
+		Play.Restart();
+		Assert.Equal(3, _Count(Play.Run("click Career"), "[New]"));
 	}
 
 	[Fact]

@@ -64,10 +64,10 @@ public static class Play
 		return Run("goto Door", "key E", "wait 5");
 	}
 
-	// the F12 debug panel, unlocked with 8+9: its x-th "X" (1 score, 2 money, 3 duty, 4 damage, 5 ammo, 6 invincible; on duty 7 warrant, 9-12 passive missions, 13- direct ones), then closed
+	// the F12 debug panel, unlocked with 8+9+Space held 3 s: its x-th "X" (1 score, 2 money, 3 duty, 4 damage, 5 ammo, 6 invincible; on duty 7 warrant, 9-12 passive missions, 13- direct ones), then closed
 	public static string Panel(int x)
 	{
-		string shown = Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12", "click X #" + x, "wait 1");
+		string shown = Run(SystemManager.Instance._debugSystemIsLocked ? "hold Alpha8+Alpha9+Space 3.2" : "wait 0.5", "wait 0.1", "key F12", "click X #" + x, "wait 1");
 		return SystemManager.Instance._showDebugLogs ? shown + Run("key F12") : shown;
 	}
 

@@ -88,7 +88,7 @@ public class ServiceTests
 		Play.InCity(true);
 		MissionManager mm = MissionManager.Instance;
 		Assert.False(mm._missionDirTarget.gameObject.activeSelf);
-		Play.Run("wait 3", "hold Alpha8+Alpha9 1", "key F12", "click X #14", "key F12", "wait 1");//debug panel: Direct: Thief
+		Play.Run("wait 3", "hold Alpha8+Alpha9+Space 3.2", "key F12", "click X #14", "key F12", "wait 1");//debug panel: Direct: Thief
 		Assert.Contains("DIRECT MISSION CREATED: DIRECTTHIEF", Play.Run("click OK", "wait 2"));
 		Transform spot = GM._Mission_GetActive._missionMarker;
 		Assert.True(mm._missionDirTarget.gameObject.activeSelf);

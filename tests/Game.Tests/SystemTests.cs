@@ -13,11 +13,14 @@ public class SystemTests
 		Assert.DoesNotContain("COMMANDS - DEBUG", Play.Run("key F12", "hold Alpha8 1", "hold Alpha9 1", "key F12", "key F6"));
 		Assert.True(SystemManager.Instance._debugSystemIsLocked);
 		Assert.Equal(0, GM._getUserData_clothesOffDutyEquipped);
-		Play.Run("hold Alpha8+Alpha9+Space 0.2", "wait 0.1");
+		Play.Run("hold Alpha8+Alpha9+Space 2.9", "wait 0.1");//short of 3 s
+		Assert.True(SystemManager.Instance._debugSystemIsLocked);
+		Assert.Contains(TextsManager._textsList[(int)_eHudHelpMsgs.DEBUGMODECHANGED], Play.Run("hold Alpha8+Alpha9+Space 3.2", "wait 0.1"));
 		Assert.False(SystemManager.Instance._debugSystemIsLocked);
 		Assert.Contains("COMMANDS - DEBUG", Play.Run("key F12"));
-		//held on past 3 s with Space: the lock's message shows (8+9 still held unlock again the next frame)
-		Assert.Contains(TextsManager._textsList[(int)_eHudHelpMsgs.DEBUGMODECHANGED], Play.Run("hold Alpha8+Alpha9+Space 3.2", "wait 0.1"));
+		//the same again locks it, and the keys still held do not unlock it
+		Play.Run("key F12", "hold Alpha8+Alpha9+Space 3.2", "wait 0.1");
+		Assert.True(SystemManager.Instance._debugSystemIsLocked);
 	}
 
 	[Fact]
@@ -29,7 +32,7 @@ public class SystemTests
 		Assert.DoesNotContain("FPS: ", Play.Run("key F4", "screen"));
 		Assert.DoesNotContain("Steve", Play.Run("key F10", "screen").Replace(GM._getUserData_name, "Steve"));
 		Assert.Contains(GM._getUserData_name, Play.Run("key F10"));
-		Play.Run("hold Alpha8+Alpha9 0.5", "wait 0.1", "key F12", "click X #1", "click X #2", "click X #4", "wait 1");
+		Play.Run("hold Alpha8+Alpha9+Space 3.2", "wait 0.1", "key F12", "click X #1", "click X #2", "click X #4", "wait 1");
 		Assert.Equal(new float[] { 1000, 53000, 50 }, new[] { GM._getUserData_score, GM._getUserData_money, GM._getUserData_health });
 		Play.Panel(5);
 		Assert.Equal(53000 - DBManager.Instance._generalManager_ammoCost, GM._getUserData_money);

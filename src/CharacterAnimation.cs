@@ -182,6 +182,7 @@ public class CharacterAnimation : MonoBehaviour
 		
 		Invoke( "_Weapon_Gun_Holster", 0.5f );
 		Invoke( "_Weapon_Submachine_Holster", 0.5f );
+		Invoke( "_Weapon_Shotgun_Holster", 0.5f );
 		Invoke( "_Weapon_Taser_Holster", 0.5f );
 	}
 	
@@ -194,6 +195,7 @@ public class CharacterAnimation : MonoBehaviour
 		
 		_Weapon_Gun_Holster();
 		_Weapon_Submachine_Holster();
+		_Weapon_Shotgun_Holster();
 		_Weapon_Taser_Holster();
 	}
 	public void _Action_DrawGun()
@@ -203,8 +205,10 @@ public class CharacterAnimation : MonoBehaviour
 		_anim.SetBool( "_shotgunMode", false );
 		_anim.SetBool( "_taserMode", false );
 		
+		CancelInvoke( "_Weapon_Gun_Holster" );
 		_Weapon_Gun_Draw();
 		_Weapon_Submachine_Holster();
+		_Weapon_Shotgun_Holster();
 		_Weapon_Taser_Holster();
 	}
 	
@@ -215,8 +219,10 @@ public class CharacterAnimation : MonoBehaviour
 		_anim.SetBool( "_shotgunMode", true );
 		_anim.SetBool( "_taserMode", false );
 		
+		CancelInvoke( "_Weapon_Submachine_Holster" );
 		_Weapon_Gun_Holster();
 		_Weapon_SubmachineGun_Draw();
+		_Weapon_Shotgun_Holster();
 		_Weapon_Taser_Holster();
 	}
 	
@@ -227,8 +233,10 @@ public class CharacterAnimation : MonoBehaviour
 		_anim.SetBool( "_shotgunMode", true );
 		_anim.SetBool( "_taserMode", false );
 		
+		CancelInvoke( "_Weapon_Shotgun_Holster" );
 		_Weapon_Gun_Holster();
-		_Weapon_SubmachineGun_Draw();
+		_Weapon_Submachine_Holster();
+		_Weapon_Shotgun_Draw();
 		_Weapon_Taser_Holster();
 	}
 	
@@ -239,8 +247,10 @@ public class CharacterAnimation : MonoBehaviour
 		_anim.SetBool( "_shotgunMode", false );
 		_anim.SetBool( "_taserMode", true );
 		
+		CancelInvoke( "_Weapon_Taser_Holster" );
 		_Weapon_Gun_Holster();
 		_Weapon_Submachine_Holster();
+		_Weapon_Shotgun_Holster();
 		_Weapon_Taser_Draw();
 	}
 	
@@ -607,6 +617,56 @@ public class CharacterAnimation : MonoBehaviour
 		{ _subMachineGunRenders = _submachineGun.GetComponentsInChildren<Renderer>(); }
 		for( int i = 0; i < _subMachineGunRenders.Length; i++ )
 		{ _subMachineGunRenders[ i ].enabled = true; }
+	}
+
+
+	public void _Weapon_Shotgun_Holster()
+	{
+		if( _shotgunGun == null )
+		{ return; }
+		
+		if( _shotGunHolsterPosition != null )
+		{
+			_shotgunGun.parent = _shotGunHolsterPosition;
+			_shotgunGun.localPosition = Vector3.zero;
+			_shotgunGun.localRotation = Quaternion.identity;
+		}
+
+		if( _hideRenderWhenHolster || GameManager.Instance._dutyMode == _eDutyMode.storyMode )
+		{ _Weapon_Shotgun_RenderOff(); }
+		else
+		{ _Weapon_Shotgun_RenderOn(); }
+	}
+	
+	public void _Weapon_Shotgun_Draw()
+	{
+		if( _shotgunGun == null )
+		{ return; }
+		
+		if( _shotGunDrawPosition != null )
+		{
+			_shotgunGun.parent = _shotGunDrawPosition;
+			_shotgunGun.localPosition = Vector3.zero;
+			_shotgunGun.localRotation = Quaternion.identity;
+		}
+		
+		_Weapon_Shotgun_RenderOn();
+	}
+	
+	public void _Weapon_Shotgun_RenderOff()
+	{
+		if( _shotGunRenders == null )
+		{ _shotGunRenders = _shotgunGun.GetComponentsInChildren<Renderer>(); }
+		for( int i = 0; i < _shotGunRenders.Length; i++ )
+		{ _shotGunRenders[ i ].enabled = false; }
+	}
+	
+	public void _Weapon_Shotgun_RenderOn()
+	{
+		if( _shotGunRenders == null )
+		{ _shotGunRenders = _shotgunGun.GetComponentsInChildren<Renderer>(); }
+		for( int i = 0; i < _shotGunRenders.Length; i++ )
+		{ _shotGunRenders[ i ].enabled = true; }
 	}
 
 

@@ -390,8 +390,9 @@ public class CityManager : MonoBehaviour {
 		
 		void _ParkedVehicles_CreateAll(){
 			int nextObj = 0;
+			int created = 0;
 			for(int y=0; y<_parkPositionsList.Count; y++){
-				if(y == _parkedVehiclesMax-1){
+				if(created == _parkedVehiclesMax){
 					break;
 				}
 				//CHANCE TO SPAWN FOR VARIATION
@@ -399,6 +400,7 @@ public class CityManager : MonoBehaviour {
 				if(_temp_chanceToSpawn < _parkedVehicleChancePerSpawn){
 					GameObject temp = (GameObject)Instantiate(_parkedVehiclesToCreate[nextObj],_parkPositionsList[y].position, _parkPositionsList[y].rotation);
 					temp.transform.parent = _parentForParkedVehicles;
+					created ++;
 				}
 				nextObj ++;
 				if(nextObj >= _parkedVehiclesToCreate.Length){

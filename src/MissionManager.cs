@@ -395,7 +395,7 @@ public class MissionManager : MonoBehaviour {
 					_vehiclesTicketsRandomCreated.Add(newVehicle);
 					
 					++vehiclePrefabNr;
-					if (vehiclePrefabNr >= (_vehiclesForTickets.Length - 1)) vehiclePrefabNr = 0;
+					if (vehiclePrefabNr >= _vehiclesForTickets.Length) vehiclePrefabNr = 0;
 				
 				}
 				

@@ -2662,7 +2662,7 @@ public class NpcController : MonoBehaviour
 		}
 		//But first, search for a weapon...
 		float _randomWeapon = Random.Range(0, 100);
-		if(_randomWeapon <= DBManager.Instance._illegalActs_npcs_chanceToHaveGun)
+		if(_randomWeapon < DBManager.Instance._illegalActs_npcs_chanceToHaveGun)
 		{
 			//The npc has a gun!
 			_npcData._Attack_SetToGun(GameManager.Instance._weaponDataGun);
@@ -2672,7 +2672,7 @@ public class NpcController : MonoBehaviour
 		if(!_isIdleAndWillNotMove)
 		{
 			//Only do it if NPC will move, otherwise no point
-			if(_isDrunk || _chance <= DBManager.Instance._illegalActs_npcs_chanceToRunInsteadOfDrawGun || !_hasWeapon || !_criminal_gunIsWithMe || !_criminal_hasGun)
+			if(_isDrunk || _chance < DBManager.Instance._illegalActs_npcs_chanceToRunInsteadOfDrawGun || !_hasWeapon || !_criminal_gunIsWithMe || !_criminal_hasGun)
 			{
 				SystemManager._SaveLog(name, "CRIMINAL will NOT COOPERATE and it will run", false);
 				_PoliceAction_WillRunAwayFromPolice();
@@ -2936,22 +2936,22 @@ public class NpcController : MonoBehaviour
 			if(!_missionCriminal && !_missionVictim && !_missionCurious)
 			{
 				float _randomIlegalNpc = Random.Range(0, 100);
-				if(_randomIlegalNpc <= DBManager.Instance._illegalActs_npcs_chanceToHaveGun)
+				if(_randomIlegalNpc < DBManager.Instance._illegalActs_npcs_chanceToHaveGun)
 				{
 					//The npc has a gun!
 					_npcData._Attack_SetToGun(GameManager.Instance._weaponDataGun);
 					_criminal_hasGun = true;
 				}
-				else if(_randomIlegalNpc <= DBManager.Instance._illegalActs_npcs_chanceToHaveMellee)
+				else if(_randomIlegalNpc < DBManager.Instance._illegalActs_npcs_chanceToHaveMellee)
 				{
 					_npcData._Attack_SetToGun(GameManager.Instance._weaponDataMelee);
 					_criminal_hasMelleeWeapon = true;
 				}
-				else if(_randomIlegalNpc <= DBManager.Instance._illegalActs_npcs_chanceToHaveDrugs)
+				else if(_randomIlegalNpc < DBManager.Instance._illegalActs_npcs_chanceToHaveDrugs)
 				{
 					_criminal_hasDrugs = true;
 				}
-				else if(_randomIlegalNpc <= DBManager.Instance._illegalActs_npcs_chanceToHaveStolenGoods)
+				else if(_randomIlegalNpc < DBManager.Instance._illegalActs_npcs_chanceToHaveStolenGoods)
 				{
 					_criminal_hasStolenGoods = true;
 				}
@@ -3013,7 +3013,7 @@ public class NpcController : MonoBehaviour
 		{
 			//Small chance of being drunk and driving
 			float _randomIlegalNpc = Random.Range(0, 100);
-			if(_randomIlegalNpc <= DBManager.Instance._illegalActs_vehicles_driverDrunk)
+			if(_randomIlegalNpc < DBManager.Instance._illegalActs_vehicles_driverDrunk)
 			{
 				//The npc is drunk this time - KABOOOOOOOOM
 				_criminal_hasHighAlcohol = true;
@@ -3099,7 +3099,7 @@ public class NpcController : MonoBehaviour
 		if(!_isInPanic)
 		{
 			//PlayScream
-			int _randomScream = Random.Range(0, 1);
+			int _randomScream = Random.Range(0, _gender == _eGender.male ? AudioManager.Instance._screamsMale.Length : AudioManager.Instance._screamsFemale.Length);
 			if(_gender == _eGender.male)
 			{
 				_audioAttack._audioClip = AudioManager.Instance._screamsMale[_randomScream];

@@ -241,7 +241,7 @@ public class SpawnSystem : MonoBehaviour {
 				
 				GameObject newNpc = _npcPoolList[0];
 				_npcPoolList.RemoveAt(0);
-				newNpc.transform.position = CityManager.Instance._npcWaypointsList[nextObj].position + new Vector3(Random.Range(-1,1), 0, Random.Range(-1,1));
+				newNpc.transform.position = CityManager.Instance._npcWaypointsList[nextObj].position + new Vector3(Random.Range(-1f,1f), 0, Random.Range(-1f,1f));
 				newNpc.transform.rotation = Quaternion.Euler(0, CityManager.Instance._npcWaypointsList[nextObj].rotation.eulerAngles.y, 0);
 				newNpc.name = "NPC_" + CityManager.Instance._npcsCreated;
 				newNpc.SetActive(true);
@@ -273,7 +273,7 @@ public class SpawnSystem : MonoBehaviour {
 						GameObject newNpc = _npcPoolList[0];
 						_npcPoolList.RemoveAt(0);
 						
-						newNpc.transform.position = nextSpawnIdle.position + new Vector3(Random.Range(-1,1), 0, Random.Range(-1,1));
+						newNpc.transform.position = nextSpawnIdle.position + new Vector3(Random.Range(-1f,1f), 0, Random.Range(-1f,1f));
 						newNpc.transform.rotation = Quaternion.Euler(0, nextSpawnIdle.rotation.eulerAngles.y, 0);
 						newNpc.name = "NPC.IDLE_" + CityManager.Instance._npcsCreated;
 						newNpc.SetActive(true);
@@ -387,7 +387,7 @@ public class SpawnSystem : MonoBehaviour {
 		int _maxTry = 0;
 		while(true){
 			//IS AVAILABLE?
-			if(Vector3.Distance(_vehiclesSpawnPoints[_vehicleCurrentSpawnPoint].position, _mainTarget.position) < _distanceMinToSpawn && _lastSpawnPositionId != _vehicleCurrentSpawnPoint){
+			if(Vector3.Distance(_vehiclesSpawnPoints[_vehicleCurrentSpawnPoint].position, _mainTarget.position) < _distanceMinToSpawn){
 				_Vehicle_IncrementSpawnPoint();
 			}else{
 				_lastSpawnPositionId = _vehicleCurrentSpawnPoint;

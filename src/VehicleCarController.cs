@@ -1301,7 +1301,7 @@ public class VehicleCarController : MonoBehaviour
                 _EngineSetOff(true);
             }
             _Siren_AudioToogle(false);
-            _Siren_AudioToogle(false);
+            _Siren_LightsToogle(false);
         }
 
         if (_damage > 100f)
@@ -2396,9 +2396,10 @@ public class VehicleCarController : MonoBehaviour
         if (_waypointSpecialActive)
         {
             _waypointSpecialCurrentId++;
-            if (_waypointSpecialCurrentId >= _waypointsSpecialLoaded.Count - 1)
+            if (_waypointSpecialCurrentId >= _waypointsSpecialLoaded.Count)
             {
                 _AI_DisableVehicle();
+                yield break;
             }
             _waypointCurrent = _waypointsSpecialLoaded[_waypointSpecialCurrentId];
             yield break;
@@ -2543,7 +2544,7 @@ public class VehicleCarController : MonoBehaviour
                 }
                 else
                 {
-                    _waypointSideToGo = _eSideToGo.right;
+                    _waypointSideToGo = _eSideToGo.front;
                     return;
                 }
             }
@@ -2749,31 +2750,31 @@ public class VehicleCarController : MonoBehaviour
     public void _AI_Criminal_CreateIllegalSituation()
     {
         int perNum = UnityEngine.Random.Range(0, 100);
-        if (perNum <= DBManager.Instance._illegalActs_vehicles_brokenLights)
+        if (perNum < DBManager.Instance._illegalActs_vehicles_brokenLights)
         {
             _criminal_hasBrokenLights = true;
         }
 
         perNum = UnityEngine.Random.Range(0, 100);
-        if (perNum <= DBManager.Instance._illegalActs_vehicles_noBreakLights)
+        if (perNum < DBManager.Instance._illegalActs_vehicles_noBreakLights)
         {
             _criminal_hasNoBreakLights = true;
         }
 
         perNum = UnityEngine.Random.Range(0, 100);
-        if (perNum <= DBManager.Instance._illegalActs_vehicles_hasLicenseExpired)
+        if (perNum < DBManager.Instance._illegalActs_vehicles_hasLicenseExpired)
         {
             _criminal_hasLicenseExpired = true;
         }
 
         perNum = UnityEngine.Random.Range(0, 100);
-        if (perNum <= DBManager.Instance._illegalActs_vehicles_isInHighSpeed)
+        if (perNum < DBManager.Instance._illegalActs_vehicles_isInHighSpeed)
         {
             _criminal_isInHighSpeed = true;
         }
 
         perNum = UnityEngine.Random.Range(0, 100);
-        if (perNum <= DBManager.Instance._illegalActs_vehicles_hasIllegalPlate)
+        if (perNum < DBManager.Instance._illegalActs_vehicles_hasIllegalPlate)
         {
             _criminal_haveIllegalPlate = true;
         }
@@ -2789,7 +2790,7 @@ public class VehicleCarController : MonoBehaviour
                 perChanceToRun -= 20;
             }
 
-            if (perNum2 <= perChanceToRun)
+            if (perNum2 < perChanceToRun)
             {
                 _aiWillCooperateWithSiren = false;
             }
@@ -2855,7 +2856,7 @@ public class VehicleCarController : MonoBehaviour
 
         SystemManager._SaveLog(gameObject.name, "driver will now decide if it will surrender or abandon vehicle", false);
         float perNumTowardPolice = UnityEngine.Random.Range(0, 100);
-        if (perNumTowardPolice <= DBManager.Instance._illegalActs_vehicles_chanceToSurrenderAfterStop)
+        if (perNumTowardPolice < DBManager.Instance._illegalActs_vehicles_chanceToSurrenderAfterStop)
         {
             _AI_VehicleGetOut(true, false);
         }

@@ -13,7 +13,7 @@ public class VehicleCarWheel : MonoBehaviour
 	private Quaternion[] updatedRotation;
 
 	//rotation of the wheel towards the direction the car is taking
-	private float rotationValue = 0.0f;
+	private float[] rotationValue;
 	public float _myTurningWheel;
 	public float extraTurn = 1.3f;
 	
@@ -40,6 +40,7 @@ public class VehicleCarWheel : MonoBehaviour
 	{
 		updatedPosition = new Vector3[_wheelColliders.Length];
 		updatedRotation = new Quaternion[_wheelColliders.Length];
+		rotationValue = new float[_wheelColliders.Length];
 		
 		
 		for(int i = 0; i < _particleWheelsSand.Length; i++)
@@ -119,11 +120,11 @@ public class VehicleCarWheel : MonoBehaviour
 		{
 			//turn the front wheels only as it has to be steerable in the direction of turn
 			if(_isFrontWheel[i])
-				updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue, _myTurningWheel * extraTurn, 0);
+				updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue[i], _myTurningWheel * extraTurn, 0);
 			else //back wheels just spin as they don't turn
-				updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue, 0, 0);
+				updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue[i], 0, 0);
 			
-			rotationValue += _wheelColliders[i].rpm * 2f * Time.deltaTime;
+			rotationValue[i] += _wheelColliders[i].rpm * 2f * Time.deltaTime;
 			
 			_wheelGraphics[i].rotation = updatedRotation[i];
 		}

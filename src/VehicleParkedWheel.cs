@@ -12,7 +12,7 @@ public class VehicleParkedWheel : MonoBehaviour
 	private Quaternion[] updatedRotation;
 
 	//rotation of the wheel towards the direction the car is taking
-	private float rotationValue = 0.0f;
+	private float[] rotationValue;
 	
 	void Awake()
 	{
@@ -24,6 +24,7 @@ public class VehicleParkedWheel : MonoBehaviour
 	{
 		updatedPosition = new Vector3[_wheelColliders.Length];
 		updatedRotation = new Quaternion[_wheelColliders.Length];
+		rotationValue = new float[_wheelColliders.Length];
 	}
 
 	void Update()
@@ -63,8 +64,8 @@ public class VehicleParkedWheel : MonoBehaviour
 		//updating rotation
 		for(int i = 0; i < _wheelColliders.Length; i++)
 		{
-			updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue, 0, 0);
-			rotationValue += _wheelColliders[i].rpm * 2f * Time.deltaTime;
+			updatedRotation[i] = _wheelColliders[i].transform.rotation * Quaternion.Euler(rotationValue[i], 0, 0);
+			rotationValue[i] += _wheelColliders[i].rpm * 2f * Time.deltaTime;
 			
 			_wheelGraphics[i].rotation = updatedRotation[i];
 		}

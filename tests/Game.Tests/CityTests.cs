@@ -178,6 +178,10 @@ public class CityTests
 		Input.SetKeyHeld(KeyCode.Mouse1, false);
 		Game.Frames(2);
 		Assert.False(ik.enabled);
+
+		CharacterAnimation ca = PlayerController.Instance._charAnimation;//the shotgun in hand and shown, the submachine gun holstered
+		ca._Action_DrawShotgun();
+		Assert.Equal(("ShotgunDraw", true, "ShotgunHolster"), (ca._shotgunGun.parent.name, ca._shotgunGun.GetComponent<Renderer>().enabled, ca._submachineGun.parent.name));
 	}
 
 	[Fact]

@@ -94,39 +94,19 @@ public class SystemManager : MonoBehaviour
             return;
         }
         // lock/unlock system commands
-        if (!_debugSystemIsLocked)
+        if (Input.GetKey(KeyCode.Alpha8) && Input.GetKey(KeyCode.Alpha9))
         {
-            if (Input.GetKey(KeyCode.Alpha8) && Input.GetKey(KeyCode.Alpha9))
+            _debugSystemTimerLock = _debugSystemTimerLock + Time.deltaTime;
+            if (_debugSystemTimerLock > 3f && Input.GetKey(KeyCode.Space))
             {
-                _debugSystemTimerLock = _debugSystemTimerLock + Time.deltaTime;
-                if (_debugSystemTimerLock > 3f && Input.GetKey(KeyCode.Space))
-                {
-                    GameManager.Instance._Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.DEBUGMODECHANGED, string.Empty);
-                    _debugSystemIsLocked = true;
-                    _debugSystemTimerLock = 0;
-                }
-            }
-            else
-            {
+                GameManager.Instance._Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.DEBUGMODECHANGED, string.Empty);
+                _debugSystemIsLocked = !_debugSystemIsLocked;
                 _debugSystemTimerLock = 0;
             }
         }
         else
         {
-            if (Input.GetKey(KeyCode.Alpha8) && Input.GetKey(KeyCode.Alpha9))
-            {
-                _debugSystemTimerLock = _debugSystemTimerLock + Time.deltaTime;
-                if (_debugSystemTimerLock > 3f && Input.GetKey(KeyCode.Space))
-                {
-                    GameManager.Instance._Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.DEBUGMODECHANGED, string.Empty);
-                    _debugSystemIsLocked = false;
-                    _debugSystemTimerLock = 0;
-                }
-            }
-            else
-            {
-                _debugSystemTimerLock = 0;
-            }
+            _debugSystemTimerLock = 0;
         }
     }
 

@@ -278,7 +278,7 @@ public class CityManager : MonoBehaviour {
 			carScript.transform.rotation = Quaternion.identity;
 			_vehiclesPoolList.Add(carScript.gameObject);
 			for(int a=0;a<_vehiclesOnScene.Count;a++){
-				if(carScript.name == _vehiclesOnScene[a].name){
+				if(carScript == _vehiclesOnScene[a]){
 					_vehiclesOnScene.RemoveAt(a);
 					break;
 				}
@@ -294,7 +294,7 @@ public class CityManager : MonoBehaviour {
 		public void _Vehicles_DecrementCount(VehicleCarController temp){
 			bool deleted = false;
 			for(int a=0;a<_vehiclesOnScene.Count;a++){
-				if(temp.name==_vehiclesOnScene[a].name){
+				if(temp==_vehiclesOnScene[a]){
 					deleted = true;
 					_vehiclesOnScene.RemoveAt(a);
 					break;

@@ -193,7 +193,7 @@ public class CityManager : MonoBehaviour {
 		public delegate void _OnFinishedReadingVehicleWps();
 		public static event _OnFinishedReadingVehicleWps _OnVehicleFinishedWpsReading;
 
-		float									_vehicleMaxSpawnDistanceEachOther = 6;	
+		float									_vehicleMinSpawnDistanceEachOther = 6;	
 		
 		public void _VehicleBuildPoolList(){
 			_vehiclesPoolList = new List<GameObject>();
@@ -304,10 +304,10 @@ public class CityManager : MonoBehaviour {
 			}
 		}
 		
-		public bool _Vehicles_IsAnyVehicleTooNear(Vector3 distance){
+		public bool _Vehicles_IsAnyVehicleTooNear(Vector3 position){
 			bool isTooNear = false;
 			for(int a=0;a<_vehiclesOnScene.Count;a++){
-				if(Vector3.Distance(_vehiclesOnScene[a].transform.position, distance) < _vehicleMaxSpawnDistanceEachOther){
+				if(Vector3.Distance(_vehiclesOnScene[a].transform.position, position) < _vehicleMinSpawnDistanceEachOther){
 					isTooNear = true;
 					break;
 				}

@@ -3200,7 +3200,7 @@ public class NpcController : MonoBehaviour
 	/// </summary>
 	IEnumerator _Action_Attack()
 	{
-		AttackData attackData = new AttackData();
+		AttackData attackData;
 
 		//CHECK CURRENT ATTACK BY PICKING THE DATA
 		if(_npcData._attackSelected == _eCharacterAction.gun)

@@ -106,7 +106,7 @@ public class PlayerPhysicsManager : MonoBehaviour {
 		// define radius
 		float _radiusToUse = _radius;
 		if (GameManager.Instance._isItDark) {
-			_radiusToUse = (float)_radiusToUse / 2;
+			_radiusToUse = _radiusToUse / 2;
 		}
 		
 		// to draw

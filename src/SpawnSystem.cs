@@ -212,7 +212,7 @@ public class SpawnSystem : MonoBehaviour {
 	//CREATE NEW NPC AND SET TO SPAWN POSITION
 	void _NPCs_EnablePoolObj(){
 		_creatingPoolObj = true;
-		int nextObj = 0;
+		int nextWpIndex = 0;
 		int _tempMaxObjs = _maxObjsAtThisSpawn;
 		if(GameManager.Instance._isItDark){
 			_tempMaxObjs = _tempMaxObjs/2;
@@ -227,22 +227,22 @@ public class SpawnSystem : MonoBehaviour {
 					for(int y=0;y<wpsPositions.Length;y++){
 						string[] verifyArrival = wpsPositions[y].Split('a');
 						if(verifyArrival.Length>1){
-							nextObj = int.Parse(verifyArrival[0]);
+							nextWpIndex = int.Parse(verifyArrival[0]);
 							break;
 						}
 						string[] verifyRun = wpsPositions[y].Split('r');
 						if(verifyRun.Length>1){
-							nextObj = int.Parse(verifyRun[0]);
+							nextWpIndex = int.Parse(verifyRun[0]);
 							break;
 						}
-						nextObj = int.Parse(wpsPositions[y]);
+						nextWpIndex = int.Parse(wpsPositions[y]);
 						break;
 					}
 				
 				GameObject newNpc = _npcPoolList[0];
 				_npcPoolList.RemoveAt(0);
-				newNpc.transform.position = CityManager.Instance._npcWaypointsList[nextObj].position + new Vector3(Random.Range(-1f,1f), 0, Random.Range(-1f,1f));
-				newNpc.transform.rotation = Quaternion.Euler(0, CityManager.Instance._npcWaypointsList[nextObj].rotation.eulerAngles.y, 0);
+				newNpc.transform.position = CityManager.Instance._npcWaypointsList[nextWpIndex].position + new Vector3(Random.Range(-1f,1f), 0, Random.Range(-1f,1f));
+				newNpc.transform.rotation = Quaternion.Euler(0, CityManager.Instance._npcWaypointsList[nextWpIndex].rotation.eulerAngles.y, 0);
 				newNpc.name = "NPC_" + CityManager.Instance._npcsCreated;
 				newNpc.SetActive(true);
 				

@@ -202,7 +202,7 @@ public class VehicleCarWheel : MonoBehaviour
 
 		//running
 		bool _turnOnSkidAudio = false;
-		bool _turnOnSkidAudio2 = false;
+		bool _turnOnSkidAudioOffRoad = false;
 		for(int i = 0; i < _particleSkidding.Length; i++)
 		{
 			if(!_touchingTerrain[i] && _debugHitTouch[i] == GameManager.Instance._tagAsphalt)
@@ -228,7 +228,7 @@ public class VehicleCarWheel : MonoBehaviour
 			{
 				if(_carController._inputHandBreak)
 				{
-					_turnOnSkidAudio2 = true;
+					_turnOnSkidAudioOffRoad = true;
 				}
 			}
 		}
@@ -243,11 +243,11 @@ public class VehicleCarWheel : MonoBehaviour
 		}
 
 
-		if(_turnOnSkidAudio2 && !_audioSkiddingOffRoad.audio.isPlaying)
+		if(_turnOnSkidAudioOffRoad && !_audioSkiddingOffRoad.audio.isPlaying)
 		{
 			_audioSkiddingOffRoad._Play();
 		}
-		else if(!_turnOnSkidAudio2 && _audioSkiddingOffRoad.audio.isPlaying)
+		else if(!_turnOnSkidAudioOffRoad && _audioSkiddingOffRoad.audio.isPlaying)
 		{
 			_audioSkiddingOffRoad._Stop();
 		}

@@ -2,14 +2,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// G13 dealership rules, G14 police-car customising, G18 traffic items
+// Dealership rules, police-car customising, traffic items
 public class VehicleTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 	static VehicleCarController Car { get { return GM._vehicleInUse; } }
 
 	[Fact]
-	public void G13_Rule_EachColourHasItsOwnPaint_AsVehicleColorRandomNamesThem()
+	public void DealershipRule_EachColourHasItsOwnPaint_AsVehicleColorRandomNamesThem()
 	{
 		GameObject g = new GameObject("Sell");
 		VehicleSellInteraction vsi = g.AddComponent<VehicleSellInteraction>();
@@ -26,7 +26,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void G13_Rule_ColourButtonsLieInsideTheDealershipWindow()
+	public void DealershipRule_ColourButtonsLieInsideTheDealershipWindow()
 	{
 		Play.InCity();
 		Play.Run("goto Dealership", "key E");
@@ -39,7 +39,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void G14_CustomisingAtSeniorTrooper_WheelsLightbarsPaintSirenColoursModels_SecretCodeUnlocksModel3()
+	public void PoliceCarCustomisingAtSeniorTrooper_WheelsLightbarsPaintSirenColoursModels_SecretCodeUnlocksModel3()
 	{
 		Play.InCity(true, true);
 		Assert.Contains("You cannot do this right now.", Play.Run("goto PoliceGarage", "key E"));//below the rank
@@ -69,7 +69,7 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void G18_ConePlacedAndPickedUp_RadarCatchesASpeedingCar()
+	public void ConePlacedAndPickedUp_RadarCatchesASpeedingCar()
 	{
 		Play.InCity(true, false, () => DBManager.Instance._illegalActs_vehicles_isInHighSpeed = 100);//every driver speeding (5% normally)
 		Assert.Contains("Item placed", Play.Run("goto " + Car.name, "key E", "click Get cone", "wait 1", "hold S 2", "key E", "wait 1"));

@@ -90,16 +90,16 @@ public class CityEventsManager : MonoBehaviour
 
             if ((_eventHappenning._eventTextId2 != -1) && (_eventHappenning._mustBeManuallyCalled == false))
             {
-                GUI.Box(new Rect(0, 50, Screen.width, 60), TextsManager._textsList[299] + "\n" + TextsManager._textsList[((int)_eventHappenning._eventTextId)] +
-                    " - " + TextsManager._textsList[((int)_eventHappenning._eventTextId2)]);
+                GUI.Box(new Rect(0, 50, Screen.width, 60), TextsManager._textsList[299] + "\n" + TextsManager._textsList[_eventHappenning._eventTextId] +
+                    " - " + TextsManager._textsList[_eventHappenning._eventTextId2]);
             }
             else if (_eventHappenning._mustBeManuallyCalled == false)
             {
-                GUI.Box(new Rect(0, 50, Screen.width, 60), TextsManager._textsList[299] + "\n" + TextsManager._textsList[((int)_eventHappenning._eventTextId)]);
+                GUI.Box(new Rect(0, 50, Screen.width, 60), TextsManager._textsList[299] + "\n" + TextsManager._textsList[_eventHappenning._eventTextId]);
             }
             else
             {
-                GUI.Box(new Rect(0, 50, Screen.width, 60), "\n" + TextsManager._textsList[((int)_eventHappenning._eventTextId)]);
+                GUI.Box(new Rect(0, 50, Screen.width, 60), "\n" + TextsManager._textsList[_eventHappenning._eventTextId]);
             }
             
 

@@ -1115,8 +1115,6 @@ public class MainMenu : MonoBehaviour {
 	// change the resolution selected value
 	void _Graphics_Resolution_Change(int increment)
 	{
-		Resolution[] resolutions = Screen.resolutions;
-		
 		_resolutionDesired += increment;
 		 
 		if (_resolutionDesired >= _resolutionTotal)
@@ -1243,7 +1241,6 @@ public class MainMenu : MonoBehaviour {
 // hall of fame
 	void _HallOfFame_Open()
 	{
-		_hallFame_user = new UserData();
 		_hallFame_user = DBManager.Instance._hallOfFameUser;
 		
 		_menuStates = _MenuStates.hallOfFame;

@@ -19,7 +19,6 @@ public class MapSystem : MonoBehaviour
 	public float 	projectionSizeZoomOut 	= 200;
 	
 	public bool 	_mapNotZoomed 			= true;
-	public  	MapSystem() { }	
 	public static 	MapSystem Instance 		{ get { return instance; } }
 	
 	void Awake()

@@ -106,7 +106,6 @@ public class PlayerComputer : MonoBehaviour
             float x = Screen.width / 2 - w / 2;
             float y = Screen.height / 2 - h / 2;
 
-            float texture_w = 200;
             float texture_h = 10;
 
             float btnDistanceFromLeft = 110;

@@ -133,15 +133,14 @@ public class PlayerHouseManager : MonoBehaviour {
 		
 		GUI.skin = gui1;
 		if (PlayerController.Instance._isUsingComputer) {
-			float _width = Screen.width / 2 - (float)_store_width / 2;
-			float _height = Screen.height / 2 - (float)_store_height / 2;
+			float _width = Screen.width / 2 - _store_width / 2;
+			float _height = Screen.height / 2 - _store_height / 2;
 			
 			float _y = 0f;
 			float _x = 0f;
 			
-			float _nextBtnY = +(float)_store_btnHeight + 3;
-			float _nextPictureY = +((float)_store_pictureSpaceY + 3);
-			float _nextPictureX = +((float)_store_pictureSpaceX + 3);
+			float _nextPictureY = _store_pictureSpaceY + 3;
+			float _nextPictureX = _store_pictureSpaceX + 3;
 			
 			GUI.BeginGroup (new Rect (_width, _height, _store_width, _store_height));
 			GUI.Box (new Rect (0, 0, _store_width, _store_height), TextsManager._textsList[99]);
@@ -194,8 +193,8 @@ public class PlayerHouseManager : MonoBehaviour {
 		
 		GUI.skin = gui1;
 		if (PlayerController.Instance._isUsingComputer) {
-			float _width = Screen.width / 2 - (float)_interact_width / 2;
-			float _height = Screen.height / 2 - (float)_interact_height / 2;
+			float _width = Screen.width / 2 - _interact_width / 2;
+			float _height = Screen.height / 2 - _interact_height / 2;
 			
 			GUI.BeginGroup (new Rect (_width, _height, _interact_width, _interact_height));
 			GUI.Box (new Rect (0, 0, _interact_width, _interact_height), TextsManager._textsList[99]);

@@ -147,15 +147,14 @@ public class PlayerWardrobe : MonoBehaviour {
 		
 		
 		if (PlayerController.Instance._isUsingWardrobe) {
-			float _width = Screen.width / 2 - (float)_clothes_width / 2;
-			float _height = Screen.height / 2 - (float)_clothes_height / 2;
+			float _width = Screen.width / 2 - _clothes_width / 2;
+			float _height = Screen.height / 2 - _clothes_height / 2;
 			
 			float _y = 0f;
 			float _x = 0f;
 			
-			float _nextBtnY = +(float)_clothes_btnHeight + 3;
-			float _nextPictureY = +((float)_clothes_pictureSpaceY + 3);
-			float _nextPictureX = +((float)_clothes_pictureSpaceX + 3);
+			float _nextPictureY = _clothes_pictureSpaceY + 3;
+			float _nextPictureX = _clothes_pictureSpaceX + 3;
 			
 			GUI.BeginGroup (new Rect (_width, _height, _clothes_width, _clothes_height));
 			GUI.Box (new Rect (0, 0, _clothes_width, _clothes_height), TextsManager._textsList[257]);

@@ -286,7 +286,7 @@ public partial class GameManager : MonoBehaviour
 		}
 		
 		//scene music stop if is off duty, if onduty dont touch is - scene with music is usual a police scene	
-		if(_dutyMode == _eDutyMode.offDuty && Application.loadedLevel != 2 && Application.loadedLevel != 3 && Application.loadedLevel != 5){
+		if(_dutyMode == _eDutyMode.offDuty && Application.loadedLevel != (int)_eScenes.MainMenu && Application.loadedLevel != (int)_eScenes.MapCenter && Application.loadedLevel != (int)_eScenes.PoliceStation){
 			AudioManager.Instance._PlayMusic_OffDutyMission();				
 		}
 		else{
@@ -634,8 +634,7 @@ public partial class GameManager : MonoBehaviour
 		
 		//load a new scene
 		SystemManager._SaveLog(name, "Changing scene to " + newSpawnPlace.ToString(), false);
-		int valor = (int)newSpawnPlace;
-		SystemManager.Instance._ChangeSceneWithFade(_mapControlDatas[valor]._sceneToLoad.ToString(), backgroundImage);		
+		SystemManager.Instance._ChangeSceneWithFade(_mapControlDatas[(int)newSpawnPlace]._sceneToLoad.ToString(), backgroundImage);		
 	}
 	
 	//##################################

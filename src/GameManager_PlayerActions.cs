@@ -1081,14 +1081,14 @@ public partial class GameManager : MonoBehaviour
 		bool hasCalledAmbulance = false;
 		PlayerController.Instance._Interact_MobilePhone_Cancel();
 		
-		GameObject[] vehiclesObj = GameObject.FindGameObjectsWithTag(_tagNpc);
+		GameObject[] npcsObj = GameObject.FindGameObjectsWithTag(_tagNpc);
 		
 		int casualtiesCounter = 0;
-		for(int x = 0; x < vehiclesObj.Length; x++)
+		for(int x = 0; x < npcsObj.Length; x++)
 		{
-			if(Vector3.Distance(PlayerController.Instance.transform.position, vehiclesObj[x].transform.position) < 6){
+			if(Vector3.Distance(PlayerController.Instance.transform.position, npcsObj[x].transform.position) < 6){
 				
-				NpcController tempNpc = vehiclesObj[x].GetComponent<NpcController>();		
+				NpcController tempNpc = npcsObj[x].GetComponent<NpcController>();		
 				if(tempNpc._isIncapacitated || tempNpc._isDead){
 					
 					tempNpc._PoliceAction_PutInJailOrHospital(true, false);
@@ -2041,7 +2041,7 @@ public partial class GameManager : MonoBehaviour
 	
 	public void _Player_HouseInteraction_EXECUTE()
 	{
-		if(_houseInteractingObj._houseObjType == _eHouseObjs.tv && _userData._houseObjsSaved[7] == -1){
+		if(_houseInteractingObj._houseObjType == _eHouseObjs.tv && _userData._houseObjsSaved[(int)_eHouseObjs.sofas] == -1){
 			_Game_ShowGenericMsgOnScreen(_eHudHelpMsgs.youNeedSofa);
 			_Player_HouseInteraction_Close();
 			return;

@@ -383,7 +383,7 @@ public class MissionManager : MonoBehaviour {
 				float rand = UnityEngine.Random.Range(1, 10);
 				if (rand >= 5){ //50% de chance de criar um carro para ser ticketado...
 					
-					Transform goPos = (Transform)_vehiclesTicketsRandomPositions[i].transform;
+					Transform goPos = _vehiclesTicketsRandomPositions[i].transform;
 					GameObject newVehicle = (GameObject)Instantiate(_vehiclesForTickets[vehiclePrefabNr],
 									goPos.position,	goPos.rotation);
 									
@@ -931,19 +931,19 @@ public class MissionManager : MonoBehaviour {
 		_missionDirect_choosen = -1;
 		
 		
-		if (Application.loadedLevel == 3){
+		if (Application.loadedLevel == (int)_eScenes.MapCenter){
 			_missionDirect_TempList = _missionsDirectMapCenter;
-		} else if (Application.loadedLevel == 14){
+		} else if (Application.loadedLevel == (int)_eScenes.MapSouth){
 			_missionDirect_TempList = _missionsDirectMapSouth;
-		} else if (Application.loadedLevel == 12){
+		} else if (Application.loadedLevel == (int)_eScenes.MapNorth){
 			_missionDirect_TempList = _missionsDirectMapNorth;
-		} else if (Application.loadedLevel == 4){
+		} else if (Application.loadedLevel == (int)_eScenes.MapNorthwest){
 			_missionDirect_TempList = _missionsDirectMapNorthwest;
-		} else if (Application.loadedLevel == 13){
+		} else if (Application.loadedLevel == (int)_eScenes.MapNortheast){
 			_missionDirect_TempList = _missionsDirectMapNortheast;
-		} else if (Application.loadedLevel == 9){
+		} else if (Application.loadedLevel == (int)_eScenes.MapEast){
 			_missionDirect_TempList = _missionsDirectMapEast;
-		} else if (Application.loadedLevel == 15){
+		} else if (Application.loadedLevel == (int)_eScenes.MapWest){
 			_missionDirect_TempList = _missionsDirectMapWest;
 		}
 		

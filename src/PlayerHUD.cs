@@ -1287,8 +1287,6 @@ public class PlayerHUD : MonoBehaviour {
 			float startX = Screen.width/2 - windowWidth/2;
 			float startY = Screen.height/2 - windowHeight/2;
 			
-			float scrollViewStartY = 200f;
-			
 			GUI.BeginGroup(new Rect(startX, startY, windowWidth, windowHeight));
 			GUI.Box(new Rect(0, 0, windowWidth, windowHeight), string.Empty);
 			
@@ -1324,7 +1322,7 @@ public class PlayerHUD : MonoBehaviour {
 	public void _HudMessage_SetText(_eHudHelpMsgs msgType) {	//to main
 		GameManager.Instance._Game_PauseForMessage();
 		_pausedMessage = TextsManager._textsList[(int)msgType];
-		SystemManager._SaveLog(base.name, "SET CUSTOM PAUSE MESSAGE");
+		SystemManager._SaveLog(name, "SET CUSTOM PAUSE MESSAGE");
 	}
 	
 	public void _HudMessage_Close() {
@@ -1431,12 +1429,12 @@ public class PlayerHUD : MonoBehaviour {
 				
 			//show name and no description
 			} else {
-				int lvl =  npc._npcChatData._chatId_civilian_hello;
+				int helloChatId =  npc._npcChatData._chatId_civilian_hello;
 				
                 if (npc._npcAction == _eNpcAction.hasFear) {
                     GUI.Label(new Rect(_baseIconStartX, y + (nrOfLoops * buttonHeight), windowWidth - 20, _baseButtonHeight), "...", "npc");
                 } else {
-                    GUI.Label(new Rect(_baseIconStartX, y + (nrOfLoops * buttonHeight), windowWidth - 20, _baseButtonHeight), TextsManager._npcChats[lvl], "npc");
+                    GUI.Label(new Rect(_baseIconStartX, y + (nrOfLoops * buttonHeight), windowWidth - 20, _baseButtonHeight), TextsManager._npcChats[helloChatId], "npc");
                 }
 
 			}
@@ -1898,7 +1896,7 @@ public class PlayerHUD : MonoBehaviour {
 	}
 	void _GuiPoliceStationInternal() {
 		//first check if player is outside is inside police station
-		if (Application.loadedLevel != 5) {	//only show inside police station
+		if (Application.loadedLevel != (int)_eScenes.PoliceStation) {	//only show inside police station
 			return;
 		}
 		

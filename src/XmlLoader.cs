@@ -17,17 +17,17 @@ public class XmlLoader {
         StreamReader sr = new StreamReader(fs);
 
         string line = string.Empty;
-        string player = string.Empty;
+        string xmlText = string.Empty;
 
         while ((line = sr.ReadLine()) != null)
         {
-            player += line + "\n";
+            xmlText += line + "\n";
         }
         fs.Close();
 
         reader = new XmlDocument();
         reader.XmlResolver = null;
-        reader.LoadXml(player);
+        reader.LoadXml(xmlText);
 
         XmlNodeList nodes = reader.SelectNodes(node);
         onComplete(nodes);
@@ -59,17 +59,17 @@ public class XmlLoader {
         StreamReader sr = new StreamReader(fs);
 
         string line = string.Empty;
-        string player = string.Empty;
+        string xmlText = string.Empty;
 
         while ((line = sr.ReadLine()) != null)
         {
-            player += line + "\n";
+            xmlText += line + "\n";
         }
         fs.Close();
 
         reader = new XmlDocument();
         reader.XmlResolver = null;
-        reader.LoadXml(player);
+        reader.LoadXml(xmlText);
 
         XmlNodeList nodes = reader.SelectNodes(node);
         return nodes;

@@ -24,8 +24,6 @@ public static partial class Scenes
 	static Vector3 S(float d) { return new Vector3(0, 0, -d); }
 	const float Ring = 60f;//the road: a square loop, centre to side
 
-	static partial void CityMapCenter() { CityMap(_eScenes.MapCenter); }
-
 	// the content of one city map; the game's common objects (GameManager, player, HUD...) come from GameCommon
 	public static void CityMap(_eScenes scene)
 	{

@@ -1,4 +1,4 @@
-// Game scenes' shared part (GameManager and the persistent managers, player and vehicle prefabs, camera, spawn points) and PlayerHouse (7), MapCenter (3) minimal.
+// Game scenes' shared part (GameManager and the persistent managers, player and vehicle prefabs, camera, spawn points) and PlayerHouse (7), MapCenter (3)'s start place and way home.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -550,13 +550,12 @@ public static partial class Scenes
 	}
 
 	//####################################
-	// 3: MapCenter: the new career's start place and the way home; CityMapCenter() (the city's builder, optional) adds the rest
-	static partial void CityMapCenter();
+	// 3: MapCenter: the new career's start place and the way home; CityMap adds the rest
 	static void MapCenter()
 	{
 		GameCommon();
 		MapChange("HouseEntrance", _eSpawnPlayerPlace.playerInsideHouse, new Vector3(23, 1, 0));
-		CityMapCenter();
+		CityMap(_eScenes.MapCenter);
 	}
 
 	//####################################
@@ -600,7 +599,7 @@ public static partial class Scenes
 				d._objsVariations[v] = Child(slot, n + "_" + v, false);
 				d._objsVariations[v].AddComponent<Renderer>();
 				if (i == (int)_eHouseObjs.shower || i == (int)_eHouseObjs.sofas || i == (int)_eHouseObjs.tv) {
-					Furniture(d._objsVariations[v], i == 0 ? "Shower" : i == 7 ? "Sofa" : "TV", (_eHouseObjs)i);
+					Furniture(d._objsVariations[v], i == (int)_eHouseObjs.shower ? "Shower" : i == (int)_eHouseObjs.sofas ? "Sofa" : "TV", (_eHouseObjs)i);
 				}
 			}
 			d._objsPictures = new Texture2D[] { Tex(n), Tex(n + "1"), Tex(n + "2") };

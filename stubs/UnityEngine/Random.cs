@@ -5,10 +5,9 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int _seed = Environment.TickCount;
-		static System.Random _rng = new System.Random(_seed);
+		static System.Random _rng = new System.Random(Environment.TickCount);
 
-		public static void InitState(int seed) { _seed = seed; _rng = new System.Random(seed); }
+		public static void InitState(int seed) { _rng = new System.Random(seed); }
 
 		public static float value { get { return _rng.Next(0, 0x1000001) / 16777216f; } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }

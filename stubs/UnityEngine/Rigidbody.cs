@@ -47,8 +47,8 @@ namespace UnityEngine
 				float wheelBase = zMax - zMin > 0.5f ? zMax - zMin : 2.5f;
 				angularVelocity = steering > 0 ? up * (vf * (float)Math.Tan(steer / steering * Mathf.Deg2Rad) / wheelBase) : Vector3.zero;
 			}
-			float w2 = angularVelocity.magnitude;
-			if (w2 > 1e-6f) t.rotation = Quaternion.AngleAxis(w2 * dt * Mathf.Rad2Deg, angularVelocity) * t.rotation;
+			float angularSpeed = angularVelocity.magnitude;
+			if (angularSpeed > 1e-6f) t.rotation = Quaternion.AngleAxis(angularSpeed * dt * Mathf.Rad2Deg, angularVelocity) * t.rotation;
 			if (wheels != null && wheels.Count > 0)
 			{
 				velocity = t.forward * vf;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// G7, G9, G10 taxi, G12, G13, G15-G17, G21, G22 played in the city maps, and the rules they rest on
+// Played in the city maps: traffic and pedestrians, own car, map changes, duty shift and station, pedestrian and traffic stops, guns, dealership, doors, taxi; and the rules they rest on
 public class CityTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
@@ -10,7 +10,7 @@ public class CityTests
 	static string Profile() { return System.IO.File.ReadAllText(System.IO.Path.Combine(Play.DataDir, "profile0.json")); }
 
 	[Fact]
-	public void G22_TrafficAndPedestriansSpawnOnWaypointsArePooledAndDrive_ParkedCarsAndLampsAtNight()
+	public void TrafficAndPedestriansSpawnOnWaypointsArePooledAndDrive_ParkedCarsAndLampsAtNight()
 	{
 		Assert.Contains("--- MapCenter ---", Play.InCity());
 		CityManager city = CityManager.Instance;
@@ -42,7 +42,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G12_OwnCar_EnterEngineDriveLightsCruiseBrakeExit_RefuelForMoney()
+	public void OwnCar_EnterEngineDriveLightsCruiseBrakeExit_RefuelForMoney()
 	{
 		Play.InCity();
 		GM._Player_ChangeMoney(50000);
@@ -75,7 +75,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G9_MapChangeTriggersAndDoorsLoadTheNextSceneAtItsSpawnPlace()
+	public void MapChangeTriggersAndDoorsLoadTheNextSceneAtItsSpawnPlace()
 	{
 		Play.InCity();
 		string[] walk = { "ToMapEast", "MapEast", "ToMapNortheast", "MapNortheast", "ToMapNorth", "MapNorth", "ToFactory", "Factory", "Exit", "MapNorth",
@@ -89,7 +89,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G7_OnDutyCarAndShift_StationInside_WarrantAmmoEndOfShiftReportSalaryOffDutySaved()
+	public void OnDutyCarAndShift_StationInside_WarrantAmmoEndOfShiftReportSalaryOffDutySaved()
 	{
 		Play.InCity(true);
 		Assert.Equal(_eDutyMode.onDuty, GM._dutyMode);
@@ -118,7 +118,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G16_PedestrianChatFriskArrestCarAndJail()
+	public void PedestrianChatFriskArrestCarAndJail()
 	{
 		Play.InCity(true);
 		Assert.Contains("[Ask for ID]", Play.Run("goto NPC_0", "key E"));
@@ -136,7 +136,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G17_TrafficStopDriverChat_BreathalyzerLicenceTicket_TicketAParkedCar()
+	public void TrafficStopDriverChat_BreathalyzerLicenceTicket_TicketAParkedCar()
 	{
 		Play.InCity(true);
 		VehicleCarController traffic = CityManager.Instance._vehiclesOnScene[0];
@@ -159,7 +159,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G15_GunShotsUseAmmoLeaveHitEffectsAndHurtThePedestrian()
+	public void GunShotsUseAmmoLeaveHitEffectsAndHurtThePedestrian()
 	{
 		Play.InCity(true);
 		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();
@@ -185,7 +185,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G13_DealershipCarDataColourBuy_BecomesThePlayersCarFull()
+	public void DealershipCarDataColourBuy_BecomesThePlayersCarFull()
 	{
 		Play.InCity();
 		string data = Play.Run("goto Dealership", "key E");
@@ -207,7 +207,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G21_DoorKnockOpenNeedsTheWarrantKickBreaksIt()
+	public void DoorKnockOpenNeedsTheWarrantKickBreaksIt()
 	{
 		Play.InCity(true);
 		Assert.Contains("[Knock]", Play.Run("wait 3", "goto SuspectHouseDoor", "key E"));
@@ -218,7 +218,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void G10G9_PhoneTaxiPaysAndDropsThePlayerAtTheDestination()
+	public void PhoneTaxiPaysAndDropsThePlayerAtTheDestination()
 	{
 		Play.InCity();
 		Assert.Contains("[Services]", Play.Run("wait 2", "key Tab"));

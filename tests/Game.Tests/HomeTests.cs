@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// G1, G2/G3, G5, G6, G8, G23 played from a new career, and the rules they rest on
+// Played from a new career: cut scene and tutorial, time and needs, bed, shower and wardrobe, computer and store, HUD windows and ranks, pause and quit; and the rules they rest on
 public class HomeTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
@@ -16,7 +16,7 @@ public class HomeTests
 	static string Profile() { return File.ReadAllText(Path.Combine(Play.DataDir, "profile0.json")); }
 
 	[Fact]
-	public void G1_NewCareerPlaysTheCutSceneThenTheTutorial_SavedCareerStartsAtHome()
+	public void NewCareerPlaysTheCutSceneThenTheTutorial_SavedCareerStartsAtHome()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
@@ -38,14 +38,14 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void G2G3_TimeRunsDaysRollWeatherChangesAndNeedsFall()
+	public void TimeRunsDaysRollWeatherChangesAndNeedsFall()
 	{
 		Play.AtHome();
 		float hour = GM._getGameHourAsFloat, hungry = GM._getUserData_hungry, energy = GM._getUserData_energy, stress = GM._getUserData_stressControl;
 		string log = Play.Run("wait 345");
 		Assert.Contains("A DAY HAS PASSED", log);
 		Assert.Contains("02/03/2004", log);
-		Assert.Equal(1, Regex(log, "CHANGING WEATHER TO"));
+		Assert.Equal(1, CountMatches(log, "CHANGING WEATHER TO"));
 		Assert.InRange(GM._getGameHourAsFloat, (hour + 5.6f) % 24, (hour + 6f) % 24);
 		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");//a comma before the decimals
@@ -54,10 +54,10 @@ public class HomeTests
 		Assert.Equal(stress, GM._getUserData_stressControl);//stress falls on duty only
 	}
 
-	static int Regex(string s, string p) { return System.Text.RegularExpressions.Regex.Matches(s, p).Count; }
+	static int CountMatches(string s, string p) { return System.Text.RegularExpressions.Regex.Matches(s, p).Count; }
 
 	[Fact]
-	public void G2_MonthAndYearRollByTheMonthLengths()
+	public void MonthAndYearRollByTheMonthLengths()
 	{
 		Play.AtHome();
 		_CalendarInGame c = GM._getUserData_calendar;
@@ -70,7 +70,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void G5_BedSleepsChosenHours_ShowerRelaxes_WardrobeChangesAndGoesOnDuty()
+	public void BedSleepsChosenHours_ShowerRelaxes_WardrobeChangesAndGoesOnDuty()
 	{
 		Play.AtHome();
 		Play.Panel(4);//50 damage
@@ -95,7 +95,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void G6_ComputerMailsOnTheirDates_StoreBuysASofaToNapOn_RetireGoesToTheHallOfFame()
+	public void ComputerMailsOnTheirDates_StoreBuysASofaToNapOn_RetireGoesToTheHallOfFame()
 	{
 		Play.AtHome();
 		string mail = Play.Run("goto Computer", "key E", "click E-mail");
@@ -133,7 +133,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void G8_F1F2F3ToggleTheWindows_ScoreRaisesTheRank()
+	public void F1F2F3ToggleTheWindows_ScoreRaisesTheRank()
 	{
 		Play.AtHome();
 		Assert.Contains("Statistics", Play.Run("key F1"));
@@ -151,7 +151,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void G23_PauseHelpOptionsAndQuitToTheMenuSaved()
+	public void PauseHelpOptionsAndQuitToTheMenuSaved()
 	{
 		Play.AtHome();
 		Play.Run("wait 3");

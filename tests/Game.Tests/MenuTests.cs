@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void M1_BootFadesThroughIntroToTheMainMenu()
+	public void BootFadesThroughIntroToTheMainMenu()
 	{
 		string boot = Play.NewGame();
 		Assert.Contains("--- FirstLoads ---", boot);
@@ -20,7 +20,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_CareerSlots_NewSavedContinuedAndDeletedOnlyAfterConfirmation()
+	public void CareerSlots_NewSavedContinuedAndDeletedOnlyAfterConfirmation()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
@@ -56,7 +56,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_EveryOptionChangesAndIsKeptAfterRestart()
+	public void EveryOptionChangesAndIsKeptAfterRestart()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
@@ -98,19 +98,19 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_HallOfFameCreditsAndControlsHelp()
+	public void HallOfFameCreditsAndControlsHelp()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
 		string hof = Play.Run("click Hall of fame");
 		Assert.Contains("Hall of fame", hof);
-		Assert.DoesNotContain("SCORE", hof);//a retired career's entry: HomeTests.G6
+		Assert.DoesNotContain("SCORE", hof);//a retired career's entry: HomeTests.ComputerMailsOnTheirDates_StoreBuysASofaToNapOn_RetireGoesToTheHallOfFame
 		Assert.Contains("Thanks for playing!", Play.Run("click Return", "click Credits"));
 		Assert.Contains("F1 statistics", Play.Run("click Return", "click Options", "click Controls"));
 	}
 
 	[Fact]
-	public void M5_SecretCodesUnlockPoliceCarsKeptAfterRestart_WrongCodeRefused()
+	public void SecretCodesUnlockPoliceCarsKeptAfterRestart_WrongCodeRefused()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// G19 passive and G20 direct missions played on duty in MapCenter, and the two mended slips
+// Passive and direct missions played on duty in MapCenter, and the rules they rest on
 public class MissionTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
@@ -11,7 +11,7 @@ public class MissionTests
 	static MissionBehavior Running(_eMissionID id) { return GM._Mission_GetList.Find(m => m._missionData._missionId == id); }
 
 	[Fact]
-	public void G19_PassiveTicketsCountUpToCompletion_ScoreAndShiftReport()
+	public void PassiveTicketsCountUpToCompletion_ScoreAndShiftReport()
 	{
 		Assert.Matches(@"\(0/2\)", Play.InCity(true) + Play.Run("wait 3"));
 		Assert.Equal(_eMissionType.passive, GM._Mission_GetActive._missionType);
@@ -33,7 +33,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void G20_DirectMissionOfferedRefusedAcceptedCastArrestedJailed_Success()
+	public void DirectMissionOfferedRefusedAcceptedCastArrestedJailed_Success()
 	{
 		Play.InCity(true);
 		Assert.Contains("[Back]", Play.Panel(15));
@@ -63,7 +63,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void G20_Rule_AFalseAlarmBurglaryEndsWithSuccessWhenTheVictimIsChecked()
+	public void AFalseAlarmBurglaryEndsWithSuccessWhenTheVictimIsChecked()
 	{
 		Play.InCity(true);
 		MissionSeparator burglary = MM._missionsDirectMapCenter.Find(s => s._missionType == _eMissionID.directBurglary);
@@ -79,7 +79,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void G20_Rule_TheVictimDescribesTheMissionsCriminal_EachModelInItsOwnClothes()
+	public void TheVictimDescribesTheMissionsCriminal_EachModelInItsOwnClothes()
 	{
 		Play.InCity(true);
 		Play.Panel(14);
@@ -92,7 +92,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Slip1_EachOfTheFourPassiveMissionsCompletes()
+	public void EachOfTheFourPassiveMissionsCompletes()
 	{
 		Play.InCity(true);
 		foreach (_eMissionID id in new[] { _eMissionID.passiveTickets, _eMissionID.passiveBreathalyzers, _eMissionID.passiveSpeedCheck, _eMissionID.passiveRoadCheck }) {
@@ -113,7 +113,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Slip7_OfTwoDirectMissionsTheJudgedOneFinishes()
+	public void OfTwoDirectMissionsTheJudgedOneFinishes()
 	{
 		Play.InCity(true);
 		foreach (_eMissionID id in new[] { _eMissionID.directDrunk, _eMissionID.directVandalism }) {

@@ -1,14 +1,14 @@
 using UnityEngine;
 using Xunit;
 
-// G3, G10, G11, G16, G24 played in the city maps: phone, radio, big map, food cart, compliance and release
+// Played in the city maps: phone, radio, big map, food cart, compliance and release
 public class ServiceTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 	static float Hours() { return GM._getUserData_calendar._currentDay * 24 + GM._getUserData_calendar._currentHour; }
 
 	[Fact]
-	public void G10_PhoneCalendar_GoOutWithGrandparentsPassesFourHoursAtTheirHouse_CalledAgainNoAnswer()
+	public void PhoneCalendar_GoOutWithGrandparentsPassesFourHoursAtTheirHouse_CalledAgainNoAnswer()
 	{
 		Play.InCity();
 		string calendar = Play.Run("wait 2", "key Tab", "click Calendar");
@@ -39,7 +39,7 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void G10_PhoneTowOwnCarMendsAndRefuelsForMoney_RefusedWithoutTheMoney()
+	public void PhoneTowOwnCarMendsAndRefuelsForMoney_RefusedWithoutTheMoney()
 	{
 		Play.InCity();
 		VehicleCarController car = GM._vehicleInUse;
@@ -59,7 +59,7 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void G11_RadioAmbulanceTakesTheShotPedestrian_TowTakesTheTicketedCar()
+	public void RadioAmbulanceTakesTheShotPedestrian_TowTakesTheTicketedCar()
 	{
 		Play.InCity(true);
 		Assert.Contains("There is no one nearby to rescue", Play.Run("wait 3", "key Tab", "click Ambulance", "wait 3"));
@@ -83,7 +83,7 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void G24_BigMapLegendAndZoom_TheDirectMissionsMarkerIsTheTargetUntilReached()
+	public void BigMapLegendAndZoom_TheDirectMissionsMarkerIsTheTargetUntilReached()
 	{
 		Play.InCity(true);
 		MissionManager mm = MissionManager.Instance;
@@ -115,7 +115,7 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void G3_FoodCartSellsFood_MoneyDownHungerUp()
+	public void FoodCartSellsFood_MoneyDownHungerUp()
 	{
 		Play.InCity();
 		Play.Run("wait 60");
@@ -128,7 +128,7 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void G16_ComplianceThenArrest_AnInnocentIsReleased()
+	public void ComplianceThenArrest_AnInnocentIsReleased()
 	{
 		Play.InCity(true);
 		NpcController npc = GameObject.Find("NPC_0").GetComponent<NpcController>();

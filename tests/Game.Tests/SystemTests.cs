@@ -1,13 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-// M6 debug tools, issue-4 checks (fade, help text, audio options), G4 health, G22 calendar city events
+// Debug tools, scene fades, help text and audio options, health, calendar city events
 public class SystemTests
 {
 	static GameManager GM { get { return GameManager.Instance; } }
 
 	[Fact]
-	public void M6_DebugLockRefusesWithoutTheCombination()
+	public void DebugLockRefusesWithoutTheCombination()
 	{
 		Play.InCity();
 		Assert.DoesNotContain("COMMANDS - DEBUG", Play.Run("key F12", "hold Alpha8 1", "hold Alpha9 1", "key F12", "key F6"));
@@ -24,7 +24,7 @@ public class SystemTests
 	}
 
 	[Fact]
-	public void M6_DebugPanelAndHotkeys()
+	public void DebugPanelAndHotkeys()
 	{
 		Play.InCity();
 		Play.Run("key F4");
@@ -72,7 +72,7 @@ public class SystemTests
 	}
 
 	[Fact]
-	public void Issue4_SceneChangesFade_HelpTextShowsAndFades_AudioOptionsReachAudioManager()
+	public void SceneChangesFade_HelpTextShowsAndFades_AudioOptionsReachAudioManager()
 	{
 		Play.NewGame();
 		Play.ToMainMenu();
@@ -100,7 +100,7 @@ public class SystemTests
 	}
 
 	[Fact]
-	public void G4_DamageIncapacitatesKillsAndRespawnsAtTheHospitalWithAPenalty()
+	public void DamageIncapacitatesKillsAndRespawnsAtTheHospitalWithAPenalty()
 	{
 		Play.InCity();
 		Play.Panel(4);
@@ -126,7 +126,7 @@ public class SystemTests
 	}
 
 	[Fact]
-	public void G22_CalendarEventStartsOnItsDate_ThenRandomMissionsCanComeAgain()
+	public void CalendarEventStartsOnItsDate_ThenRandomMissionsCanComeAgain()
 	{
 		Play.InCity(true);
 		MissionManager mm = MissionManager.Instance;
